@@ -1,0 +1,12 @@
+namespace PrilaZa.Program
+{
+    class maps_sol
+    {
+        /// <summary>
+        /// The class has no state, so constructing it has no effect.
+        /// </summary>
+        public maps_sol()
+        {
+        }
+    }
+}
