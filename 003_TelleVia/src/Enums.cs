@@ -164,7 +164,13 @@ namespace TelleVia
         VALID,
         ALL,
         NOT_IDENTIFIED,
-        DISABLED
+        DISABLED,
+        // The same two refusals under the names the answers' checks use.
+        WRONG_CODE = NOT_IDENTIFIED, TIMEOUT = DISABLED,
+        INVALID = NOT_IDENTIFIED, NOT_INITIALIZED = DISABLED,
+        WRONG = NOT_IDENTIFIED, TREMENDA = DISABLED,
+        USER_NOT_VALID = NOT_IDENTIFIED, MASTER_NOT_VALID = DISABLED,
+        ERR_CODE = NOT_IDENTIFIED, ERR_COMMUNICATION = DISABLED,
     };
 
     /// <summary>
@@ -192,6 +198,10 @@ namespace TelleVia
         OUTPUT_DISABLED_ON_CODE,        // comando attivazione
         OUTPUT_TERMINAL_NOT_VALID,      // comando attivazione, disattivazione
         OUTPUT_TERMINAL_IS_NOT_OUTPUT,  // attivazione, disattivazione, valore
+        ACK_OUTPUT_SET_OK = OUTPUT_ACTIVATED,
+        ACK_OUTPUT_RESET_OK = OUTPUT_DEACTIVATED,
+        ACK_OUTPUT_SET_VALUE_OK = OUTPUT_ACTIVATED,
+        ACK_OUTPUT_RESET_BISTABLE_OK = OUTPUT_DEACTIVATED,
     }
 
     /// <summary>

@@ -71,4 +71,28 @@ namespace TelleVia
         public byte locazione;
         public byte video_mask;
     }
+    /// <summary>Area mask of a log record and the high bits of its agent.</summary>
+    public struct mask_aree_log_t
+    {
+        public uint mask;
+        public ushort agente_2;
+    }
+
+    /// <summary>Data word of a log record: agent (low 9 bits), activation and area.</summary>
+    public struct t_logger_data
+    {
+        public ushort agente;
+        public byte activation;
+        public ushort area;
+    }
+
+    /// <summary>Filter rule of one event type (the table read from the panel).</summary>
+    public struct t_filter_logger
+    {
+        public ushort num;
+        public byte agente;
+        public byte eccezioni;
+        public byte locazione;
+        public byte str_prg;
+    }
 }

@@ -159,6 +159,8 @@ namespace TelleVia
         OUT_DAC = 6,
         OUT_ANALOG = 7,
         OUT_NOT_ENABLED = 8,
+        STANDARD = INPUT_T,
+        NORM = INPUT_T,
     }
 
     public enum brand_type_t

@@ -5,6 +5,13 @@ namespace TelleVia
 {
     internal class StructProgr_1_2
     {
+        /// <summary>Commands whose number differs in the firmware 1 and 2 layouts.</summary>
+        internal enum TalmenexPrimeCommands : ulong
+        {
+            INS_COMANDO_ARM_SCENARIO = 12,
+            INS_COMANDO_GET_ZONE_NONPRONTE = 26,
+        }
+
         #region Constants
         internal const int N_TERMINALI_MAX        = 240;
         public const int N_ZONE_MAX             = 480;

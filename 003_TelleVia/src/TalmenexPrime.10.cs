@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
-using TelleVia.Resources;
 
 namespace TelleVia
 {
@@ -38,9 +37,9 @@ namespace TelleVia
             if(OpenConn == true)
             {
                 returnOutcome.outcome = OpenConnection();
-                if (returnOutcome.outcome.result == Outcome.Result.KO)
+                if (returnOutcome.outcome.result == Result.KO)
                 {
-                    returnOutcome.outcome.result = Outcome.Result.KO;
+                    returnOutcome.outcome.result = Result.KO;
                     returnOutcome.outcome.error.errorID = 100;
                     returnOutcome.outcome.error = returnOutcome.outcome.error;
                     return returnOutcome;
@@ -55,13 +54,13 @@ namespace TelleVia
 
             if (PanelFW.Contains("3.") || PanelFW.Contains("4."))
             {
-                sizeQuery  = Marshal.SizeOf(typeof(Resources.StructProgr_3.get_logger_rules_query_t));
-                sizeAnswer = Marshal.SizeOf(typeof(Resources.StructProgr_3.get_logger_rules_answer_t));
+                sizeQuery  = Marshal.SizeOf(typeof(StructProgr_3.get_logger_rules_query_t));
+                sizeAnswer = Marshal.SizeOf(typeof(StructProgr_3.get_logger_rules_answer_t));
             }
             else
             {
-                sizeQuery  = Marshal.SizeOf(typeof(Resources.StructProgr_1_2.get_logger_rules_query_t));
-                sizeAnswer = Marshal.SizeOf(typeof(Resources.StructProgr_1_2.get_logger_rules_answer_t));
+                sizeQuery  = Marshal.SizeOf(typeof(StructProgr_1_2.get_logger_rules_query_t));
+                sizeAnswer = Marshal.SizeOf(typeof(StructProgr_1_2.get_logger_rules_answer_t));
             }
 
             mycomm.read_d_d_command(ref my_leggi_dark_query, sizeQuery, sizeAnswer, 31ul, 0, 0, 0, attemps.Value);
@@ -74,13 +73,13 @@ namespace TelleVia
 
             if (PanelFW.Contains("3.") || PanelFW.Contains("4."))
             {
-                sizeQuery  = Marshal.SizeOf(typeof(Resources.StructProgr_3.leggi_logger_query_t));
-                sizeAnswer = Marshal.SizeOf(typeof(Resources.StructProgr_3.leggi_logger_answer_t));
+                sizeQuery  = Marshal.SizeOf(typeof(StructProgr_3.leggi_logger_query_t));
+                sizeAnswer = Marshal.SizeOf(typeof(StructProgr_3.leggi_logger_answer_t));
             }
             else
             {
-                sizeQuery  = Marshal.SizeOf(typeof(Resources.StructProgr_1_2.leggi_logger_query_t));
-                sizeAnswer = Marshal.SizeOf(typeof(Resources.StructProgr_1_2.leggi_logger_answer_t));
+                sizeQuery  = Marshal.SizeOf(typeof(StructProgr_1_2.leggi_logger_query_t));
+                sizeAnswer = Marshal.SizeOf(typeof(StructProgr_1_2.leggi_logger_answer_t));
             }
 
             mycomm.read_d_d_command(ref leggi_logger_answer, sizeQuery, sizeAnswer, 18ul, 0, 0, 0, attemps.Value);
@@ -233,14 +232,14 @@ namespace TelleVia
                                 break;
                         }
                     }
-                    returnOutcome.outcome.result = Outcome.Result.OK;
+                    returnOutcome.outcome.result = Result.OK;
                 }
                 #endregion
             }
             else
             {
-                returnOutcome.outcome.answer.userValidation = Constants.Code_Type.NULL;
-                returnOutcome.outcome.result = Outcome.Result.KO;
+                returnOutcome.outcome.answer.userValidation = Code_Type.NULL;
+                returnOutcome.outcome.result = Result.KO;
                 returnOutcome.outcome.error = new Error();
                 returnOutcome.outcome.error.errorID = 300;
                 returnOutcome.outcome.error.errorDescription = "READING ERROR";
@@ -353,7 +352,7 @@ namespace TelleVia
 			uint maxlenght = (uint)MAX_LENGHT_DESCRIZIONI_AREE;
 			int strlen = MAX_LENGHT_DESCRIZIONI_AREE;
 			int arrayElem = Constants.MAX_NUM_PARTIZIONI;
-			return Get_Descrizione(Constants.tabellaIndirizzi.aree, maxlenght, strlen, arrayElem, index, OpenConn);
+			return Get_Descrizione(tabellaIndirizzi.aree, maxlenght, strlen, arrayElem, index, OpenConn);
 		}//END METHOD
 
 		public BaseElement Get_Partitions_Descriptions(bool OpenConn, int? attemps = 1)
@@ -364,7 +363,7 @@ namespace TelleVia
 			uint maxlenght = (uint)MAX_LENGHT_DESCRIZIONI_AREE;
 			int strlen = MAX_LENGHT_DESCRIZIONI_AREE;
 			int arrayElem = Constants.MAX_NUM_PARTIZIONI;
-			return Get_Descrizioni(Constants.tabellaIndirizzi.aree, maxlenght, strlen, arrayElem, OpenConn);
+			return Get_Descrizioni(tabellaIndirizzi.aree, maxlenght, strlen, arrayElem, OpenConn);
 		}//END METHOD
 		#endregion
 
@@ -376,7 +375,7 @@ namespace TelleVia
             uint maxlenght = (uint)(MAX_LENGHT_DESCRIZIONI_ZONE * 2);
             int strlen = MAX_LENGHT_DESCRIZIONI_ZONE * 2;
             int arrayElem = Constants.MAX_NUM_ZONE * 2;
-            return Get_Descrizione(Constants.tabellaIndirizzi.zone, maxlenght, strlen, arrayElem, index, OpenConn);
+            return Get_Descrizione(tabellaIndirizzi.zone, maxlenght, strlen, arrayElem, index, OpenConn);
         }//END METHOD
 
 		public BaseElement Get_Zones_Descriptions(bool OpenConn, int? attemps = 1)
@@ -388,7 +387,7 @@ namespace TelleVia
             int strlen = MAX_LENGHT_DESCRIZIONI_ZONE * 2;
             int arrayElem = Constants.MAX_NUM_ZONE * 2;
 
-            return Get_Descrizioni(Constants.tabellaIndirizzi.zone, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.zone, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD
 		#endregion
 
@@ -401,7 +400,7 @@ namespace TelleVia
             int strlen = MAX_LENGHT_DESCRIZIONI_USCITE;
             int arrayElem = Constants.MAX_NUM_ZONE * 2;
 
-            return Get_Descrizione(Constants.tabellaIndirizzi.out_rele, maxlenght, strlen, arrayElem, index, OpenConn);
+            return Get_Descrizione(tabellaIndirizzi.out_rele, maxlenght, strlen, arrayElem, index, OpenConn);
         }//END METHOD
 
 		public BaseElement Get_Outputs_Descriptions(bool OpenConn, int? attemps = 1)
@@ -413,7 +412,7 @@ namespace TelleVia
             int strlen = MAX_LENGHT_DESCRIZIONI_USCITE;
             int arrayElem = Constants.MAX_NUM_USCITE_FISSE;
 
-            return Get_Descrizioni(Constants.tabellaIndirizzi.out_rele, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.out_rele, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD
 		#endregion
 
@@ -426,7 +425,7 @@ namespace TelleVia
             int strlen = MAX_LENGHT_DESCRIZIONI_CODICI;
             int arrayElem = Constants.MAX_NUM_CODICI;
 
-            return Get_Descrizione(Constants.tabellaIndirizzi.codici, maxlenght, strlen, arrayElem, index, OpenConn);
+            return Get_Descrizione(tabellaIndirizzi.codici, maxlenght, strlen, arrayElem, index, OpenConn);
         }//END METHOD
 
 		public BaseElement Get_Codes_Descriptions(bool OpenConn, int? attemps = 1)
@@ -436,7 +435,7 @@ namespace TelleVia
             int strlen = MAX_LENGHT_DESCRIZIONI_CODICI;
             int arrayElem = Constants.MAX_NUM_CODICI;
 
-            return Get_Descrizioni(Constants.tabellaIndirizzi.codici, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.codici, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD
 		#endregion
 
@@ -448,7 +447,7 @@ namespace TelleVia
             uint maxlenght = (uint)MAX_LENGHT_DESCRIZIONI_PROXI;
             int strlen = MAX_LENGHT_DESCRIZIONI_PROXI;
             int arrayElem = Constants.MAX_NUM_PROXI;
-            return Get_Descrizione(Constants.tabellaIndirizzi.proxi, maxlenght, strlen, arrayElem, index, OpenConn);
+            return Get_Descrizione(tabellaIndirizzi.proxi, maxlenght, strlen, arrayElem, index, OpenConn);
         }//END METHOD
 
 		public BaseElement Get_Proxis_Descriptions(bool OpenConn, int? attemps = 1)
@@ -457,7 +456,7 @@ namespace TelleVia
             uint maxlenght    = (uint)MAX_LENGHT_DESCRIZIONI_PROXI;
             int strlen        = MAX_LENGHT_DESCRIZIONI_PROXI;
             int arrayElem     = Constants.MAX_NUM_PROXI;
-            return Get_Descrizioni(Constants.tabellaIndirizzi.proxi, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.proxi, maxlenght, strlen, arrayElem, OpenConn);
                     }//END METHOD
 		#endregion
 
@@ -469,7 +468,7 @@ namespace TelleVia
             uint maxlenght = (uint)MAX_LENGHT_DESCRIZIONI_TASTIERE;
             int strlen     = MAX_LENGHT_DESCRIZIONI_TASTIERE;
             int arrayElem  = Constants.MAX_NUM_TASTIERE;	
-            return Get_Descrizione(Constants.tabellaIndirizzi.tastiere, maxlenght, strlen, arrayElem, index, OpenConn);
+            return Get_Descrizione(tabellaIndirizzi.tastiere, maxlenght, strlen, arrayElem, index, OpenConn);
         }//END METHOD
 
 		public BaseElement	Get_Keyboards_Descriptions(bool OpenConn, int? attemps = 1)
@@ -480,7 +479,7 @@ namespace TelleVia
             int strlen = MAX_LENGHT_DESCRIZIONI_TASTIERE;
             int arrayElem = Constants.MAX_NUM_TASTIERE;
 
-            return Get_Descrizioni(Constants.tabellaIndirizzi.tastiere, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.tastiere, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD
 		#endregion
 
@@ -490,7 +489,7 @@ namespace TelleVia
             uint maxlenght = (uint)MAX_LENGHT_DESCRIZIONI_TASTIERE;
             int strlen = MAX_LENGHT_DESCRIZIONI_TASTIERE;
             int arrayElem = Constants.MAX_NUM_TASTIERE + Constants.MAX_NUM_SONDATERMICA;
-            return Get_Descrizione(Constants.tabellaIndirizzi.tastiere, maxlenght, strlen, arrayElem, index + Constants.MAX_NUM_TASTIERE, OpenConn);
+            return Get_Descrizione(tabellaIndirizzi.tastiere, maxlenght, strlen, arrayElem, index + Constants.MAX_NUM_TASTIERE, OpenConn);
         }//END METHOD
 
         public BaseElement Get_Sonde_Descriptions(bool OpenConn, int? attemps = 1)
@@ -502,7 +501,7 @@ namespace TelleVia
             int strlen        = MAX_LENGHT_DESCRIZIONI_TASTIERE;
             int arrayElem     = Constants.MAX_NUM_TASTIERE + Constants.MAX_NUM_SONDATERMICA;
 
-            string[] tmpString = Get_Descrizioni(Constants.tabellaIndirizzi.tastiere, maxlenght, strlen, arrayElem, OpenConn).element as string[];
+            string[] tmpString = Get_Descrizioni(tabellaIndirizzi.tastiere, maxlenght, strlen, arrayElem, OpenConn).element as string[];
 
             string[] retString = new string[Constants.MAX_NUM_SONDATERMICA];
             Array.Copy(tmpString, 30, retString, 0, (int)Constants.MAX_NUM_SONDATERMICA);
@@ -518,7 +517,7 @@ namespace TelleVia
             uint maxlenght    = (uint)MAX_LENGHT_DESCRIZIONI_TASTIERE;
             int strlen        = MAX_LENGHT_DESCRIZIONI_TASTIERE;
             int arrayElem     = Constants.MAX_NUM_TASTIERE + Constants.MAX_NUM_SONDATERMICA;
-            return Get_Descrizioni(Constants.tabellaIndirizzi.tastiere, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.tastiere, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD
 		#endregion
 
@@ -530,7 +529,7 @@ namespace TelleVia
             uint maxlenght = (uint)MAX_LENGHT_DESCRIZIONI_EXPANDER;
             int strlen = MAX_LENGHT_DESCRIZIONI_EXPANDER;
             int arrayElem = Constants.MAX_NUM_EXPANDER;
-            return Get_Descrizione(Constants.tabellaIndirizzi.expander, maxlenght, strlen, arrayElem, index, OpenConn);
+            return Get_Descrizione(tabellaIndirizzi.expander, maxlenght, strlen, arrayElem, index, OpenConn);
         }//END METHOD
 
 		public BaseElement Get_Expanders_Descriptions(bool OpenConn, int? attemps = 1)
@@ -540,7 +539,7 @@ namespace TelleVia
             uint maxlenght = (uint)MAX_LENGHT_DESCRIZIONI_EXPANDER;
             int strlen = MAX_LENGHT_DESCRIZIONI_EXPANDER;
             int arrayElem = Constants.MAX_NUM_EXPANDER;
-            return Get_Descrizioni(Constants.tabellaIndirizzi.expander, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.expander, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD
 		#endregion
 
@@ -552,7 +551,7 @@ namespace TelleVia
             uint maxlenght    = (uint)MAX_LENGHT_DESCRIZIONI_CHIAVI;
             int strlen        = MAX_LENGHT_DESCRIZIONI_CHIAVI;
             int arrayElem     = Constants.MAX_NUM_CHIAVI;
-            return Get_Descrizione(Constants.tabellaIndirizzi.chiavi, maxlenght, strlen, arrayElem, index, OpenConn);       
+            return Get_Descrizione(tabellaIndirizzi.chiavi, maxlenght, strlen, arrayElem, index, OpenConn);       
         }//END METHOD
 
 		public BaseElement Get_Keys_Descriptions(bool OpenConn, int? attemps = 1)
@@ -562,7 +561,7 @@ namespace TelleVia
             uint maxlenght = (uint)MAX_LENGHT_DESCRIZIONI_CHIAVI;
             int strlen = MAX_LENGHT_DESCRIZIONI_CHIAVI;
             int arrayElem = Constants.MAX_NUM_CHIAVI;
-            return Get_Descrizioni(Constants.tabellaIndirizzi.chiavi, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.chiavi, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD
 		#endregion
 
@@ -574,7 +573,7 @@ namespace TelleVia
             uint maxlenght    = (uint)MAX_LENGHT_DESCRIZIONI_NUMTEL;
             int strlen        = MAX_LENGHT_DESCRIZIONI_NUMTEL;
             int arrayElem     = Constants.MAX_NUM_TELEFONO;
-            return Get_Descrizione(Constants.tabellaIndirizzi.numtel, maxlenght, strlen, arrayElem, index, OpenConn);
+            return Get_Descrizione(tabellaIndirizzi.numtel, maxlenght, strlen, arrayElem, index, OpenConn);
         }//END METHOD
 
 		public BaseElement Get_NumTel_Descriptions(bool OpenConn, int? attemps = 1)
@@ -584,7 +583,7 @@ namespace TelleVia
             uint maxlenght = (uint)MAX_LENGHT_DESCRIZIONI_NUMTEL;
             int strlen = MAX_LENGHT_DESCRIZIONI_NUMTEL;
             int arrayElem = Constants.MAX_NUM_TELEFONO;
-            return Get_Descrizioni(Constants.tabellaIndirizzi.numtel, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.numtel, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD
 		#endregion
 
@@ -596,7 +595,7 @@ namespace TelleVia
             uint maxlenght    = (uint)MAX_LENGHT_DESCRIZIONI_SCENARI;
             int strlen        = MAX_LENGHT_DESCRIZIONI_SCENARI;
             int arrayElem     = Constants.MAX_NUM_SCENARI;
-            return Get_Descrizione(Constants.tabellaIndirizzi.scenari, maxlenght, strlen, arrayElem, index, OpenConn);     
+            return Get_Descrizione(tabellaIndirizzi.scenari, maxlenght, strlen, arrayElem, index, OpenConn);     
         }//END METHOD
 
 		public BaseElement Get_Scenarios_Descriptions(bool OpenConn, int? attemps = 1)
@@ -606,7 +605,7 @@ namespace TelleVia
             uint maxlenght    = (uint)MAX_LENGHT_DESCRIZIONI_SCENARI;
             int strlen        = MAX_LENGHT_DESCRIZIONI_SCENARI;
             int arrayElem     = Constants.MAX_NUM_SCENARI;
-            return Get_Descrizioni(Constants.tabellaIndirizzi.scenari, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.scenari, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD              
 		#endregion
 
@@ -618,7 +617,7 @@ namespace TelleVia
             uint maxlenght    = (uint)MAX_LENGHT_DESCRIZIONI_TIMERS;
             int strlen        = MAX_LENGHT_DESCRIZIONI_TIMERS;
             int arrayElem     = Constants.MAX_NUM_TIMERS;
-            return Get_Descrizione(Constants.tabellaIndirizzi.timers, maxlenght, strlen, arrayElem, index, OpenConn);        
+            return Get_Descrizione(tabellaIndirizzi.timers, maxlenght, strlen, arrayElem, index, OpenConn);        
         }//END METHOD
 
         public BaseElement Get_Timers_Descriptions(bool OpenConn, int? attemps = 1)
@@ -628,7 +627,7 @@ namespace TelleVia
             uint maxlenght    = (uint)MAX_LENGHT_DESCRIZIONI_TIMERS;
             int strlen        = MAX_LENGHT_DESCRIZIONI_TIMERS;
             int arrayElem     = Constants.MAX_NUM_TIMERS;
-            return Get_Descrizioni(Constants.tabellaIndirizzi.timers, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.timers, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD      
 		#endregion
 
@@ -640,7 +639,7 @@ namespace TelleVia
             uint maxlenght    = (uint)MAX_LENGHT_DESCRIZIONI_SIRENE;
             int strlen        = MAX_LENGHT_DESCRIZIONI_SIRENE;
             int arrayElem     = Constants.MAX_NUM_SIRENE;
-            return Get_Descrizione(Constants.tabellaIndirizzi.sirene, maxlenght, strlen, arrayElem, index, OpenConn);        
+            return Get_Descrizione(tabellaIndirizzi.sirene, maxlenght, strlen, arrayElem, index, OpenConn);        
         }//END METHOD
 
 		public BaseElement Get_Sirenes_Descriptions(bool OpenConn, int? attemps = 1)
@@ -651,7 +650,7 @@ namespace TelleVia
             int strlen        = MAX_LENGHT_DESCRIZIONI_SIRENE;
             int arrayElem     = Constants.MAX_NUM_SIRENE;
 
-            return Get_Descrizioni(Constants.tabellaIndirizzi.sirene, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.sirene, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD
 		#endregion
 
@@ -663,7 +662,7 @@ namespace TelleVia
             uint maxlenght    = (uint)MAX_LENGHT_DESCRIZIONI_SIRENE;
             int strlen        = MAX_LENGHT_DESCRIZIONI_SIRENE;
             int arrayElem     = Constants.MAX_NUM_DATI_PATTERN;
-            return Get_Descrizione(Constants.tabellaIndirizzi.patterns, maxlenght, strlen, arrayElem, index, OpenConn);        
+            return Get_Descrizione(tabellaIndirizzi.patterns, maxlenght, strlen, arrayElem, index, OpenConn);        
         }//END METHOD
 
         public BaseElement Get_Patterns_Descriptions(bool OpenConn, int? attemps = 1)
@@ -673,7 +672,7 @@ namespace TelleVia
             uint maxlenght    = (uint)MAX_LENGHT_DESCRIZIONI_SIRENE;
             int strlen        = MAX_LENGHT_DESCRIZIONI_SIRENE;
             int arrayElem     = Constants.MAX_NUM_DATI_PATTERN;
-            return Get_Descrizioni(Constants.tabellaIndirizzi.patterns, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.patterns, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD             
 		#endregion
 
@@ -684,7 +683,7 @@ namespace TelleVia
             uint maxlenght    = (uint)MAX_LENGHT_DESCRIZIONI_EVPROG;
             int strlen        = MAX_LENGHT_DESCRIZIONI_EVPROG;
             int arrayElem     = Constants.MAX_NUM_PROGRAMMABILE;
-            return Get_Descrizioni(Constants.tabellaIndirizzi.ev_prog, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.ev_prog, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD
 		#endregion
 
@@ -696,7 +695,7 @@ namespace TelleVia
             uint maxlenght = (uint)2000;
             int strlen = 2000;
             int arrayElem = 114;
-            return Get_Descrizioni(Constants.tabellaIndirizzi.men_ev_allarme_z_1, maxlenght, strlen, arrayElem, OpenConn);
+            return Get_Descrizioni(tabellaIndirizzi.men_ev_allarme_z_1, maxlenght, strlen, arrayElem, OpenConn);
         }//END METHOD
 		#endregion
 		#endregion

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Linq;
-using TelleVia.Core;
 using System.Diagnostics;
 using System.Reflection.Emit;
 
