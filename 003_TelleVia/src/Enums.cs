@@ -86,7 +86,8 @@ namespace TelleVia
         /// NULL is -1, so it sorts before OK and KO and is never produced by default
         /// initialisation.
         /// </summary>
-        NULL = -1
+        NULL = -1,
+        SUCCESS = OK,
     }
 
     public enum Panels
@@ -103,7 +104,11 @@ namespace TelleVia
     {
         SERIAL,
         ONBOARD,
-        PRIMELAN
+        PRIMELAN,
+        // GPRS is a link OpenConnection does not open ("Connection type not supported").
+        GPRS = 3,
+        LAN = PRIMELAN,
+        ONBOARD_LAN = ONBOARD,
     };
 
     /// <summary>

@@ -111,6 +111,8 @@ namespace TelleVia
         WPA2_PSK = 3,
         WPA_WPA2_PSK = 4,
         WPA2_Enterprise = 5,
+        None = OPEN,
+        WEPNotSupported = WEP,
     }
 
     internal enum XMLStrings

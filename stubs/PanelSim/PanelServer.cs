@@ -1,5 +1,6 @@
 // Stand-in for the alarm panel device: the panel side of TelleVia's Comm frame (described at the top of
 // 003_TelleVia/src/Comm.cs): the open with password, then READ / WRITE / COMMAND frames until the client leaves.
+using System.Net.Sockets;
 using System.Text;
 
 namespace PanelSim;
@@ -7,6 +8,16 @@ namespace PanelSim;
 public static class PanelServer
 {
     const ushort Proto = 0x5050;
+
+    /// <summary>Serves every client that connects, each on its own task, until the listener stops.</summary>
+    public static async Task Listen(Panel panel, string password, TcpListener listener)
+    {
+        while (true)
+        {
+            var client = await listener.AcceptTcpClientAsync();
+            _ = Task.Run(() => { using (client) Serve(panel, password, client.GetStream()); });
+        }
+    }
 
     public static void Serve(Panel panel, string password, Stream s)
     {

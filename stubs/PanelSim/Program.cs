@@ -11,8 +11,4 @@ var password = args.Length > 5 ? args[5] : "pass";
 var listener = new TcpListener(IPAddress.Loopback, port);
 listener.Start();
 Console.WriteLine($"PanelSim listening on 127.0.0.1:{port}");
-while (true)
-{
-    var client = await listener.AcceptTcpClientAsync();
-    _ = Task.Run(() => { using (client) PanelServer.Serve(panel, password, client.GetStream()); });
-}
+await PanelServer.Listen(panel, password, listener);
