@@ -6,6 +6,16 @@ namespace TelleVia
 {
     public partial class TalmenexPrime
     {
+        // Every description in the panel's tables is 16 characters; the emergency keys' 12.
+        static TalmenexPrime()
+        {
+            MAX_LENGHT_DESCRIZIONI_AREE = MAX_LENGHT_DESCRIZIONI_ZONE = MAX_LENGHT_DESCRIZIONI_USCITE = MAX_LENGHT_DESCRIZIONI_CODICI =
+            MAX_LENGHT_DESCRIZIONI_PROXI = MAX_LENGHT_DESCRIZIONI_TASTIERE = MAX_LENGHT_DESCRIZIONI_EXPANDER = MAX_LENGHT_DESCRIZIONI_SIRENE =
+            MAX_LENGHT_DESCRIZIONI_SENSORIVIDEO = MAX_LENGHT_DESCRIZIONI_CHIAVI = MAX_LENGHT_DESCRIZIONI_NUMTEL = MAX_LENGHT_DESCRIZIONI_SCENARI =
+            MAX_LENGHT_DESCRIZIONI_TIMERS = MAX_LENGHT_DESCRIZIONI_EVPROG = 16;
+            MAX_LENGHT_DESCRIZIONI_SUPERKEYS = 12;
+        }
+
         /// <summary>
         /// Address of one of the panel's tables: command 31 gives the software data address, whose table of
         /// 32-bit pointers starts 16 bytes in, one per tabellaIndirizzi entry. element = the address (ulong).

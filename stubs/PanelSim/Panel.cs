@@ -43,6 +43,11 @@ public class Panel
 
     public byte[] Read(ulong address, int length)
     {
+        lock (pages) return ReadLocked(address, length);
+    }
+
+    byte[] ReadLocked(ulong address, int length)
+    {
         var data = new byte[length];
         for (int i = 0; i < length; i++)
             data[i] = pages.TryGetValue((address + (ulong)i) / Page, out var p) ? p[(address + (ulong)i) % Page] : (byte)0;
@@ -50,6 +55,11 @@ public class Panel
     }
 
     public void Write(ulong address, byte[] data)
+    {
+        lock (pages) WriteLocked(address, data);
+    }
+
+    void WriteLocked(ulong address, byte[] data)
     {
         for (int i = 0; i < data.Length; i++)
         {
@@ -62,6 +72,11 @@ public class Panel
     /// <summary>Runs a protocol command (T_PROT_COMMANDS number) and returns its answer, answerLength bytes;
     /// null for a command the panel does not know.</summary>
     public byte[] Command(int code, byte[] query, int answerLength)
+    {
+        lock (pages) return Run(code, query, answerLength);
+    }
+
+    byte[] Run(int code, byte[] query, int answerLength)
     {
         var q = new byte[Math.Max(query.Length, 400)];
         query.CopyTo(q, 0);
@@ -93,7 +108,6 @@ public class Panel
                     if (r == 0) Write(WlsDevices + (ulong)dev, new byte[] { 1 });
                     Write(EnrollResult, new byte[] { r });
                     a[0] = r;
-                    if (a.Length > 1) a[1] = (byte)Math.Max(dev, 0);
                 }
                 break;
             case 37: // CHECK_DEVICE_ENROLLING: result of the last enrolment

@@ -39,7 +39,6 @@ public static class PanelServer
             var data = payload[..^1];
             byte[] answer = Array.Empty<byte>();
             err = 0;
-            lock (panel)
             if (BitConverter.ToUInt16(head, 0) != Proto) err = 7;
             else if ((byte)(head.Sum(b => b) + data.Sum(b => b)) != payload[^1]) err = 10;
             else if (function == 0) answer = panel.Read(address, length);
