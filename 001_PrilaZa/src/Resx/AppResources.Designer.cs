@@ -4624,5 +4624,89 @@ namespace PrilaZa.Resx {
                 return ResourceManager.GetString("BroadcastsEmptyList", resourceCulture);
             }
         }
+        
+        public static string ProgLeggiGestioneSirene_Text {
+            get {
+                return ResourceManager.GetString("ProgLeggiGestioneSirene_Text", resourceCulture);
+            }
+        }
+        
+        public static string ProgErrLetturaGestioneSirene_Text {
+            get {
+                return ResourceManager.GetString("ProgErrLetturaGestioneSirene_Text", resourceCulture);
+            }
+        }
+        
+        public static string ProgErrScritturaGestioneSirene_Text {
+            get {
+                return ResourceManager.GetString("ProgErrScritturaGestioneSirene_Text", resourceCulture);
+            }
+        }
+        
+        public static string ProgScritturaDatiAll_Text {
+            get {
+                return ResourceManager.GetString("ProgScritturaDatiAll_Text", resourceCulture);
+            }
+        }
+        
+        public static string ProgErrScritturaDati_Text {
+            get {
+                return ResourceManager.GetString("ProgErrScritturaDati_Text", resourceCulture);
+            }
+        }
+        
+        public static string DescrizioneTelefoniText {
+            get {
+                return ResourceManager.GetString("DescrizioneTelefoniText", resourceCulture);
+            }
+        }
+        
+        public static string Service_Text_4 {
+            get {
+                return ResourceManager.GetString("Service_Text_4", resourceCulture);
+            }
+        }
+        
+        public static string Status_Sim_15 {
+            get {
+                return ResourceManager.GetString("Status_Sim_15", resourceCulture);
+            }
+        }
+        
+        public static string Service_Title {
+            get {
+                return ResourceManager.GetString("Service_Title", resourceCulture);
+            }
+        }
+        
+        public static string Service_Text_1 {
+            get {
+                return ResourceManager.GetString("Service_Text_1", resourceCulture);
+            }
+        }
+        
+        public static string Service_Text_2 {
+            get {
+                return ResourceManager.GetString("Service_Text_2", resourceCulture);
+            }
+        }
+        
+        public static string Service_Text_3 {
+            get {
+                return ResourceManager.GetString("Service_Text_3", resourceCulture);
+            }
+        }
+        
+        public static string Service_Text_5 {
+            get {
+                return ResourceManager.GetString("Service_Text_5", resourceCulture);
+            }
+        }
+        
+        public static string Service_Text_6 {
+            get {
+                return ResourceManager.GetString("Service_Text_6", resourceCulture);
+            }
+        }
     }
 }

@@ -1,0 +1,24 @@
+using System;
+using PrilaZa.Resx;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace PrilaZa
+{
+    /// <summary>
+    /// {local:Translate Key}: the AppResources text of Key in the current culture, or Key itself
+    /// when no text has that name.
+    /// </summary>
+    [ContentProperty("Text")]
+    public class TranslateExtension : IMarkupExtension
+    {
+        public string Text { get; set; }
+
+        public object ProvideValue(IServiceProvider serviceProvider)
+        {
+            if (Text == null)
+                return string.Empty;
+            return AppResources.ResourceManager.GetString(Text, AppResources.Culture) ?? Text;
+        }
+    }
+}
