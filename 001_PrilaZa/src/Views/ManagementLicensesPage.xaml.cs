@@ -11,6 +11,7 @@ using Xamarin.Forms.Xaml;
 
 namespace PrilaZa.Views
 {
+    [XamlCompilation (XamlCompilationOptions.Compile)]
     public partial class ManagementLicensesPage : ContentPage
     {
         private bool deleteButtonDebug;
@@ -40,6 +41,12 @@ namespace PrilaZa.Views
         #endregion
 
         #region CONSTRUCTOR
+        public ManagementLicensesPage()
+        {
+            // Builds the XAML layout; named elements stay null until this call returns.
+            InitializeComponent();
+        }
+
         /// <summary>
         /// ManagementLicenses Constructor
         /// </summary>

@@ -6,6 +6,9 @@ using Xamarin.Forms.Xaml.Internals;
 
 namespace PrilaZa.Views {
     public partial class ManagementLicensesPage : global::Xamarin.Forms.ContentPage {
+        private global::PrilaZa.Views.ManagementLicensesPage LicensePage;
+        private global::Xamarin.Forms.StackLayout DataLicense;
+
         private void InitializeComponent() {
             var darkBlue = new Color(0.10588235408067703, 0.29411765933036804, 0.48235294222831726, 1D);
             var lightBlue = new Color(0.4117647111415863, 0.6117647290229797, 0.7764706015586853, 1D);

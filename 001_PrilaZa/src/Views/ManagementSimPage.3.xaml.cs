@@ -12,7 +12,7 @@ public partial class ManagementSimPage : ContentPage
         // The XAML must be loaded before the FindByName lookups, because the named elements do not
         // exist until then.
         this.LoadFromXaml(typeof(ManagementSimPage));
-        SimPage = this.FindByName<ContentPage>("SimPage");
+        SimPage = this.FindByName<ManagementSimPage>("SimPage");
         searchbar = this.FindByName<CustomSearchBar>("searchbar");
         SimListL = this.FindByName<CollectionView>("SimListL");
     }
@@ -53,5 +53,45 @@ public partial class ManagementSimPage : ContentPage
                 Children = { nameGroup, countSim }
             };
         });
+    }
+
+    /// <summary>
+    /// Loader of the group header template: one header made by CreateGroupHeaderTemplate.
+    /// </summary>
+    class SimGroupHeaderTemplate
+    {
+        public object[] parentValues;
+        public ManagementSimPage root;
+
+        public object LoadDataTemplate()
+        {
+            return CreateGroupHeaderTemplate().CreateContent();
+        }
+    }
+
+    /// <summary>
+    /// Loader of the SIM card template: name, ICCID and state of one SIM; a tap runs the page's
+    /// SelectCommand with that SIM.
+    /// </summary>
+    class SimItemTemplate
+    {
+        public object[] parentValues;
+        public ManagementSimPage root;
+
+        public object LoadDataTemplate()
+        {
+            var name = new Label { FontSize = 18, TextColor = Color.Black };
+            name.SetBinding(Label.TextProperty, "Name");
+            var iccid = new Label { FontSize = 14 };
+            iccid.SetBinding(Label.TextProperty, "Iccid");
+            var state = new Label { FontSize = 14 };
+            state.SetBinding(Label.TextProperty, "State");
+            var card = new Frame { Margin = new Thickness(16, 4), HasShadow = false, Content = new StackLayout { Children = { name, iccid, state } } };
+            var tap = new TapGestureRecognizer();
+            tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("SelectCommand", source: root));
+            tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+            card.GestureRecognizers.Add(tap);
+            return card;
+        }
     }
 }
