@@ -26,7 +26,7 @@ namespace PrilaZa {
 
         DataGetCustomers _cliente;
 
-        public AlertPage(AlertCellaType tipoCella, DataGetCustomers cliente) {
+        public AlertPage(AlertCellaType tipoCella, DataGetCustomers cliente = null) {
             InitializeComponent();
 
             switch(tipoCella) {
