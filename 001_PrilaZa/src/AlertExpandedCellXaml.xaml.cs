@@ -1,6 +1,4 @@
 using Xamarin.Forms;
-using TalmenexPrime;
-using TalmenexPrime.Models;
 using MvvmHelpers;
 
 

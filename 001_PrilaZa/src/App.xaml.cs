@@ -9,7 +9,6 @@ using Microsoft.AppCenter;
 using Newtonsoft.Json;
 using PrilaZa.Data;
 using PrilaZa.Models;
-using TalmenexPrimeStandard.Classes;
 using PrilaZa.Resx;
 using ImageCircle.Forms.Plugin.Abstractions;
 

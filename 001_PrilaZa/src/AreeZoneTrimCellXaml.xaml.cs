@@ -1,6 +1,4 @@
 using Xamarin.Forms;
-using PrilaZa.ViewModels;
-using Talmenex.Models;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 

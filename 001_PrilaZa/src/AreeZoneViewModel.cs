@@ -1,6 +1,4 @@
 using Acr.UserDialogs;
-using FFImageLoading;
-using PrilaZa.Global;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -12,7 +10,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PrilaZa.ViewModel;
-using PrilaZa.Model;
 using Device = Xamarin.Forms.Device;
 using PrilaZa.Helpers;
 using PrilaZa.Resx;

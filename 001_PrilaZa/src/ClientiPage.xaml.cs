@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using PrilaZa.Services;
 using ImageCircle.Forms.Plugin.Abstractions;
 
 using PrilaZa.Helpers;
@@ -11,7 +10,6 @@ using MvvmHelpers;
 
 using ImageCircle.Forms.Plugin;
 using PrilaZa.Resx;
-using PrilaZa.Interfaces;
 using PrilaZa.Views;
 
 namespace PrilaZa

@@ -1,6 +1,4 @@
 using PrilaZa.Views;
-using TalmenexPrime.AppLogic;
-using TalmenexPrime.backend.TalmenexCloud;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,9 +1,5 @@
 using Acr.UserDialogs;
-using FFImageLoading;
-using PrilaZa.Global;
 using PrilaZa.Helpers;
-using PrilaZa.Interfaces;
-using PrilaZa.Model;
 using PrilaZa.Resx;
 using System;
 using System.Collections.ObjectModel;

@@ -1,5 +1,4 @@
 using Rg.Plugins.Popup.Services;
-using TalmenexPrimeStandard.Classes;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 

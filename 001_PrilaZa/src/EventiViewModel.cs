@@ -1,5 +1,3 @@
-using PrilaZa.Model;
-using TalmenexPrimeStandard;
 using Microsoft.AppCenter.Crashes;
 using System;
 using System.Collections.ObjectModel;

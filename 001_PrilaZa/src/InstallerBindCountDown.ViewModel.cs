@@ -6,10 +6,8 @@ using PrilaZa.ViewModel;
 using Acr.UserDialogs;
 using MvvmHelpers.Commands;
 using Xamarin.Forms;
-using PrilaZa.Data.Models.OnlineSearch;
 using Xamarin.Essentials;
 using Microsoft.AppCenter.Crashes;
-using TalmenexPrimeStandard.Stream.Messages;
 
 namespace PrilaZa
 {

@@ -1,4 +1,3 @@
-using TalmenexPrimeStandard.Message;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,6 @@
 using PrilaZa.Data.RemoteType.Response;
-using PrilaZa.Models.Services.InstallLicenseItem;
-using PrilaZa.Models.Services.ManagementLicenseItem;
+using static PrilaZa.Models.Services.InstallLicenseItem;
+using static PrilaZa.Models.Services.ManagementLicenseItem;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
 using MvvmHelpers;

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using PrilaZa.Data.RemoteType.Response;
 using PrilaZa.Models;
-using PrilaZa.Models.Services.ManagementSimItem;
+using static PrilaZa.Models.Services.ManagementSimItem;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
 using MvvmHelpers;

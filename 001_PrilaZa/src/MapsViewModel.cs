@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using MvvmHelpers;
-using PrilaZa.Multimedia.Enums;
 using PrilaZa.ViewModel;
 using PrilaZa.Resx;
 using Microsoft.AppCenter.Crashes;

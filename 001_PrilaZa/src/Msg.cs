@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using InimPrimeStandard;
 using Xamarin.Forms;
 using System.IO;
 using Newtonsoft.Json;

@@ -4,7 +4,6 @@ namespace PrilaZa
 
     using Acr.UserDialogs;
 
-    using TalmenexPrime;
 
     using PrilaZa.Resx;
 

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 using PrilaZa.Resx;
 using Microsoft.AppCenter.Crashes;
-using TalmenexPrime.DatabaseModel;
 
 
 namespace PrilaZa

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Xamarin.Forms;
-using DNInstallatori.Helper;
 using PrilaZa.Resx;
 
 namespace PrilaZa

@@ -1,7 +1,7 @@
 namespace PrilaZa
 {
     using PrilaZa.Data.RemoteType.Response;
-    using PrilaZa.Models.Services.ManagementLicenseItem;
+    using static PrilaZa.Models.Services.ManagementLicenseItem;
     using PrilaZa.ViewModel;
     using Microsoft.AppCenter.Crashes;
     using MvvmHelpers;

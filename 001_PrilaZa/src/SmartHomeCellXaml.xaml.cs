@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using TalmenexPrime.Models;
 using BarcodeScanner.Mobile;
 using System.Timers;
 

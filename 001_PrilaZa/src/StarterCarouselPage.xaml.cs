@@ -1,14 +1,11 @@
 using System;
 
-using TalmenexPrime.Models;
-using TalmenexPrime.Services;
 
 using Xamarin.Forms;
 using CarouselView.FormsPlugin.Abstractions;
 
 
 using PrilaZa.Resx;
-using TalmenexPrime;
 
 namespace PrilaZa
 {

@@ -1,4 +1,3 @@
-using PrilaZa.BusConnection;
 using PrilaZa.Resx;
 using PrilaZa.Views;
 using CarouselView.FormsPlugin.Abstractions;

@@ -1,4 +1,4 @@
-using PrilaZa.App;
+using static PrilaZa.App;
 using System;
 using Xamarin.Forms;
 

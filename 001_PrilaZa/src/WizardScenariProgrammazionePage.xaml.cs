@@ -4,12 +4,8 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PrilaZa.Resx;
-using PrilaZa.Utility;
 using PrilaZa.Views;
-using PrilaZa.Views.MasterDetail.Autenticazione;
-using PrilaZa.Interfaces;
 using Xamarin.Forms.Internals;
-using PrilaZa.ViewModels.Settings;
 
 namespace PrilaZa
 {

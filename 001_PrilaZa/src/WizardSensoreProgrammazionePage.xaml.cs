@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using Xamarin.Forms;
-using PrilaZa.ViewModels;
-using PrilaZa.Services;
 using AiForms.Renderers;
 using Acr.UserDialogs;
 using PrilaZa.Resx;

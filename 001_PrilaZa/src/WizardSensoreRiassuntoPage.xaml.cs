@@ -1,4 +1,3 @@
-using FFImageLoading;
 using PrilaZa.Resx;
 using PrilaZa.Views;
 using Microsoft.AppCenter.Analytics;

@@ -1,6 +1,6 @@
 using PrilaZa.Resx;
 using PrilaZa.Views;
-using ProgrammazioneSensori;
+using static PrilaZa.ProgrammazioneSensori;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using System;

@@ -1,6 +1,5 @@
 using System;
 
-using Talmenex.Model;
 
 using Xamarin.Forms;
 

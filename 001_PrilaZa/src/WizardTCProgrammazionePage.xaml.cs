@@ -3,7 +3,6 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PrilaZa.Models;
-using PrilaZa.Services.Database;
 
 namespace PrilaZa
 {

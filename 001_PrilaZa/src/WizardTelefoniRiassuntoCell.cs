@@ -1,8 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using PrilaZa.Database;
-using PrilaZa.Extensions;
-using PrilaZa.Dialogs;
 using Rg.Plugins.Popup.Extensions;
 
 namespace PrilaZa {

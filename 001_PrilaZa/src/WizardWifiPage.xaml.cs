@@ -1,10 +1,8 @@
 namespace PrilaZa{
     using SkiaSharp;
-    using SkiaSharp.Views.Forms;
     using Rg.Plugins.Popup.Pages;
     using Xamarin.Forms.Xaml;
     using System.Timers;
-    using TalmenexPrime;
     using Xamarin.Forms;
     using Xamarin.Essentials;
     using Newtonsoft.Json;

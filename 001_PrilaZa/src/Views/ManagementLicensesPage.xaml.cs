@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using PrilaZa.Models.Services.InstallLicenseItem;
+using static PrilaZa.Models.Services.InstallLicenseItem;
 using PrilaZa.Resx;
 using Xamanimation;
 using Xamarin.CommunityToolkit.Extensions;

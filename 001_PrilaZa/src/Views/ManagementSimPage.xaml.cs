@@ -1,9 +1,8 @@
-using PrilaZa.Models.Services.ManagementSimItem;
+using static PrilaZa.Models.Services.ManagementSimItem;
 using PrilaZa.Resx;
 using MvvmHelpers;
 using System;
 using System.Windows.Input;
-using PrilaZa.Services.Vibration;
 using Xamarin.Forms;
 
 namespace PrilaZa.Views

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using PrilaZa.Control;
-using TalmenexPrimeStandard.Model;
 using Microsoft.AppCenter.Crashes;
 using MvvmHelpers;
 using Plugin.Permissions;

@@ -1,4 +1,4 @@
-using PrilaZa.Models.BroadcastNotificationModel;
+using static PrilaZa.Models.BroadcastNotificationModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

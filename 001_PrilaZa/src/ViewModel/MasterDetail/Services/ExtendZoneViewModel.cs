@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using PrilaZa.Data.RemoteType.Response;
-using PrilaZa.Models.Services.InstallLicenseItem;
-using PrilaZa.Models.Services.ManagementLicenseItem;
+using static PrilaZa.Models.Services.InstallLicenseItem;
+using static PrilaZa.Models.Services.ManagementLicenseItem;
 using PrilaZa.Resx;
 
 namespace PrilaZa.ViewModel.MasterDetail.Services

@@ -4,9 +4,8 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using PrilaZa.Data.RemoteType.Response;
-using PrilaZa.Models.Services.ManagementLicenseItem;
+using static PrilaZa.Models.Services.ManagementLicenseItem;
 using PrilaZa.Resx;
-using PrilaZa.View.Services;
 using MvvmHelpers.Commands;
 
 namespace PrilaZa.ViewModel.MasterDetail.Services

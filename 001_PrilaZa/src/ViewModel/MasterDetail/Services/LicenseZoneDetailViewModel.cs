@@ -4,12 +4,11 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using PrilaZa.Data.RemoteType.Response;
-using PrilaZa.Models.Services.ManagementLicenseItem;
+using static PrilaZa.Models.Services.ManagementLicenseItem;
 using MvvmHelpers.Commands;
 using System.Collections.ObjectModel;
 using PrilaZa.Resx;
-using PrilaZa.View.Services;
-using PrilaZa.Models.Services.InstallLicenseItem;
+using static PrilaZa.Models.Services.InstallLicenseItem;
 
 namespace PrilaZa.ViewModel.MasterDetail.Services
 {

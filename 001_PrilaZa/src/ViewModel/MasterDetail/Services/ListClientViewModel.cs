@@ -2,13 +2,11 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using PrilaZa.Commons;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Microsoft.AppCenter.Crashes;
-using PrilaZa.View.MasterDetail.Services;
 using PrilaZa.Resx;
-using PrilaZa.Models.Services.ManagementSimItem;
+using static PrilaZa.Models.Services.ManagementSimItem;
 using MvvmHelpers;
 using Xamarin.Essentials;
 

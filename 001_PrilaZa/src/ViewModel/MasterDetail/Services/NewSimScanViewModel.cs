@@ -1,12 +1,10 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using PrilaZa.Commons;
 using Xamarin.Forms;
 using Microsoft.AppCenter.Crashes;
 using System.ComponentModel;
-using PrilaZa.View.MasterDetail.Services;
-using PrilaZa.Models.Services.ManagementLicenseItem;
+using static PrilaZa.Models.Services.ManagementLicenseItem;
 using PrilaZa.Data.RemoteType.Response;
 using PrilaZa.Resx;
 

@@ -1,5 +1,5 @@
 using PrilaZa.Models;
-using PrilaZa.Models.BroadcastNotificationModel;
+using static PrilaZa.Models.BroadcastNotificationModel;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Threading.Tasks;

@@ -1,7 +1,5 @@
 using PrilaZa.Resx;
-using PrilaZa.UI;
 using PrilaZa.ViewModel.MasterDetail.Services;
-using PrilaZa.Views.MasterDetail.ServicesPopups;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;

@@ -1,4 +1,4 @@
-using PrilaZa.Models.Services.InstallLicenseItem;
+using static PrilaZa.Models.Services.InstallLicenseItem;
 using PrilaZa.ViewModel.MasterDetail.Services;
 using Rg.Plugins.Popup.Extensions;
 using System;

@@ -1,12 +1,12 @@
 using System;
 using System.Linq;
 using System.Windows.Input;
-using PrilaZa.Models.Services.InstallLicenseItem;
+using static PrilaZa.Models.Services.InstallLicenseItem;
 using PrilaZa.ViewModel.MasterDetail.Services;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using PrilaZa.Models.Services.ManagementLicenseItem;
+using static PrilaZa.Models.Services.ManagementLicenseItem;
 using Xamarin.CommunityToolkit.Extensions;
 using PrilaZa.Resx;
 

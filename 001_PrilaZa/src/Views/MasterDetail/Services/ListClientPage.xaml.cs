@@ -1,4 +1,4 @@
-using PrilaZa.Models.Services.ManagementSimItem;
+using static PrilaZa.Models.Services.ManagementSimItem;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel.MasterDetail.Services;
 using System.Threading.Tasks;

@@ -3,8 +3,6 @@ using System.Windows.Input;
 using Acr.UserDialogs;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel.MasterDetail.Services;
-using TalmenexPrimeStandard.Common;
-using TalmenexPrimeStandard.Objects;
 using Rg.Plugins.Popup.Services;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.CommunityToolkit.UI.Views;

@@ -1,5 +1,4 @@
 using System;
-using PrilaZa.Model.Repository.ObjectManager;
 using PrilaZa.ViewModel.MasterDetail.Services;
 using Rg.Plugins.Popup.Extensions;
 using Acr.UserDialogs;

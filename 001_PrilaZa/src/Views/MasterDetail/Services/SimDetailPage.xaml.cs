@@ -1,17 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using InimPrime;
-using InimPrime.Model;
-using PrilaZa.Services.Api;
-using PrilaZa.Controls.UI;
-using PrilaZa.Common.Exceptions.Server;
-using PrilaZa.Common;
-using static PrilaZa.Common.Constants;
-using PrilaZa.Services.DB.Service;
-using static PrilaZa.Common.Utils;
-using PrilaZa.Model;
-using PrilaZa.Common.Extension;
-using InimPrime.Model.Iot.Connection.Commands.Response;
 using Rg.Plugins.Popup.Extensions;
 
 namespace PrilaZa.Views.MasterDetail.Services

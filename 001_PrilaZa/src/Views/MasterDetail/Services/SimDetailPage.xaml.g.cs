@@ -1,5 +1,5 @@
 namespace PrilaZa.Views.MasterDetail.Services{
-    using PrilaZa.Models.Services.ManagementSimItem;
+    using static PrilaZa.Models.Services.ManagementSimItem;
     using System;
     using System.Collections.Generic;
     using System.Threading.Tasks;
