@@ -3,6 +3,7 @@ using PrilaZa.Views;
 using Microsoft.AppCenter.Crashes;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
+using PermissionStatus = Plugin.Permissions.Abstractions.PermissionStatus;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,8 @@
 using PrilaZa.Data.RemoteType.Response;
 using static PrilaZa.Models.Services.InstallLicenseItem;
 using static PrilaZa.Models.Services.ManagementLicenseItem;
+using License = PrilaZa.Models.Services.ManagementLicenseItem.License;
+using RespLicensesList = PrilaZa.Models.Services.ManagementLicenseItem.RespLicensesList;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
 using MvvmHelpers;

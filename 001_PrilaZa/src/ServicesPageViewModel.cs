@@ -2,6 +2,7 @@ namespace PrilaZa
 {
     using PrilaZa.Data.RemoteType.Response;
     using static PrilaZa.Models.Services.ManagementLicenseItem;
+    using License = PrilaZa.Models.Services.ManagementLicenseItem.License;
     using PrilaZa.ViewModel;
     using Microsoft.AppCenter.Crashes;
     using MvvmHelpers;

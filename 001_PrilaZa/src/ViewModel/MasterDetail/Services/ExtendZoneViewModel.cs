@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using PrilaZa.Data.RemoteType.Response;
 using static PrilaZa.Models.Services.InstallLicenseItem;
 using static PrilaZa.Models.Services.ManagementLicenseItem;
+using License = PrilaZa.Models.Services.ManagementLicenseItem.License;
 using PrilaZa.Resx;
 
 namespace PrilaZa.ViewModel.MasterDetail.Services

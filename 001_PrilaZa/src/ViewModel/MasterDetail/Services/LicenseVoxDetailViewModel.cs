@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using PrilaZa.Data.RemoteType.Response;
 using static PrilaZa.Models.Services.ManagementLicenseItem;
+using static PrilaZa.Models.Services.InstallLicenseItem;
+using License = PrilaZa.Models.Services.ManagementLicenseItem.License;
 using PrilaZa.Resx;
 using MvvmHelpers.Commands;
 

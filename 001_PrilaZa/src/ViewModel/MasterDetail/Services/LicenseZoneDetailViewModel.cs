@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using PrilaZa.Data.RemoteType.Response;
 using static PrilaZa.Models.Services.ManagementLicenseItem;
+using License = PrilaZa.Models.Services.ManagementLicenseItem.License;
 using MvvmHelpers.Commands;
 using System.Collections.ObjectModel;
 using PrilaZa.Resx;

@@ -5,6 +5,7 @@ using Xamarin.Forms;
 using Microsoft.AppCenter.Crashes;
 using System.ComponentModel;
 using static PrilaZa.Models.Services.ManagementLicenseItem;
+using License = PrilaZa.Models.Services.ManagementLicenseItem.License;
 using PrilaZa.Data.RemoteType.Response;
 using PrilaZa.Resx;
 
