@@ -1,15 +1,15 @@
 using System.Windows.Input;
 
+using Xamarin.CommunityToolkit.Effects;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace PrilaZa
 {
     /// <summary>
-    /// FilterChip without the icon: the label alone on the chip.
+    /// FilterChip without the icon: the label alone on the chip, which takes ChipColor and its
+    /// label ChipSelectedTextColor while IsSelected; a tap runs TapCommand.
     /// </summary>
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class FilterChipNoIcon : ContentView
+    public class FilterChipNoIcon : ContentView
     {
         public static readonly BindableProperty IsSelectedProperty = BindableProperty.Create(nameof(IsSelected), typeof(bool), typeof(FilterChipNoIcon), false, BindingMode.OneWay);
         public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(FilterChipNoIcon), "", BindingMode.OneWay);
@@ -19,7 +19,20 @@ namespace PrilaZa
 
         public FilterChipNoIcon()
         {
-            InitializeComponent();
+            var label = new Label { FontSize = 16, TextColor = Color.Black, VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.Center };
+            label.SetBinding(Label.TextProperty, new Binding(nameof(Text), source: this));
+            var labelTrigger = new DataTrigger(typeof(Label)) { Binding = new Binding(nameof(IsSelected), source: this), Value = true };
+            labelTrigger.Setters.Add(new Setter { Property = Label.TextColorProperty, Value = new Binding(nameof(ChipSelectedTextColor), source: this) });
+            label.Triggers.Add(labelTrigger);
+
+            var chip = new Frame { VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.Center, Padding = 8, HasShadow = false, CornerRadius = 8, Content = label };
+            chip.SetDynamicResource(BackgroundColorProperty, "MaterialSurface1");
+            var chipTrigger = new DataTrigger(typeof(Frame)) { Binding = new Binding(nameof(IsSelected), source: this), Value = true };
+            chipTrigger.Setters.Add(new Setter { Property = BackgroundColorProperty, Value = new Binding(nameof(ChipColor), source: this) });
+            chip.Triggers.Add(chipTrigger);
+            chip.SetValue(TouchEffect.NativeAnimationProperty, true);
+            chip.SetBinding(TouchEffect.CommandProperty, new Binding(nameof(TapCommand), source: this));
+            Content = chip;
         }
 
         public bool IsSelected
