@@ -76,4 +76,66 @@ namespace PrilaZa
         Fine,
         VecchioFirmware
     }
+
+    /// <summary>
+    /// Status codes of the cloud answers that RestService turns into a localized message.
+    /// </summary>
+    public enum ResultCode
+    {
+        SECURITY_ERROR = 4,
+        NOT_UPLOADED = 0x08,
+        ERR_WRITE = 0x10,
+        ERR_UPLOAD = 0x11,
+        NOT_VALID = 0x12,
+        TEAM = 31,
+        ERR_NODE_SIZE = 0x30,
+        ERR_DATABASE = 0x31,
+        NOT_VALID_JSON = 0x32,
+        ERR_NOT_FOUND_CLIENT = 0x33,
+        ERR_CK_USERNAME = 0x35,
+        ERR_DEVICE_ADDRESS = 0x36,
+        ERR_USER_NOT_PRESENT = 0x37,
+        ERR_CK_ADDRESS = 0x38,
+        ERR_PASSWORD = 57,
+        ERR_USER_EXIST = 0x3A,
+        ERR_CLIENT_ID = 0x3B,
+        ERR_NEW_USER = 60,
+        LICENSE_NOT_FOUND = 72,
+        CANNOT_UNLOCK_REGION = 73,
+        PANEL_NOT_RAGG = 74,
+        DEV_NOBINDREQ = 75,
+        DEV_DEFAULTPIN = 76,
+        DEV_MASTEREXISTS = 77,
+        DEV_NOMASTER = 78,
+        DEV_NOPINS = 79,
+        DISTRIBUTORE = 114
+    }
+
+    /// <summary>
+    /// Status of a cloud answer: 0 success, 19 session no longer valid.
+    /// </summary>
+    public enum StatusResponse
+    {
+        Ok = 0,
+        AuthKo = 19
+    }
+
+    public enum SuccessCode
+    {
+        Success = 0,
+        InvalidToken = 19
+    }
+
+    /// <summary>
+    /// NetworkStatus of a device in the cloud lists; 4 is on line (see CentraleNetworkStatus.OK).
+    /// </summary>
+    public enum Deviceonline
+    {
+        Online = 4
+    }
+
+    public enum NetworkStatus
+    {
+        Assente = 4
+    }
 }

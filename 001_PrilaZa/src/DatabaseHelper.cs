@@ -267,6 +267,21 @@ namespace PrilaZa
         }
     }
 
+    [Table("AvatarInfo")]
+    public class AvatarInfo
+    {
+        /// <summary>
+        /// One row per user; 0 is the signed-in installer.
+        /// </summary>
+        [PrimaryKey]
+        public int IdUser { get; set; }
+
+        /// <summary>
+        /// Server time of the avatar image kept on disk for this user.
+        /// </summary>
+        public DateTime? IncrementDateTimeUtc { get; set; }
+    }
+
     [Table("WirelessInfo")]
     public class WirelessInfo
     {

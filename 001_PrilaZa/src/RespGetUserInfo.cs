@@ -1,3 +1,4 @@
+using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using PrilaZa.Resx;
@@ -15,5 +16,24 @@ namespace PrilaZa
         {
             Data = new DataGetUserInfo();
         }
+    }
+
+    public class DataGetUserInfo
+    {
+        public int Id { get; set; }
+        public string InstallerId { get; set; }
+        public string Firstname { get; set; }
+        public string Lastname { get; set; }
+        public string Email { get; set; }
+        public string Company { get; set; }
+        public string City { get; set; }
+        public string ZipCode { get; set; }
+        public string Province { get; set; }
+        public string Country { get; set; }
+        public string Phone { get; set; }
+        public string Mobile { get; set; }
+        public string Vat { get; set; }
+        public bool Verified { get; set; }
+        public DateTime? AvatarTimestamp { get; set; }
     }
 }

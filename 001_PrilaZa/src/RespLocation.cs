@@ -19,6 +19,11 @@ namespace PrilaZa
         public RespLocation() { }
     }
 
+    public class Result
+    {
+        public string formatted_address { get; set; }
+    }
+
     public class AddressComponent
     {
         public string long_name { get; set; }

@@ -10,4 +10,14 @@ namespace PrilaZa
             Data = new DataRegisterClient();
         }
     }
+
+    public class DataRegisterClient
+    {
+        public string Token { get; set; }
+        public string Language { get; set; }
+        public string Company { get; set; }
+        public string Email { get; set; }
+        public string Firstname { get; set; }
+        public string Lastname { get; set; }
+    }
 }
