@@ -479,7 +479,7 @@ namespace PrilaZa
 								// just refresh the buttons.
 								switch (parameter.TipoCella)
 								{
-									case AlertCellaType.GuastoCell:
+									case AlertCellaType.GuastiCell:
 										App.vmHome.TotGuasti--;
 										break;
 									case AlertCellaType.AllarmeCell:

@@ -217,9 +217,9 @@ namespace PrilaZa
                         reqDL.Params.CustomerId = (int)Id;
                         // Status 999 gets exactly one retry. Any other non-zero status is handled
                         // below without retrying.
-                        RespAvatar resp = await App.inimManager.SendRequestGetAvatar(reqDL);
+                        RespAvatar resp = await App.talmenexManager.SendRequestGetAvatar(reqDL);
                         if (resp.Status == 999)
-                            resp = await App.inimManager.SendRequestGetAvatar(reqDL);
+                            resp = await App.talmenexManager.SendRequestGetAvatar(reqDL);
                         if (resp.Status == 0)
                         {
                             // An empty image with status 0 leaves the current picture and the
@@ -276,9 +276,9 @@ namespace PrilaZa
                     reqDL.Method = "GetAvatar";
                     reqDL.Params.Type = type;
                     reqDL.Params.CustomerId = (int)Id;
-                    RespAvatar resp = await App.inimManager.SendRequestGetAvatar(reqDL);
+                    RespAvatar resp = await App.talmenexManager.SendRequestGetAvatar(reqDL);
                     if (resp.Status == 999)
-                        resp = await App.inimManager.SendRequestGetAvatar(reqDL);
+                        resp = await App.talmenexManager.SendRequestGetAvatar(reqDL);
                     if (resp.Status == 0)
                     {
                         if (resp.ImageStream1.Length > 0)

@@ -490,7 +490,7 @@ namespace PrilaZa
                 //
                 // api para Enviar a pedir de licencia.
                 //
-                var resp = await App.talmenexManager.SetLicenses(SerialNumber, TalmenexPrime.CE.LicenseType.LICENSE_VOX);
+                var resp = await App.talmenexManager.SetLicenses(SerialNumber, LicenseType.LICENSE_VOX);
 
                 // ErrStatus is 0 on success, otherwise the server status. A null result means the
                 // call threw.
@@ -527,7 +527,7 @@ namespace PrilaZa
         /// API - Inserimento licenza ZONE nel sistema
         /// </summary>
         /// <param name="type">Tipo di licenza</param>
-        public async Task<LicenseResult> SetLicenseZone(TalmenexPrime.CE.LicenseType type)
+        public async Task<LicenseResult> SetLicenseZone(LicenseType type)
         {
             LicenseResult resultData = new LicenseResult();
 

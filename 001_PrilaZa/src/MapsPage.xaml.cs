@@ -28,22 +28,22 @@ namespace PrilaZa
 
             this.ViewModel.OnAllClicked += () =>
             {
-                showTipo(Dao.BaseDao.EventiCellaType.TuttiCell);
+                showTipo(EventiCellaType.TuttiCell);
             };
 
             this.ViewModel.OnFaultsClicked += () =>
             {
-                showTipo(Dao.BaseDao.EventiCellaType.GuastiCell);
+                showTipo(EventiCellaType.GuastiCell);
             };
 
             this.ViewModel.OnMaintenanceClicked += () =>
             {
-                showTipo(Dao.BaseDao.EventiCellaType.ManutenzioneCell);
+                showTipo(EventiCellaType.ManutenzioneCell);
             };
 
             this.ViewModel.OnOfflineClicked += () =>
             {
-                showTipo(Dao.BaseDao.EventiCellaType.OfflineCell);
+                showTipo(EventiCellaType.OfflineCell);
             };
 
             ToolbarItems.Add(new ToolbarItem(AppResources.AggiornaText, "", async () =>
@@ -81,19 +81,19 @@ namespace PrilaZa
             };
         }
 
-        private void showTipo(Dao.BaseDao.EventiCellaType tipo)
+        private void showTipo(EventiCellaType tipo)
         {
             System.Collections.Generic.IEnumerable<CentraleItem> list = null;
             this.ViewModel.TipoCella = tipo;
             switch (tipo)
             {
-                case Dao.BaseDao.EventiCellaType.GuastiCell:
+                case EventiCellaType.GuastiCell:
                     list = this.ViewModel.CentraleItems.Where(x => x.IsGuastoPresente);
                     break;
-                case Dao.BaseDao.EventiCellaType.ManutenzioneCell:
+                case EventiCellaType.ManutenzioneCell:
                     list = this.ViewModel.CentraleItems.Where(x => x.IsManutenzionePresente);
                     break;
-                case Dao.BaseDao.EventiCellaType.OfflineCell:
+                case EventiCellaType.OfflineCell:
                     list = this.ViewModel.CentraleItems.Where(x => x.CentraleScomparsa);
                     break;
                 default:

@@ -915,13 +915,13 @@ namespace PrilaZa
                         reqDL.Params.CustomerId = this.Id.Value;
 
 
-                        RespAvatar resp = await App.inimManager.SendRequestGetAvatar(reqDL);
+                        RespAvatar resp = await App.talmenexManager.SendRequestGetAvatar(reqDL);
                         RespAvatar resp2 = resp;
                         // A status of 999 gets exactly one more attempt with the same request. Any
                         // other status is handled on the first response.
                         if (resp2.Status == 999)
                         {
-                            resp = await App.inimManager.SendRequestGetAvatar(reqDL);
+                            resp = await App.talmenexManager.SendRequestGetAvatar(reqDL);
                             resp2 = resp;
                         }
 
@@ -1029,11 +1029,11 @@ namespace PrilaZa
                 reqDL.Params.Type = type;
                 reqDL.Params.CustomerId = this.Id.Value;
 
-                RespAvatar resp = await App.inimManager.SendRequestGetAvatar(reqDL);
+                RespAvatar resp = await App.talmenexManager.SendRequestGetAvatar(reqDL);
                 RespAvatar resp2 = resp;
                 if (resp2.Status == 999)
                 {
-                    resp = await App.inimManager.SendRequestGetAvatar(reqDL);
+                    resp = await App.talmenexManager.SendRequestGetAvatar(reqDL);
                     resp2 = resp;
                 }
 

@@ -76,7 +76,7 @@ namespace PrilaZa
 
               // Throws if IdTerminaleCloud has no value. The catch below turns that into an error
               // response.
-              RespBase respOpen = await App.inimManager.DirectOpen(programmazione.IdTerminaleCloud.Value.ToString());
+              RespBase respOpen = await App.talmenexManager.DirectOpen(programmazione.IdTerminaleCloud.Value.ToString());
               if (respOpen.Status==0)
               {
                   // The handle set here is what the finally block uses to close the connection.
@@ -1551,7 +1551,7 @@ namespace PrilaZa
                 {
                     if (string.IsNullOrWhiteSpace(programmazione.Handle) == false)
                     {
-                        await App.inimManager.DirectClose(programmazione.Handle);
+                        await App.talmenexManager.DirectClose(programmazione.Handle);
                         programmazione.Handle = string.Empty;
                     }
                 }

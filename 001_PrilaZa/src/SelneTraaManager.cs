@@ -113,14 +113,14 @@ namespace PrilaZa
         public Task<RespBase> SendNameSim(string iccid, string nameSim) { return restService.SendNameSim(iccid, nameSim); }
 
         public Task<PrilaZa.Data.RemoteType.Response.RespGetLicenses> GetLicenses() { return restService.GetLicenses(); }
-        public Task<PrilaZa.Data.RemoteType.Response.RespSetInstallLicense> SetLicenses(string serial, LicenseType? type, int? languageId) { return restService.SetLicenses(serial, type, languageId); }
+        public Task<PrilaZa.Data.RemoteType.Response.RespSetInstallLicense> SetLicenses(string serial, LicenseType? type, int? languageId = null) { return restService.SetLicenses(serial, type, languageId); }
         public Task<PrilaZa.Data.RemoteType.Response.RespGetDeviceUnlockInfo> GetDeviceInfo(string serial) { return restService.GetDeviceInfo(serial); }
-        public Task<PrilaZa.Data.RemoteType.Response.RespUnlockRegion> SetUnlockRegion(string serial, int? regionId) { return restService.SetUnlockRegion(serial, regionId); }
+        public Task<PrilaZa.Data.RemoteType.Response.RespUnlockRegion> SetUnlockRegion(string serial, int? regionId = null) { return restService.SetUnlockRegion(serial, regionId); }
         public Task<RespBase> DeleteLicensesInstalled(int idCloud) { return restService.DeleteLicensesInstalled(idCloud); }
         public Task<RespBase> DeleteSECLicensesInstalled(int idCloud) { return restService.DeleteSECLicensesInstalled(idCloud); }
 
         public Task<PrilaZa.Data.RemoteType.Response.RespGetUserNotification> GetNotificationBroad(string platfor, int? startId, DateTime? startDate, DateTime? endDate, int? reverse, int? read, int? limit) { return restService.GetNotificationBroad(platfor, startId, startDate, endDate, reverse, read, limit); }
-        public async Task<RespBase> SetReadNotificationBroad(string platfor, int? startId, int? endId, DateTime? startDate, DateTime? endDate) { return await restService.SetReadNotificationBroad(platfor, startId, endId, startDate, endDate); }
+        public async Task<RespBase> SetReadNotificationBroad(string platfor, int? startId, int? endId = null, DateTime? startDate = null, DateTime? endDate = null) { return await restService.SetReadNotificationBroad(platfor, startId, endId, startDate, endDate); }
         public Task<PrilaZa.Data.RemoteType.Response.RespGetUserNotificationImage> GetNotificationBroadImage(int id) { return restService.GetNotificationBroadImage(id); }
 
 

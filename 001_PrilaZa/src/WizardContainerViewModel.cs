@@ -621,7 +621,7 @@ namespace PrilaZa
                 {
                     #region Zero_Centrale_Selezione
                     case ((int)PosWizard.Zero_Centrale_Selezione):
-                        if (_wizardIntroStep1ViewModel.ModelloCentrale != ModelloCentraleType.Sconosciuto)
+                        if (_wizardIntroStep1ViewModel.ModelloCentrale != ModelloCentraleType.Sconosciuta)
                         {
                             progContainer.TipoCentrale = _wizardIntroStep1ViewModel.ModelloCentrale;
                             // Resets the terminal count, so the next page needs a fresh pick for
@@ -2622,7 +2622,7 @@ namespace PrilaZa
             switch (CurrentPosition)
             {
                 case ((int)PosWizard.Zero_Centrale_Selezione):
-                    return _wizardIntroStep1ViewModel.ModelloCentrale != ModelloCentraleType.Sconosciuto;
+                    return _wizardIntroStep1ViewModel.ModelloCentrale != ModelloCentraleType.Sconosciuta;
                 case ((int)PosWizard.Uno_Centrale_RisultatoScansione):
                     return true;
                 case ((int)PosWizard.Due_Centrale_Terminali):
@@ -2724,7 +2724,7 @@ namespace PrilaZa
 
             try
             {
-                if (_wizardIntroStep1ViewModel.ModelloCentrale == ModelloCentraleType.Sconosciuto)
+                if (_wizardIntroStep1ViewModel.ModelloCentrale == ModelloCentraleType.Sconosciuta)
                 {
 
                 }

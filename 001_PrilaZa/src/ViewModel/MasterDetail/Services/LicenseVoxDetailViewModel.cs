@@ -181,7 +181,7 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
                     {
                         for (int y = 0; y < AllLicenseList[x].Count; y++)
                         {
-                            if (AllLicenseList[x][y].Type == LicensesType.I_VOX)
+                            if (AllLicenseList[x][y].Type == LicensesType.I_Vox)
                             {
                                 unusedLicense.Add(AllLicenseList[x][y]);
                             }
@@ -191,7 +191,7 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
                     {
                         for (int k = 0; k < AllLicenseList[x].Count; k++)
                         {
-                            if (AllLicenseList[x][k].Type == LicensesType.I_VOX)
+                            if (AllLicenseList[x][k].Type == LicensesType.I_Vox)
                             {
                                 // A copy is taken of the installed license; if several installed
                                 // I_VOX entries exist, the last one wins.

@@ -116,7 +116,7 @@ namespace PrilaZa.Views.MasterDetail.Communication
 
             try
             {
-                var Result = await App.inimManager.SetReadNotificationBroad(SO, id);
+                var Result = await App.talmenexManager.SetReadNotificationBroad(SO, id);
             }
             catch (Exception x)
             {

@@ -104,7 +104,7 @@ namespace PrilaZa.Views.MasterDetail.Services
                     Resx.AppResources.SiText,
                     Resx.AppResources.NoText))
                     {
-                        var result = await this.Navigation.ShowPopupAsync(new PopUpLicense(Models.Services.ManagementLicenseItem.LicensesType.I_ZONESDefault, start, end));
+                        var result = await this.Navigation.ShowPopupAsync(new PopUpLicense(LicensesType.I_ZONESDefault, start, end));
 
                         // The popup result counts as confirmation only when its string form is
                         // exactly "1". A null result (popup dismissed) or any other value ends the
@@ -162,7 +162,7 @@ namespace PrilaZa.Views.MasterDetail.Services
                 }
                 else
                 {
-                    var result = await this.Navigation.ShowPopupAsync(new PopUpLicense(Models.Services.ManagementLicenseItem.LicensesType.I_ZONESDefault, start, end));
+                    var result = await this.Navigation.ShowPopupAsync(new PopUpLicense(LicensesType.I_ZONESDefault, start, end));
 
                     if (result != null && result.ToString() == "1")
                     {

@@ -14,7 +14,7 @@ namespace PrilaZa.Views.MasterDetail.Services
             set => text1 = value;
         }
 
-        public PopUpConfirmation(string text1, string text2)
+        public PopUpConfirmation(string text1, string text2 = null)
         {
             // Set before InitializeComponent because the label's binding reads Text1 then, and the
             // setter raises no change notification.

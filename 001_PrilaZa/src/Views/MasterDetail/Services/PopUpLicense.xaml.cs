@@ -59,7 +59,7 @@ namespace PrilaZa.Views.MasterDetail.Services
             // straight to Dismiss as the popup result.
             ExtendCommand = new Command<string>(async (arg) => await OnExecuteAsync(arg));
 
-            if (type == LicensesType.SINGLE_LICENSE)
+            if (type == LicensesType.I_Vox)
             {
                 TitlePopUp = Resx.AppResources.Alert_License_PopUp_Title_1;
                 Text1 = Resx.AppResources.Alert_License_PopUp_Text_7;
