@@ -6,6 +6,7 @@ using PrilaZa.ViewModel;
 using Acr.UserDialogs;
 using MvvmHelpers.Commands;
 using Xamarin.Forms;
+using Command = Xamarin.Forms.Command;
 using PrilaZa.Data.Models.OnlineSearch;
 using Xamarin.Essentials;
 using Microsoft.AppCenter.Crashes;

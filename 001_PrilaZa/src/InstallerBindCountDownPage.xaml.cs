@@ -23,7 +23,7 @@ namespace PrilaZa
             base.OnAppearing();
             // Subscriptions and the begin request happen only while still searching the serial.
             // Once the step has advanced, reappearing does neither.
-            if (ViewModel.StepBind == InstallerBindCountDownViewModel.eStepBind.SearchSerial)
+            if (ViewModel.StepBind == BindStepEnum.VerificaSeriale)
             {
                 // The flag keeps the handlers from being registered twice when the page appears
                 // again.
@@ -67,7 +67,7 @@ namespace PrilaZa
         {
             base.OnDisappearing();
             // Cleanup runs only in the same step that set things up.
-            if (ViewModel.StepBind == InstallerBindCountDownViewModel.eStepBind.SearchSerial)
+            if (ViewModel.StepBind == BindStepEnum.VerificaSeriale)
             {
                 await ViewModel?.UnloadAsync();
                 if (isSottoscritto)

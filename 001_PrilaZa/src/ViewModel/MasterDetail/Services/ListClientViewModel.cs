@@ -126,7 +126,7 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
                     ClientId = Settings.ClientId,
                     Token = Settings.Token,
                     Method = "GetCustomers",
-                    Params = new Models.Services.ManagementLicenseItem.Params()
+                    Params = new Params()
                 };
 
                 var response = await App.talmenexManager.SendRequestGetCustomers(request);
