@@ -51,7 +51,7 @@ namespace PrilaZa
 
             ToolbarItems.Add(new ToolbarItem(AppResources.AggiungiText, "", async () =>
             {
-                var page = new CreaClientePage(ClientiTipoOperazione.Inserimento);
+                var page = new CreaClientePage(ClientiTipoOperazione.Inserimento, null, null);
               
               
                 await ((RootPage)Application.Current.MainPage).Detail.Navigation.PushAsync(page);

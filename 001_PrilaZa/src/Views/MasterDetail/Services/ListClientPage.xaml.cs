@@ -59,7 +59,7 @@ namespace PrilaZa.Views.MasterDetail.Services
             // unchanged.
             if (result != null && result.ToString() == "1")
             {
-                RespBase resp = await viewModel.SetOwnerSim("C", clientSelected);
+                RespBase resp = await viewModel.SetOwnerSim("C", clientSelected, null);
                 if (resp.Status == 0)
                 {
                     await DisplayAlert(" ", AppResources.PopUp_Sim_Text_8 + " " + clientSelected.Lastname + " " + clientSelected.Firstname + " " + AppResources.PopUp_Sim_Text_20, AppResources.OkText);
