@@ -221,9 +221,9 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
         /// Owner "I" binds the SIM to the installer (type 1); any other value binds to a customer
         /// (type 0), using the selected customer's email when there is one, else the typed email.
         /// </summary>
-        public async Task<Data.RemoteType.Response.RespBase> SetOwnerSim(string owner, DataGetCustomers clientSelected, string email)
+        public async Task<RespBase> SetOwnerSim(string owner, DataGetCustomers clientSelected, string email)
         {
-            Data.RemoteType.Response.RespBase resp = new Data.RemoteType.Response.RespBase();
+            RespBase resp = new RespBase();
             try
             {
                 string ownerEmail = "";
