@@ -41,6 +41,11 @@ namespace PrilaZa
 		public static string WS_TEST() => WS_PROD();
 
 		/// <summary>
+		/// Reverse geocoding, answered by the same server.
+		/// </summary>
+		public static string GOOGLE_GEOCODING_URL() => Server() + "/maps/api/geocode/json";
+
+		/// <summary>
 		/// The geocoding key from the environment variable PRILAZA_GEOCODING_KEY, empty when unset.
 		/// </summary>
 		public static string GOOGLE_GEOCODING_KEY() => Environment.GetEnvironmentVariable("PRILAZA_GEOCODING_KEY") ?? string.Empty;

@@ -2235,8 +2235,8 @@ namespace PrilaZa
 		}
 
 		/// <summary>
-		/// Reverse geocoding via the Google Geocoding API, on its own HttpClient. Errors are
-		/// carried in the string field status instead of the numeric Status.
+		/// Reverse geocoding in the Google Geocoding API form at GOOGLE_GEOCODING_URL, on its own
+		/// HttpClient. Errors are carried in the string field status instead of the numeric Status.
 		/// </summary>
 		public async Task<RespLocation> SendLocationFromCords(ReqLocationFromCords richiesta)
 		{
@@ -2250,7 +2250,7 @@ namespace PrilaZa
 				// longitude. A null coordinate throws and gives status "KO".
 				var lat = richiesta.latitudine.Replace(",", ".");
 				var longi = richiesta.longitudine.Replace(",", ".");
-				String url = "https://maps.googleapis.com/maps/api/geocode/json?latlng=" + lat + "," + longi + "&key=" + CustomizationSettings.GOOGLE_GEOCODING_KEY();
+				String url = CustomizationSettings.GOOGLE_GEOCODING_URL() + "?latlng=" + lat + "," + longi + "&key=" + CustomizationSettings.GOOGLE_GEOCODING_KEY();
 				response = await hc.PostAsync(url, null);
 				if (response.IsSuccessStatusCode)
 				{
