@@ -214,6 +214,17 @@ namespace PrilaZa
         Sensore_Guasto_Tecnico = 15
     }
 
+    /// <summary>
+    /// First and last position, in the flat event table, of the events whose output is not
+    /// compared (keypad zone F1 to the extra events). The source doesn't give the panel's
+    /// positions for them: -1 is outside the table, so every event is compared.
+    /// </summary>
+    public enum event_type
+    {
+        EVE_ZONA_F1 = -1,
+        EVE_EXTRA = -1
+    }
+
     public enum TIPO_RICEVITORE_RF_T1
     {
         RFBPRO = 0
