@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using PrilaZa.Resx;
+using Command = Xamarin.Forms.Command;
 using PrilaZa.ViewModel;
 using Acr.UserDialogs;
 using MvvmHelpers.Commands;
