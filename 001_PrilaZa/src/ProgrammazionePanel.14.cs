@@ -8,7 +8,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Microsoft.AppCenter.Crashes;
 
-using static PrilaZa.Program;
+using PrilaZa.Program;
 using static PrilaZa.Program.general;
 
 namespace PrilaZa

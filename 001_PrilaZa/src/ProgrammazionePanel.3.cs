@@ -19,16 +19,6 @@ namespace PrilaZa
 {
     public partial class ProgrammazionePanel : BaseViewModel
     {
-        #region Privates
-
-        private ProgrammazioneContainer _programmazione;
-        private string err_mess;
-        public Tag_RAM_Globale _ram;
-        private Map mappaRam;
-        private byte PortaSeriale;
-
-        #endregion Privates
-
         #region Public Methods
         /// <summary>
         /// Reads the phone numbers and, for each number, which event groups it reports. It uses the

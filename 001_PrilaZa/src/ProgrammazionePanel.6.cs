@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
-using static PrilaZa.Program;
+using PrilaZa.Program;
 using MvvmHelpers;
 
 namespace PrilaZa

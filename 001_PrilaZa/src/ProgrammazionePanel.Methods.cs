@@ -4,8 +4,6 @@ namespace PrilaZa
 {
     public partial class ProgrammazionePanel : MvvmHelpers.BaseViewModel
     {
-        public Program.general.Tag_RAM_Globale _ram;
-
         #region Metodi
 
         /// <summary>

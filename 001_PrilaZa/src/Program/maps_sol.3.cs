@@ -1,6 +1,6 @@
 namespace PrilaZa.Program
 {
-    class maps_sol
+    partial class maps_sol
     {
         /// <summary>
         /// The class has no state, so constructing it has no effect.
