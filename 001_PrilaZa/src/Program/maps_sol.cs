@@ -1749,6 +1749,7 @@ namespace PrilaZa.Program
         /// 64370/64372 for e_ and 64324/64326 for pw_.
         /// </summary>
         public const int d_dummy_int = 56302;
+        public const int d_flush = 56304;
         public const int e_dummy_int = 64372; // 0xfb74;
         public const int e_start = 64332; // x0000fb4c;
         public const int d_start = 56154; // 0x0000db5a
