@@ -888,5 +888,51 @@ public const byte TYPE_PIR_CURTAIN_500 = (byte)25;
         public const byte CAT_AUT = (byte)4;
         public const byte CAT_MISC = (byte)5;
 
+        /* Device argument of read_d_d/write_d_d: IDLE reads the panel's pointers, PROG_INST its
+           programming (the same 0 and 0xFF the other readers pass). */
+        public const byte IDLE = 0;
+        public const byte PROG_INST = 0xFF;
+        public const byte PORTA_NON_DEFINITA = 0xFF;
+        public const int PROGRAMMAZIONE_GLOB = 0xFFFF;
+        public static bool ISGUARDALSOFTWARE = false;
+        /// <summary>
+        /// Length of one area / arming-mode description (the blocks in Map are 16 per item).
+        /// </summary>
+        public const int MAX_NUM_DESCRIZIONI_AREE = 16;
+        public const int MAX_NUM_DESCRIZIONI_MOD_INS = 16;
+        /* Offsets inside one partition record of MAX_NUM_DATI_PARTIZIONI bytes, in the order ScriviPartizioni writes them */
+        public const int PART_POS_USCITA = 0;
+        public const int PART_POS_IST_ING = 1;
+        public const int PART_POS_IST_ING2 = 2;
+        public const int PART_POS_PRE_ALLARME = 3;
+        public const int PART_POS_TEMPO_AND = 4;
+        public const int PART_POS_RONDA = 5;
+        public const int PART_POS_TIMER_AUTOINSERIMENTO = 6;
+        public const int PART_OPZIONI = 7;
+        /* Receiver index (IndirizzoRicevitore[RX0]) and offsets in a receiver's device record (PreparaBuffer_BufferDispositivi) */
+        public const byte RX0 = 0;
+        public const int P_TIPO = 3;
+        public const int P_T1 = 56;
+        public const int P_T2 = 57;
+        public const int P_T3 = 58;
+        public const int P_PROGRESSIVO = 64;
+        /// <summary>
+        /// Device code of a wireless receiver on the bus (the 254 the receiver reads pass).
+        /// </summary>
+        public enum DEVICE_PERIFERICA : byte { MODBUSMASTER = 254 }
+        public enum TIPO_DEVICE { Wireless = 1 }
+        /// <summary>
+        /// Type byte of a receiver's device record (P_TIPO); a *_SLINK_WIRELESS type is the *_RADIO
+        /// one with the flag 16 that the QR enrollment sets (type 3 is always stored as 19).
+        /// </summary>
+        public enum TERMINALI_TIPO : byte
+        {
+            SENSORE_RADIO = 1, MC200_RADIO = 2, TASTIERA_RADIO = 6, ROLLER_SHUTTER_RADIO = 7, SIRENA_RADIO = 8,
+            PIR_RADIO = 9, SIRENA_ESTERNA_RADIO = 10, MC100_RADIO = 12, IR_CAM_RADIO = 13, TELECOMANDO_4T = 14, TAG_2T = 15,
+            SENSORE_SLINK_WIRELESS = 17, MC200_SLINK_WIRELESS = 18, MC300_MICRO_SLINK_WIRELESS = 19, TASTIERA_SLINK_WIRELESS = 22,
+            ROLLER_SHUTTER_SLINK_WIRELESS = 23, SIRENA_SLINK_WIRELESS = 24, PIR_SLINK_WIRELESS = 25, SIRENA_ESTERNA_SLINK_WIRELESS = 26,
+            MC100_SLINK_WIRELESS = 28, IR_CAM_SLINK_WIRELESS = 29
+        }
+
     }
 }
