@@ -1,5 +1,3 @@
-using InimPrime.EventiLog;
-using InimPrime.PRG;
 using MvvmHelpers;
 using System;
 using System.Threading.Tasks;
@@ -65,11 +63,11 @@ namespace PrilaZa
                     // MAX_NUM_TERMINALI_LOGICI; for example, if that constant were 30, device 4
                     // would use zone 4 and zone 34. numDisp must be below the constant or the
                     // index can run past the zone table.
-                    numZonaSabotaggio = Convert.ToInt16(numDisp + (InimPrime.General.MAX_NUM_TERMINALI_LOGICI));
+                    numZonaSabotaggio = Convert.ToInt16(numDisp + (Program.general.MAX_NUM_TERMINALI_LOGICI));
                     // Nibble 0 of type_amp holds the enrollment type; it is written before
                     // InserisciTerminale so the terminal is inserted with its type already in
                     // place.
-                    Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(InimPrime.General.WLS_ENROLL_T.ENROLL_KEYPAD_SW));
+                    Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(Program.general.WLS_ENROLL_T.ENROLL_KEYPAD_SW));
                     InserisciTerminale(numDisp, 0);
                     // Bit 7 is forced on here but rewritten a few lines below from UsaLEDSensore,
                     // so the final value comes from the sensor setting.
@@ -125,8 +123,8 @@ namespace PrilaZa
 
                 case 13: // singolo
 
-                    numZonaSabotaggio = Convert.ToInt16(numDisp + (InimPrime.General.MAX_NUM_TERMINALI_LOGICI));
-                    Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(InimPrime.General.WLS_ENROLL_T.ENROLL_EXT_SW));
+                    numZonaSabotaggio = Convert.ToInt16(numDisp + (Program.general.MAX_NUM_TERMINALI_LOGICI));
+                    Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(Program.general.WLS_ENROLL_T.ENROLL_EXT_SW));
                     InserisciTerminale(numDisp, 0);
 
                     _ram.prg_generic_term[numDisp].sensitivity = Convert.ToByte(sensore.Sensitivity);
@@ -192,10 +190,10 @@ namespace PrilaZa
 
                 case 2: // acoustic
 
-                    numZonaSabotaggio = Convert.ToInt16(numDisp + (InimPrime.General.MAX_NUM_TERMINALI_LOGICI));
+                    numZonaSabotaggio = Convert.ToInt16(numDisp + (Program.general.MAX_NUM_TERMINALI_LOGICI));
                     // The acoustic type is enrolled as the reed kind and, unlike the vibration and
                     // single types, also stores BroadcastRF in bit 6.
-                    Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(InimPrime.General.WLS_ENROLL_T.ENROLL_REED_SW));
+                    Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(Program.general.WLS_ENROLL_T.ENROLL_REED_SW));
                     InserisciTerminale(numDisp, 0);
 
                     _ram.prg_generic_term[numDisp].sensitivity = Convert.ToByte(sensore.Sensitivity);
@@ -252,8 +250,8 @@ namespace PrilaZa
 
                 case 10: // inclinazione
 
-                    numZonaSabotaggio = Convert.ToInt16(numDisp + (InimPrime.General.MAX_NUM_TERMINALI_LOGICI));
-                    Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(InimPrime.General.WLS_ENROLL_T.ENROLL_CURTAIN_SW));
+                    numZonaSabotaggio = Convert.ToInt16(numDisp + (Program.general.MAX_NUM_TERMINALI_LOGICI));
+                    Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(Program.general.WLS_ENROLL_T.ENROLL_CURTAIN_SW));
                     // The second argument of InserisciTerminale is 3 here and for the other
                     // dual-zone types, and 0 for the single-zone ones.
                     InserisciTerminale(numDisp, 3);
@@ -345,7 +343,7 @@ namespace PrilaZa
                         // The second zone's label is the first label plus "_D". It is written only
                         // when a description is given, so an empty description also leaves the
                         // second zone's label unchanged.
-                        _ram.Descrizioni.logici[numDisp + InimPrime.General.MAX_NUM_TERMINALI_LOGICI].descrizione = Descrizione + "_D";
+                        _ram.Descrizioni.logici[numDisp + Program.general.MAX_NUM_TERMINALI_LOGICI].descrizione = Descrizione + "_D";
                     }
 
                     if (sAree.Trim() != "")
@@ -385,8 +383,8 @@ namespace PrilaZa
 
                 case 8: // Small Acoustic 
 
-                    numZonaSabotaggio = Convert.ToInt16(numDisp + (InimPrime.General.MAX_NUM_TERMINALI_LOGICI));
-                    Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(InimPrime.General.WLS_ENROLL_T.ENROLL_SMALL_REED_SW));
+                    numZonaSabotaggio = Convert.ToInt16(numDisp + (Program.general.MAX_NUM_TERMINALI_LOGICI));
+                    Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(Program.general.WLS_ENROLL_T.ENROLL_SMALL_REED_SW));
                     InserisciTerminale(numDisp, 0);
 
                     // Bit 7 is set first and then replaced by UsaLEDSensore just below.
@@ -443,18 +441,18 @@ namespace PrilaZa
                 // or 2 leaves nibble 0 of type_amp as it was.
                 case 3: // Generico
 
-                    numZonaSabotaggio = Convert.ToInt16(numDisp + (InimPrime.General.MAX_NUM_TERMINALI_LOGICI));
+                    numZonaSabotaggio = Convert.ToInt16(numDisp + (Program.general.MAX_NUM_TERMINALI_LOGICI));
 
                     switch (TipoContatto)
                     {
                         case 0:
-                            Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(InimPrime.General.WLS_ENROLL_T.ENROLL_IO_1_SW));
+                            Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(Program.general.WLS_ENROLL_T.ENROLL_IO_1_SW));
                             break;
                         case 1:
-                            Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(InimPrime.General.WLS_ENROLL_T.ENROLL_IO_2_SW));
+                            Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(Program.general.WLS_ENROLL_T.ENROLL_IO_2_SW));
                             break;
                         case 2:
-                            Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(InimPrime.General.WLS_ENROLL_T.ENROLL_SMOKE_SW));
+                            Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(Program.general.WLS_ENROLL_T.ENROLL_SMOKE_SW));
                             break;
                     }
 
@@ -551,15 +549,15 @@ namespace PrilaZa
                 case 25: // tripla
                 case 9: // doppia
 
-                    numZonaSabotaggio = Convert.ToInt16(numDisp + (InimPrime.General.MAX_NUM_TERMINALI_LOGICI));
+                    numZonaSabotaggio = Convert.ToInt16(numDisp + (Program.general.MAX_NUM_TERMINALI_LOGICI));
 
                     if (isDirezionale)
                     {
-                        Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(InimPrime.General.WLS_ENROLL_T.ENROLL_DT_SW));
+                        Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(Program.general.WLS_ENROLL_T.ENROLL_DT_SW));
                     }
                     else
                     {
-                        Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(InimPrime.General.WLS_ENROLL_T.ENROLL_CURTAIN_DIR_1_SW));
+                        Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(Program.general.WLS_ENROLL_T.ENROLL_CURTAIN_DIR_1_SW));
                     }
 
                     InserisciTerminale(numDisp, 3);
@@ -614,7 +612,7 @@ namespace PrilaZa
                     if (Descrizione.Trim() != "")
                     {
                         _ram.Descrizioni.logici[numDisp].descrizione = Descrizione;
-                        _ram.Descrizioni.logici[numDisp + InimPrime.General.MAX_NUM_TERMINALI_LOGICI].descrizione = Descrizione + "_D";
+                        _ram.Descrizioni.logici[numDisp + Program.general.MAX_NUM_TERMINALI_LOGICI].descrizione = Descrizione + "_D";
                     }
 
                     if (sAree.Trim() != "")
@@ -652,8 +650,8 @@ namespace PrilaZa
 
                 case 11: // passiva infrarossi
 
-                    numZonaSabotaggio = Convert.ToInt16(numDisp + (InimPrime.General.MAX_NUM_TERMINALI_LOGICI));
-                    Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(InimPrime.General.WLS_ENROLL_T.ENROLL_ST_SW));
+                    numZonaSabotaggio = Convert.ToInt16(numDisp + (Program.general.MAX_NUM_TERMINALI_LOGICI));
+                    Program.general.ImpostaNibble(0, ref _ram.prg_generic_term[numDisp].type_amp, Convert.ToByte(Program.general.WLS_ENROLL_T.ENROLL_ST_SW));
                     InserisciTerminale(numDisp, 3);
 
                     // This value is always overwritten by Sabotaggio a few lines below.
@@ -698,7 +696,7 @@ namespace PrilaZa
                     if (Descrizione.Trim() != "")
                     {
                         _ram.Descrizioni.logici[numDisp].descrizione = Descrizione;
-                        _ram.Descrizioni.logici[numDisp + InimPrime.General.MAX_NUM_TERMINALI_LOGICI].descrizione = Descrizione + "_D";
+                        _ram.Descrizioni.logici[numDisp + Program.general.MAX_NUM_TERMINALI_LOGICI].descrizione = Descrizione + "_D";
                     }
 
                     if (sAree.Trim() != "")

@@ -3,15 +3,12 @@ using System.Text;
 using Xamarin.Forms;
 using System.Threading.Tasks;
 using MvvmHelpers;
-using PrilaZa.Devices;
 using PrilaZa.Views;
 using System.Resources;
 using PrilaZa.Program;
 using SkiaSharp;
 using Xamarin.Essentials;
 using System.Net.Http;
-using ClassLibCrossPlatformProject;
-using MyCloneV1.helpers;
 using Newtonsoft.Json;
 using Microsoft.AppCenter.Crashes;
 

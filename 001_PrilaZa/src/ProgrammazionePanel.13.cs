@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Text;
 using System.Threading.Tasks;
 using PrilaZa.Program;
-using TalmenexPrime;
 using PrilaZa.Resx;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
 using Rg.Plugins.Popup.Contracts;
 using System.Linq;
-using PrilaZa.Src.Pages.Programming;
 using static PrilaZa.ProgrammazioneContainer;
-using static PrilaZa.GestioneChiamate.MapPopup_domain;
-using PrilaZa.Services.Localization;
 
 namespace PrilaZa
 {

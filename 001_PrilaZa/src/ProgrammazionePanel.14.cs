@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-using InimPrime;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Microsoft.AppCenter.Crashes;
 
 using PrilaZa.Program;
+using PrilaZa.Models.Programmazione;
 using static PrilaZa.Program.general;
 
 namespace PrilaZa
@@ -21,7 +21,7 @@ namespace PrilaZa
         /// wireless devices. Returns Status 0 only when every enabled section succeeds. Any failing
         /// section returns Status -1 at once, and the sections after it are not written.
         /// </summary>
-        public async Task<RespBase> ProgPanel(Programmazione programmazione)
+        public async Task<RespBase> ProgPanel(ProgrammazioneContainer programmazione, ChecksContainer checkList)
         {
             this.err_mess = string.Empty;
             RespBase response = new RespBase();
@@ -76,7 +76,7 @@ namespace PrilaZa
 
               // Throws if IdTerminaleCloud has no value. The catch below turns that into an error
               // response.
-              RespBase respOpen = await App.inimManager.DirectOpen(programmazione.IdTerminaleCloud.Value.ToString());
+              RespBase respOpen = await App.talmenexManager.DirectOpen(programmazione.IdTerminaleCloud.Value.ToString());
               if (respOpen.Status==0)
               {
                   // The handle set here is what the finally block uses to close the connection.
@@ -1551,7 +1551,7 @@ namespace PrilaZa
                 {
                     if (string.IsNullOrWhiteSpace(programmazione.Handle) == false)
                     {
-                        await App.inimManager.DirectClose(programmazione.Handle);
+                        await App.talmenexManager.DirectClose(programmazione.Handle);
                         programmazione.Handle = string.Empty;
                     }
                 }

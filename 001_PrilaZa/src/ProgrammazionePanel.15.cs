@@ -1,7 +1,6 @@
 using PrilaZa.Models.Programmazione;
 using PrilaZa.Program;
 using PrilaZa.Resx;
-using PrilaZa.ViewModels;
 using MvvmHelpers;
 using System;
 using System.Linq;

@@ -1,8 +1,6 @@
 using PrilaZa.Models.Programmazione;
 using static PrilaZa.Program.general;
 using PrilaZa.Resx;
-using InimPrimeStandard;
-using InimPrimeStandard.Models;
 using Microsoft.AppCenter.Crashes;
 using MvvmHelpers;
 using Newtonsoft.Json;

@@ -1,6 +1,3 @@
-using Entry;
-using InimElectronics.Prime.Panel.Protocol;
-using PrilaZa.Models.Menu;
 using PrilaZa.Models.Programmazione;
 using PrilaZa.Program;
 using PrilaZa.Resx;
@@ -555,22 +552,11 @@ namespace PrilaZa
         }
 
         /// <summary>
-        /// Completes synchronously without talking to the panel. Data is SkippedIndex as text and
-        /// Status is 0.
+        /// Reads the panel (LeggiProgrammazioneAsync): Data is the ChecksContainer as JSON.
         /// </summary>
         public Task<RespBase> ReadProgrammingAsync(ProgrammazioneContainer programmazione)
         {
-
-            RespBase res = new RespBase();
-
-            TaskCompletionSource<RespBase> t = new TaskCompletionSource<RespBase>();
-
-            res.Data = programmazione.ProgScenari.SkippedIndex.ToString();
-            res.Status = 0;
-
-            t.SetResult(res);
-
-            return t.Task;
+            return LeggiProgrammazioneAsync(programmazione);
         }
 
         /// <summary>
@@ -624,60 +610,10 @@ namespace PrilaZa
                     return res;
                 }
 
-                DependencyService.Get<ICustomDiag>().CloseDial();
-
-                string newCodeRaw = programmazione.ProgGestioneInstallatore.NewCodeRaw;
-                // Right-aligns the code in an 8-character field padded with spaces, so "1234"
-                // becomes "    1234". A code longer than 8 makes the space count negative and the
-                // string constructor throws. A null code throws as well, and both end in the
-                // catch.
-                string newCode = new string(' ', 8 - newCodeRaw.Length) + newCodeRaw;
-
-                // The new code is sent only when it differs from the one on the panel. It is
-                // recorded as last saved only after the configuration write has succeeded.
-                if (!programmazione.ProgGestioneInstallatore.SameCodeOnPanel)
-                {
-                    newCode = SendNewCode(newCode);
-                }
-
-                // RTS is raised before the writes that follow.
-                DependencyService.Get<ICustomSerial>().SetRTS(true);
-
-                var sb = new byte[2];
-                sb[0] = 255;
-                sb[1] = 255;
-
-                // Writes two 0xFF bytes to exf_screen. This result and the wireless result are
-                // checked together below.
-                checkList.readOkNonWireless = await write_d_d(sb, 2, (byte)mappaRam.exf_screen, 2, 255, 0);
-                checkList.readWirelessOk = await ScriviWireless();
-                // scr_status is written whatever the two previous writes returned.
-                rs232_w_d_d(general_init.scr_status, 4, 0, 4, 255, 255, PortaSeriale);
-
-                if (!checkList.readOkNonWireless || !checkList.readWirelessOk)
-                {
-                    res.Status = -1;
-                    if (string.IsNullOrEmpty(err_mess))
-                    {
-                        res.ErrMsg = AppResources.ProgErrScritturaGestioneSirene_Text + " #1";
-                    }
-                    else
-                    {
-                        res.ErrMsg = err_mess;
-                        err_mess = string.Empty;
-                    }
-                    return res;
-                }
-
-               
                 MessagingCenter.Send(AppResources.ProgScritturaDatiAll_Text, "AggiornaMessaggioSenderMessage", "");
-                // Replaces the local reference only, so the caller's checklist keeps the results
-                // from the steps above.
-                checkList = new ChecksContainer();
-                // This result is overwritten on the next line, so only the panel configuration
-                // write decides the failure branch.
-                checkList.readOkNonWireless = await ScriviConfigurazioneTermoregolatori(0xFFFF);
-                checkList.readOkNonWireless = await ScriviConfigurazionePanel();
+                // ProgPanel writes every section (PIN, name, Wi-Fi, language, areas, scenarios,
+                // terminals, phones, events, wireless) on the image that the read left in _ram.
+                checkList.readOkNonWireless = await ScriviConfigurazionePanel(programmazione, checkList);
 
                 if (!checkList.readOkNonWireless)
                 {
@@ -693,11 +629,7 @@ namespace PrilaZa
                     }
                     return res;
                 }
-
-                if (!programmazione.ProgGestioneInstallatore.SameCodeOnPanel)
-                {
-                    UpdateLastSavedCode(newCode);
-                }
+                res.Status = 0;
             }
             catch (Exception ex)
             {
@@ -715,6 +647,19 @@ namespace PrilaZa
                 return res;
             };
             return res;
+        }
+
+        // The panel and common configuration were read at the PIN step (LeggiProgrammazioneAsync);
+        // before writing, the panel's revision and installer PIN are checked again the same way.
+        private Task<bool> LeggiConfigurazionePanel() => LeggiRevisioneFirmware($"{_programmazione.VersioneFirmwareMajor}.{_programmazione.VersioneFirmwareMinor}", _programmazione.PinAttuale, _programmazione.TipoCentraleSaverio);
+
+        private async Task<bool> LeggiConfigurazioneComuni() => (await LeggiPinCodici(general.MAX_NUM_CODICI)).Trim() == _programmazione.PinAttuale.Trim();
+
+        private async Task<bool> ScriviConfigurazionePanel(ProgrammazioneContainer programmazione, ChecksContainer checkList)
+        {
+            RespBase resp = await ProgPanel(programmazione, checkList);
+            if (resp.Status != 0) err_mess = resp.ErrMsg;
+            return resp.Status == 0;
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using System.Runtime.CompilerServices;
 using MvvmHelpers.Interfaces;
 using Acr.UserDialogs;
 using BarcodeScanner.Mobile;
-using TalmenexPrime;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
 using PrilaZa.Program;

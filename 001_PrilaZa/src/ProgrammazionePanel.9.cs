@@ -4,7 +4,6 @@ using MvvmHelpers;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
-using PrilaZa.Sicurezza;
 using System.Threading.Tasks;
 using PrilaZa.Resx;
 
@@ -455,7 +454,7 @@ namespace PrilaZa
                     // 3 + 3 + 1 = 7.
                     inData[3 + numOctKey + Posizione / 8] = Program.general.SetBit(inData[3 + numOctKey + Posizione / 8], Convert.ToByte(Posizione % 8), true);
                 }
-                var resp = await App.inimManager.PrimeCommand("_MyPers.prime_Url_Api_Cloud", 81, lenOut, inData, ref outData, _programmazione.IdTerminaleCloud.Value.ToString() ?? "", Settings.ClientId, Settings.Token, _programmazione.Handle);
+                var resp = await App.talmenexManager.PrimeCommand("_MyPers.prime_Url_Api_Cloud", 81, lenOut, inData, ref outData, _programmazione.IdTerminaleCloud.Value.ToString() ?? "", Settings.ClientId, Settings.Token, _programmazione.Handle);
                 if (resp.Status == 0)
                 {
                     status = 0;

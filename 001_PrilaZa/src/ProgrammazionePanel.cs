@@ -1,7 +1,5 @@
 using Acr.UserDialogs;
 using PrilaZa.Program;
-using TalmenexPrimeStandard.Common;
-using TalmenexPrimeStandard.Modelli.Impianto.impianto.node.t2.node;
 using Microsoft.AppCenter.Crashes;
 using MvvmHelpers;
 using Newtonsoft.Json;

@@ -1,6 +1,5 @@
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
-using TalmenexPrime;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using SkiaSharp;
 using System.Net.Http;
 using Xamarin.Forms.Xaml;
-using PrilaZa.Infrastructure;
 using PrilaZa.ViewModel;
 
 namespace PrilaZa

@@ -1,11 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using PrilaZa.Model;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
-using TalmenexPrime;
-using TalmenexPrime.DB;
 
 namespace PrilaZa
 {

@@ -1,6 +1,4 @@
-using TalmenexEnrollmentStandard;
 using PrilaZa.Resx;
-using PrilaZa.Utility;
 using PrilaZa.ViewModel;
 using System.Linq;
 

@@ -6,11 +6,10 @@ using System.Linq;
 using Xamarin.Forms;
 using Rg.Plugins.Popup.Extensions;
 using PrilaZa.ViewModel;
-using PrilaZa.Services;
 using PrilaZa.Views;
 using PrilaZa.Resx;
 using Microsoft.AppCenter.Crashes;
-using ProgrammazioneNumeriTelefonici;
+using static PrilaZa.ProgrammazioneNumeriTelefonici;
 
 namespace PrilaZa
 {

@@ -186,14 +186,14 @@ namespace PrilaZa
                 reqGetDevices.Token = Settings.Token;
                 reqGetDevices.Method = "GetDevices";
                 reqGetDevices.Params = new Params();
-                RespGetDevices respGetDevices = await App.inimManager.SendRequestGetDevices(reqGetDevices);
+                RespGetDevices respGetDevices = await App.talmenexManager.SendRequestGetDevices(reqGetDevices);
 
                 // Status 999 is retried exactly once. If the second call also returns 999, it
                 // falls through and no branch below handles it.
                 if (respGetDevices.Status == 999)
                 {
                     // Errore Senza Ritorno : fa il retry
-                    respGetDevices = await App.inimManager.SendRequestGetDevices(reqGetDevices);
+                    respGetDevices = await App.talmenexManager.SendRequestGetDevices(reqGetDevices);
                 }
 
                 if (respGetDevices.Status == 0)
@@ -306,7 +306,7 @@ namespace PrilaZa
                         }
 
                         // Citofonia HW5
-                        ProgrammazionePanel ProgPanel = new ProgrammazionePanel(App.inimManager.GetService());
+                        ProgrammazionePanel ProgPanel = new ProgrammazionePanel(App.talmenexManager.GetService());
                         // Any Data other than "OK" counts as locked. Status 0 means the check
                         // itself succeeded, and then the user is offered an unlock.
                         RespBase respVerificaBloccoCentrale = await ProgPanel.VerificaBloccoCentrale(CentraleItem.IdTerminaleCloud);
@@ -405,12 +405,12 @@ namespace PrilaZa
             reqGetDevice.Params = new Params();
             reqGetDevice.Params.Serial = Seriale;
 
-            RespBase respGetDeviceCSS = await App.inimManager.SendMetodoGenerico("GetDeviceSEC", reqGetDevice);
+            RespBase respGetDeviceCSS = await App.talmenexManager.SendMetodoGenerico("GetDeviceSEC", reqGetDevice);
 
             if (respGetDeviceCSS.Status == 999)
             {
                 // Errore Senza Ritorno : fa il retry
-                respGetDeviceCSS = await App.inimManager.SendMetodoGenerico("GetDeviceSEC", reqGetDevice);
+                respGetDeviceCSS = await App.talmenexManager.SendMetodoGenerico("GetDeviceSEC", reqGetDevice);
             }
 
             return respGetDeviceCSS;
@@ -433,12 +433,12 @@ namespace PrilaZa
 
             try
             {
-                respBase = await App.inimManager.ExecuteSendCSSCommand(IdCentraleCloud, CSS);
+                respBase = await App.talmenexManager.ExecuteSendCSSCommand(IdCentraleCloud, CSS);
 
                 if (respBase.Status == 999)
                 {
                     // Errore Senza Ritorno : fa il retry
-                    respBase = await App.inimManager.ExecuteSendCSSCommand(IdCentraleCloud, CSS);
+                    respBase = await App.talmenexManager.ExecuteSendCSSCommand(IdCentraleCloud, CSS);
                 }
 
                 return respBase;

@@ -5,14 +5,11 @@ using System.Linq;
 using System.Runtime.ConstrainedExecution;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using PrilaZa.DataManager;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
 using PrilaZa.Views;
-using TalmenexPrime;
-using TalmenexPrime.Helpers;
 using Microsoft.AppCenter.Crashes;
-using ProgrammazioneSensori;
+using static PrilaZa.ProgrammazioneSensori;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

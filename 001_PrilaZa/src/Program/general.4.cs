@@ -1,4 +1,3 @@
-using PrilaZa.Entity;
 using static System.Net.Mime.MediaTypeNames;
 using static PrilaZa.Program.general;
 

@@ -19,6 +19,7 @@ namespace PrilaZa.Models.Programmazione
         public bool readOkSirena;
         public bool readOkTelefoni;
         public bool readOkWireless;
+        public bool readOkNonWireless;
         public bool readOkRadioChiavi;
         public bool readOkKeyserial;
         public bool readOkIcone;
