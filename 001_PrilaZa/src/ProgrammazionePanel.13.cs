@@ -828,7 +828,7 @@ namespace PrilaZa
         #region Gestione degli errori
 
         // inserisci messaggio personalizzato
-        public void MessaggioErrore(string codice, byte mess, byte lett_scr)
+        public void MessaggioErrore(string codice, byte mess, byte lett_scr = 0)
         {
             string tempErr_msg = String.Empty;
 

@@ -890,7 +890,7 @@ namespace PrilaZa
                     // stored.
                     if (PrilaZa.Program.general.IsBitSet((temp[1]), 6))
                     {
-                        MessaggioErroreMatteo(AppResources.ProgErrHW1_Text);
+                        MessaggioErroreZenlenor(AppResources.ProgErrHW1_Text);
                         return string.Empty;
                     }
                     else
@@ -927,7 +927,7 @@ namespace PrilaZa
                 {
                     if (PrilaZa.Program.general.IsBitSet((temp[1]), 6))
                     {
-                        MessaggioErroreMatteo(AppResources.ProgErrHW1_Text);
+                        MessaggioErroreZenlenor(AppResources.ProgErrHW1_Text);
                         return string.Empty;
                     }
                     else

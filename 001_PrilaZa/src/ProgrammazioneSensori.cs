@@ -17,6 +17,16 @@ namespace PrilaZa
         public bool? IsProgrammata { get; set; }
 
         /// <summary>
+        /// Sensore.CodiceInterno of each wireless device kind (3 MC300, 4 key, 5/7 sirens, 6 keypad,
+        /// 9 PIR, 10 MC200, as the writer and the wizard test them).
+        /// </summary>
+        public enum DescrizioneDispositivi
+        {
+            ContattoMagnetico = 1, MC100 = 2, MC300TerminaleMicro = 3, Chiave = 4, SirenaRadio = 5, TastieraRadio = 6,
+            SirenaEsternaRadio = 7, TelecameraRadio = 8, Pir = 9, MC200 = 10, RollerShutterRadio = 11, Telecomando = 12
+        }
+
+        /// <summary>
         /// One sensor's settings. Enum fields start at Sconosciuto and strings start empty, so an
         /// unset value can be told apart from a real choice.
         /// </summary>
@@ -133,5 +143,14 @@ namespace PrilaZa
             public DT200TTipoSensoreType DT200TSensoreTipo { get; set; }
             public List<ProgrammazioneAree.Aree> LstAree { get; set; }
         }
+    }
+
+    /// <summary>
+    /// The same CodiceInterno codes as the sensor page names them.
+    /// </summary>
+    public enum CodiciEspansioni
+    {
+        SensoriWirelessMagnetic = 1, SensoriWirelessAxion = 2, SensoriWirelessMagn300 = 3, SensoriWirelessKeyb = 6, SensoriWirelessIRIS = 8,
+        SensoriWirelessPir = 9, SensoriWirelessDual = 10, SensoriWirelessCtrlPrivocy = 12, SensoriWirelessBeam = 13, SensoriWirelessOpzAuxSens = 14
     }
 }

@@ -1,6 +1,5 @@
 using PrilaZa.ViewModel;
 using MvvmHelpers;
-using MvvmHelpers.Commands;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -110,39 +109,38 @@ namespace PrilaZa
                 // Each panel language becomes one cell, in list order, named in its own spelling.
                 // Values without a case add no cell, which shifts the later positions. For
                 // example, an unlisted second value moves the third language to position 1. Some
-                // enum members share a name, such as RUSSIAN, RUSSIA and RUSSIA_LANG, so a list
-                // holding more than one of them shows the same name twice.
+                // enum members share a name, such as LANG_RUS and LANG_RUS_STIM, so a list
+                // holding both shows the same name twice.
                 switch (cl)
                 {
-                    case CentraleLingua.ITALIANO: LanguageItems.Add(new LanguageCellItem("Italiano")); break;
-                    case CentraleLingua.ENGLISH: LanguageItems.Add(new LanguageCellItem("English")); break;
-                    case CentraleLingua.ELLINIKA: LanguageItems.Add(new LanguageCellItem("Ελληνικά")); break;
-                    case CentraleLingua.DEUTSCH: LanguageItems.Add(new LanguageCellItem("Deutsch")); break;
-                    case CentraleLingua.SPANISH: LanguageItems.Add(new LanguageCellItem("Español")); break;
-                    case CentraleLingua.PORTUGES: LanguageItems.Add(new LanguageCellItem("Português")); break;
-                    case CentraleLingua.DUTCH: LanguageItems.Add(new LanguageCellItem("Nederlands")); break;
-                    case CentraleLingua.FRENCH: LanguageItems.Add(new LanguageCellItem("Français")); break;
-                    case CentraleLingua.POLSKI: LanguageItems.Add(new LanguageCellItem("Polski")); break;
-                    case CentraleLingua.RUSSIAN: LanguageItems.Add(new LanguageCellItem("Русский")); break;
-                    case CentraleLingua.HUNGARY: LanguageItems.Add(new LanguageCellItem("Magyar")); break;
-                    case CentraleLingua.CZECH: LanguageItems.Add(new LanguageCellItem("Čeština")); break;
-                    case CentraleLingua.CROATIAN: LanguageItems.Add(new LanguageCellItem("Hrvatski")); break;
-                    case CentraleLingua.LITHUANIAN: LanguageItems.Add(new LanguageCellItem("Lietuvių")); break;
-                    case CentraleLingua.AFRIKAANS: LanguageItems.Add(new LanguageCellItem("Afrikaans")); break;
-                    case CentraleLingua.ROMANAIN: LanguageItems.Add(new LanguageCellItem("Română")); break;
-                    case CentraleLingua.BULGARIAN: LanguageItems.Add(new LanguageCellItem("Български")); break;
-                    case CentraleLingua.SLOVAK: LanguageItems.Add(new LanguageCellItem("Čeština")); break;
-                    case CentraleLingua.ESTONIAN: LanguageItems.Add(new LanguageCellItem("Eesti")); break;
-                    case CentraleLingua.LATVIAN: LanguageItems.Add(new LanguageCellItem("Latviešu")); break;
-                    case CentraleLingua.LITHUANIA: LanguageItems.Add(new LanguageCellItem("Lietuvių")); break;
-                    case CentraleLingua.RUSSIA: LanguageItems.Add(new LanguageCellItem("Русский")); break;
-                    case CentraleLingua.SLOVAKIAN: LanguageItems.Add(new LanguageCellItem("Slovenčina")); break;
-                    case CentraleLingua.UKRAINIAN: LanguageItems.Add(new LanguageCellItem("Українська")); break;
-                    case CentraleLingua.HUNGARIAN: LanguageItems.Add(new LanguageCellItem("Magyar")); break;
-                    case CentraleLingua.CROATIAN_LANG: LanguageItems.Add(new LanguageCellItem("Hrvatski")); break;
-                    case CentraleLingua.SERBIAN: LanguageItems.Add(new LanguageCellItem("Српски")); break;
-                    case CentraleLingua.FINNISH: LanguageItems.Add(new LanguageCellItem("Suomi")); break;
-                    case CentraleLingua.RUSSIA_LANG: LanguageItems.Add(new LanguageCellItem("Русский")); break;
+                    case CentraleLingua.LANG_ITA: LanguageItems.Add(new LanguageCellItem("Italiano")); break;
+                    case CentraleLingua.LANG_ENG: LanguageItems.Add(new LanguageCellItem("English")); break;
+                    case CentraleLingua.LANG_GRE: LanguageItems.Add(new LanguageCellItem("Ελληνικά")); break;
+                    case CentraleLingua.LANG_TED: LanguageItems.Add(new LanguageCellItem("Deutsch")); break;
+                    case CentraleLingua.LANG_SPA: LanguageItems.Add(new LanguageCellItem("Español")); break;
+                    case CentraleLingua.LANG_POR: LanguageItems.Add(new LanguageCellItem("Português")); break;
+                    case CentraleLingua.LANG_OLA: LanguageItems.Add(new LanguageCellItem("Nederlands")); break;
+                    case CentraleLingua.LANG_FRA: LanguageItems.Add(new LanguageCellItem("Français")); break;
+                    case CentraleLingua.LANG_POL: LanguageItems.Add(new LanguageCellItem("Polski")); break;
+                    case CentraleLingua.LANG_RUS: LanguageItems.Add(new LanguageCellItem("Русский")); break;
+                    case CentraleLingua.LANG_UNG: LanguageItems.Add(new LanguageCellItem("Magyar")); break;
+                    case CentraleLingua.LANG_CEC: LanguageItems.Add(new LanguageCellItem("Čeština")); break;
+                    case CentraleLingua.LANG_CRO: LanguageItems.Add(new LanguageCellItem("Hrvatski")); break;
+                    case CentraleLingua.LANG_LIT: LanguageItems.Add(new LanguageCellItem("Lietuvių")); break;
+                    case CentraleLingua.LANG_AFR: LanguageItems.Add(new LanguageCellItem("Afrikaans")); break;
+                    case CentraleLingua.LANG_RUM: LanguageItems.Add(new LanguageCellItem("Română")); break;
+                    case CentraleLingua.LANG_BUL: LanguageItems.Add(new LanguageCellItem("Български")); break;
+                    case CentraleLingua.LANG_CEC_STIM: LanguageItems.Add(new LanguageCellItem("Čeština")); break;
+                    case CentraleLingua.LANG_EST: LanguageItems.Add(new LanguageCellItem("Eesti")); break;
+                    case CentraleLingua.LANG_LET: LanguageItems.Add(new LanguageCellItem("Latviešu")); break;
+                    case CentraleLingua.LANG_LIT_STIM: LanguageItems.Add(new LanguageCellItem("Lietuvių")); break;
+                    case CentraleLingua.LANG_RUS_STIM: LanguageItems.Add(new LanguageCellItem("Русский")); break;
+                    case CentraleLingua.LANG_SLK: LanguageItems.Add(new LanguageCellItem("Slovenčina")); break;
+                    case CentraleLingua.LANG_UCR: LanguageItems.Add(new LanguageCellItem("Українська")); break;
+                    case CentraleLingua.LANG_UNG_STIM: LanguageItems.Add(new LanguageCellItem("Magyar")); break;
+                    case CentraleLingua.LANG_CRO_STIM: LanguageItems.Add(new LanguageCellItem("Hrvatski")); break;
+                    case CentraleLingua.LANG_SER: LanguageItems.Add(new LanguageCellItem("Српски")); break;
+                    case CentraleLingua.LANG_FIN: LanguageItems.Add(new LanguageCellItem("Suomi")); break;
                 }
             }
 

@@ -103,9 +103,9 @@ namespace PrilaZa
             entryDescrizione.SetBinding(EntryCell.ValueTextProperty, binding3);
             entryDescrizione.Placeholder = ViewModel.PlaceHolder;
             entryDescrizione.MaxLength = ViewModel.MaxLenght;
-            if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessBeam ||
-                ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessDual ||
-                ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessOpzAuxSens)
+            if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessBeam ||
+                ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessDual ||
+                ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessOpzAuxSens)
             {
                 // These three sensor types override the view model's MaxLenght with a fixed limit
                 // of 14 characters.
@@ -122,10 +122,10 @@ namespace PrilaZa
             {
                 // These four types have no zone-type section. The same four are also left without
                 // the options section further down.
-                if (ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessCtrlPrivocy &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessIRIS &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessMagn300 &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessKeyb)
+                if (ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessCtrlPrivocy &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessIRIS &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessMagn300 &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessKeyb)
                 {
                     var sectionTipoZona = new Section
                     {
@@ -148,8 +148,8 @@ namespace PrilaZa
 
                 // IRIS and Magn300 have no area section. A keyboard still gets one, followed by
                 // its own options section.
-                if (ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessIRIS &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessMagn300)
+                if (ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessIRIS &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessMagn300)
                 {
                     var sectionAreaAppartenenza = new Section
                     {
@@ -171,7 +171,7 @@ namespace PrilaZa
                 }
                 // The keyboard's options section holds only the tamper bypass and supervision
                 // bypass flags, bound to their Backup fields.
-                if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessKeyb)
+                if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessKeyb)
                 {
                     var sectionAreaAppartenenza = new Section
                     {
@@ -191,13 +191,13 @@ namespace PrilaZa
 
                 // Types with an infrared sensitivity slider. Only PIR uses the generic sensitivity
                 // title.
-                if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessPir ||
-                    ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessBeam ||
-                    ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessOpzAuxSens ||
-                    ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessAxion)
+                if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessPir ||
+                    ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessBeam ||
+                    ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessOpzAuxSens ||
+                    ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessAxion)
                 {
                     string sensibilitaTitle = AppResources.ProgWirelessSensInfra;
-                    if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessPir)
+                    if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessPir)
                     {
                         sensibilitaTitle = AppResources.SensibilitaText;
                     }
@@ -269,8 +269,8 @@ namespace PrilaZa
 
                     // Beam and OpzAuxSens also get a microwave sensitivity slider, with the same 1
                     // to 10 range.
-                    if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessOpzAuxSens ||
-                        ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessBeam)
+                    if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessOpzAuxSens ||
+                        ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessBeam)
                     {
                         var sectionMicrowaveSensibilita = new Section
                         {
@@ -330,7 +330,7 @@ namespace PrilaZa
                         svSettings.Root.Add(sectionMicrowaveSensibilita);
                     }
                 }
-                else if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessMagnetic)
+                else if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessMagnetic)
                 {
                     // Sensors with the same serial as this one, including this sensor itself.
                     // Their MC300 roles decide which roles this sensor may still take.
@@ -454,10 +454,10 @@ namespace PrilaZa
                 }
 
 
-                if (ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessCtrlPrivocy &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessIRIS &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessMagn300 &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessKeyb)
+                if (ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessCtrlPrivocy &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessIRIS &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessMagn300 &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessKeyb)
                 {
                     var sectionOpzioni = new Section
                     {
@@ -478,7 +478,7 @@ namespace PrilaZa
 
                     // Beam gets the tamper bypass inside its options section. The keyboard gets
                     // the same setting in its own section, which is never added for Beam.
-                    if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessBeam)
+                    if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessBeam)
                     {
                         CheckboxCell cell3 = new CheckboxCell { Title = AppResources.WirelessBypassTamperText };
                         cell3.BindingContext = ViewModel;
@@ -491,7 +491,7 @@ namespace PrilaZa
 
                 // Dual adds an operating mode choice, then per-mode sliders whose sections show or
                 // hide with the mode.
-                if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessDual)
+                if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessDual)
                 {
                     var sectionMC200Tipo = new Section
                     {
@@ -910,10 +910,10 @@ namespace PrilaZa
                     // These types and Dual need both an area and a zone type. Magnetic needs an
                     // area and an MC300 role. Any other type passes with only a label and a
                     // receiver.
-                    if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessPir ||
-                        ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessBeam ||
-                        ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessOpzAuxSens ||
-                        ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessAxion)
+                    if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessPir ||
+                        ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessBeam ||
+                        ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessOpzAuxSens ||
+                        ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessAxion)
                     {
                         if (ViewModel.SelectedAreaAppartenenzaItems.Count == 0)
                         {
@@ -931,7 +931,7 @@ namespace PrilaZa
                             }
                         }
                     }
-                    else if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessMagnetic)
+                    else if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessMagnetic)
                     {
                         if (ViewModel.SelectedAreaAppartenenzaItems.Count == 0)
                         {
@@ -949,7 +949,7 @@ namespace PrilaZa
                             }
                         }
                     }
-                    else if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessDual)
+                    else if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessDual)
                     {
                         if (ViewModel.SelectedAreaAppartenenzaItems.Count == 0)
                         {
