@@ -7,7 +7,7 @@ namespace PrilaZa
 		/// </summary>
 		public PanelsCentrali modelloCorrente { get; set; }
 
-		TelleVia.InimPrime sdk { get; set; } = null;
+		TelleVia.TalmenexPrime sdk { get; set; } = null;
 
 		System.Threading.Semaphore sem = new System.Threading.Semaphore(1, 1);
 
@@ -32,7 +32,7 @@ namespace PrilaZa
 				{
 					sem.WaitOne();
 
-					if (sdk.OpenConnection().result == TelleVia.Result.SUCCESS)
+					if (sdk.OpenConnection().result == TelleVia.Result.OK)
 					{
 						resp.Status = 0;
 						resp.ErrMsg = "Connection open";
@@ -117,18 +117,18 @@ namespace PrilaZa
 					TelleVia.ConnectionType conType = TelleVia.ConnectionType.GPRS;
 					if (tipoLan == TipoLanType.PrimeLan)
 					{
-						conType = TelleVia.ConnectionType.LAN;
+						conType = TelleVia.ConnectionType.PRIMELAN;
 					}
 					else if (tipoLan == TipoLanType.PrimeOnBoard)
 					{
-						conType = TelleVia.ConnectionType.ONBOARD_LAN;
+						conType = TelleVia.ConnectionType.ONBOARD;
 					}
 					else if (tipoLan == TipoLanType.SolLan)
 					{
-						conType = TelleVia.ConnectionType.ONBOARD_LAN;
+						conType = TelleVia.ConnectionType.ONBOARD;
 					}
 
-					sdk = new TelleVia.InimPrime(password, conType, ipAddress, port);
+					sdk = new TelleVia.TalmenexPrime(password, conType, ipAddress, port);
 
 					if (sdk != null)
 					{
@@ -179,10 +179,10 @@ namespace PrilaZa
 					else
 					{
 						outcome = new TelleVia.Outcome();
-						outcome.result = TelleVia.Result.SUCCESS;
+						outcome.result = TelleVia.Result.OK;
 					}
 
-					if (outcome.result == TelleVia.Result.SUCCESS)
+					if (outcome.result == TelleVia.Result.OK)
 					{
 						connAperta = true;
 						resp.Status = 0;
@@ -235,18 +235,18 @@ namespace PrilaZa
 					else
 					{
 						outcome = new TelleVia.Outcome();
-						outcome.result = TelleVia.Result.SUCCESS;
+						outcome.result = TelleVia.Result.OK;
 					}
 
-					if (outcome.result == TelleVia.Result.SUCCESS)
+					if (outcome.result == TelleVia.Result.OK)
 					{
 						connAperta = true;
 
-						TelleVia.PanelInfo resultPanel = sdk.Panel_Info();
-						if (resultPanel.outcome.result == TelleVia.Result.SUCCESS)
+						TelleVia.PanelInfo resultPanel = sdk.Panel_Info(false);
+						if (resultPanel.outcome.result == TelleVia.Result.OK)
 						{
 							resp = new RespPanelInfo();
-							resp.modelEnum = resultPanel.modelEnum;
+							resp.modelEnum = PanelsCentrali.Sconosciuta;
 							switch (resultPanel.modelEnum)
 							{
 								case TelleVia.Panels.PR060:
@@ -316,16 +316,16 @@ namespace PrilaZa
 					else
 					{
 						outcome = new TelleVia.Outcome();
-						outcome.result = TelleVia.Result.SUCCESS;
+						outcome.result = TelleVia.Result.OK;
 					}
 
-					if (outcome.result == TelleVia.Result.SUCCESS)
+					if (outcome.result == TelleVia.Result.OK)
 					{
 						resp.Status = 0;
 						connAperta = true;
 						// Cambio pin
 						var confirmresultBase = sdk.Change_Pin(pin, pin, 3, false);
-						if (confirmresultBase.outcome.result == TelleVia.Result.SUCCESS)
+						if (confirmresultBase.outcome.result == TelleVia.Result.OK)
 						{
 							resp.Data = confirmresultBase.element.ToString();
 						}
@@ -379,16 +379,16 @@ namespace PrilaZa
 					else
 					{
 						outcome = new TelleVia.Outcome();
-						outcome.result = TelleVia.Result.SUCCESS;
+						outcome.result = TelleVia.Result.OK;
 					}
 
-					if (outcome.result == TelleVia.Result.SUCCESS)
+					if (outcome.result == TelleVia.Result.OK)
 					{
 						resp.Status = 0;
 						connAperta = true;
 
 						var networks = sdk.Get_Wifi_Networks(10000, false);
-						if (networks.outcome.result == TelleVia.Result.SUCCESS)
+						if (networks.outcome.result == TelleVia.Result.OK)
 						{
 							foreach (var item in networks)
 							{
@@ -454,16 +454,16 @@ namespace PrilaZa
 					else
 					{
 						outcome = new TelleVia.Outcome();
-						outcome.result = TelleVia.Result.SUCCESS;
+						outcome.result = TelleVia.Result.OK;
 					}
 
-					if (outcome.result == TelleVia.Result.SUCCESS)
+					if (outcome.result == TelleVia.Result.OK)
 					{
 						resp.Status = 0;
 						connAperta = true;
 
 						var result = sdk.Manage_Wifi(0x0002, 0x0052, ssid, password, bssid, false, dhcp, ip, subnet, gateway, dns);
-						if (result.outcome.result == TelleVia.Result.SUCCESS)
+						if (result.outcome.result == TelleVia.Result.OK)
 						{
 							resp.Data = (int)result.element;
 						}

@@ -198,7 +198,7 @@ namespace PrilaZa
 
             // One-byte parameter and one-byte answer. ANSW is passed by ref, so the call may
             // replace the array.
-            var resp = await App.talmenexManager.PrimeCommand("_MyPers.prime_Url_Api_Cloud", 34, numPar, par, ref ANSW, idCentraleCloud.ToString(), Settings.ClientId, Settings.Token);
+            var resp = await App.talmenexManager.PrimeCommand("_MyPers.prime_Url_Api_Cloud", 34, numPar, par, ref ANSW, idCentraleCloud.ToString(), Settings.ClientId, Settings.Token, null);
             if (resp.Status == 0)
             {
                 // Only this specific answer marks the panel as locked. Any other byte returned

@@ -162,10 +162,10 @@ namespace PrilaZa
         }
 
         /// <summary>
-        /// Starts at Problem, so the panel shows as unreachable until something sets a better
+        /// Starts at UNREACHABLE, so the panel shows as unreachable until something sets a better
         /// status.
         /// </summary>
-        CentraleNetworkStatus _networkStatus = CentraleNetworkStatus.Problem;
+        CentraleNetworkStatus _networkStatus = CentraleNetworkStatus.UNREACHABLE;
 
         public CentraleNetworkStatus NetworkStatus
 
@@ -339,8 +339,8 @@ namespace PrilaZa
                 switch (centraleP2P.Modello)
                 {
                     case ModelloCentraleTypeP2P.Prime:
-                    case ModelloCentraleTypeP2P.Omnia:
-                        // The SDK object is reused across calls; Omnia panels use the same service
+                    case ModelloCentraleTypeP2P.Sol:
+                        // The SDK object is reused across calls; Sol panels use the same service
                         // as Prime.
                         if (sDK == null)
                             sDK = new PrimeService();
@@ -428,7 +428,7 @@ namespace PrilaZa
                 switch (centraleP2P.Modello)
                 {
                     case ModelloCentraleTypeP2P.Prime:
-                    case ModelloCentraleTypeP2P.Omnia:
+                    case ModelloCentraleTypeP2P.Sol:
                         if (sDK == null)
                             sDK = new PrimeService();
                         RespBase ret1 = await sDK.InstanziaSDK(centraleP2P.Login, centraleP2P.Password, centraleP2P.TipoLan, centraleP2P.Host, Convert.ToInt32(centraleP2P.Porta), CodiceInstallatore);
@@ -501,7 +501,7 @@ namespace PrilaZa
                 switch (centraleP2P.Modello)
                 {
                     case ModelloCentraleTypeP2P.Prime:
-                    case ModelloCentraleTypeP2P.Omnia:
+                    case ModelloCentraleTypeP2P.Sol:
                         if (sDK == null)
                             sDK = new PrimeService();
                         // No code is passed because the pin is checked by the panel call below.
@@ -571,7 +571,7 @@ namespace PrilaZa
                 switch (centraleP2P.Modello)
                 {
                     case ModelloCentraleTypeP2P.Prime:
-                    case ModelloCentraleTypeP2P.Omnia:
+                    case ModelloCentraleTypeP2P.Sol:
                         if (sDK == null)
                             sDK = new PrimeService();
                         var ret1 = await sDK.InstanziaSDK(centraleP2P.Login, centraleP2P.Password, centraleP2P.TipoLan, centraleP2P.Host, Convert.ToInt32(centraleP2P.Porta), null);
@@ -637,7 +637,7 @@ namespace PrilaZa
                 switch (centraleP2P.Modello)
                 {
                     case ModelloCentraleTypeP2P.Prime:
-                    case ModelloCentraleTypeP2P.Omnia:
+                    case ModelloCentraleTypeP2P.Sol:
                         if (sDK == null)
                             sDK = new PrimeService();
                         var ret1 = await sDK.InstanziaSDK(centraleP2P.Login, centraleP2P.Password, centraleP2P.TipoLan, centraleP2P.Host, Convert.ToInt32(centraleP2P.Porta), null);

@@ -2092,7 +2092,7 @@ namespace PrilaZa
                                     temp.TipoNumeroTelefonico = item.SelectedTipoNumeroTelefonicoItems[0].Info_Tel.NumeroTipo;
                                 }
                                 // An Unknown NumberType overrides any type picked above.
-                                if (item.NumberType == NumberTypes.Unknown)
+                                if (item.NumberType == NumeroTelefonicoTipoType.Sconosciuto)
                                 {
                                     temp.TipoNumeroTelefonico = NumeroTelefonicoTipoType.Sconosciuto;
                                 }
