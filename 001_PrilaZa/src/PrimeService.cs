@@ -32,7 +32,7 @@ namespace PrilaZa
 				{
 					sem.WaitOne();
 
-					if (sdk.OpenConnection().result == TelleVia.Result.OK)
+					if (sdk.OpenConnection().result == TelleVia.Result.SUCCESS)
 					{
 						resp.Status = 0;
 						resp.ErrMsg = "Connection open";
@@ -117,15 +117,15 @@ namespace PrilaZa
 					TelleVia.ConnectionType conType = TelleVia.ConnectionType.GPRS;
 					if (tipoLan == TipoLanType.PrimeLan)
 					{
-						conType = TelleVia.ConnectionType.PRIMELAN;
+						conType = TelleVia.ConnectionType.LAN;
 					}
 					else if (tipoLan == TipoLanType.PrimeOnBoard)
 					{
-						conType = TelleVia.ConnectionType.ONBOARD;
+						conType = TelleVia.ConnectionType.ONBOARD_LAN;
 					}
 					else if (tipoLan == TipoLanType.SolLan)
 					{
-						conType = TelleVia.ConnectionType.ONBOARD;
+						conType = TelleVia.ConnectionType.ONBOARD_LAN;
 					}
 
 					sdk = new TelleVia.TalmenexPrime(password, conType, ipAddress, port);
@@ -179,10 +179,10 @@ namespace PrilaZa
 					else
 					{
 						outcome = new TelleVia.Outcome();
-						outcome.result = TelleVia.Result.OK;
+						outcome.result = TelleVia.Result.SUCCESS;
 					}
 
-					if (outcome.result == TelleVia.Result.OK)
+					if (outcome.result == TelleVia.Result.SUCCESS)
 					{
 						connAperta = true;
 						resp.Status = 0;
@@ -235,15 +235,15 @@ namespace PrilaZa
 					else
 					{
 						outcome = new TelleVia.Outcome();
-						outcome.result = TelleVia.Result.OK;
+						outcome.result = TelleVia.Result.SUCCESS;
 					}
 
-					if (outcome.result == TelleVia.Result.OK)
+					if (outcome.result == TelleVia.Result.SUCCESS)
 					{
 						connAperta = true;
 
 						TelleVia.PanelInfo resultPanel = sdk.Panel_Info(false);
-						if (resultPanel.outcome.result == TelleVia.Result.OK)
+						if (resultPanel.outcome.result == TelleVia.Result.SUCCESS)
 						{
 							resp = new RespPanelInfo();
 							resp.modelEnum = PanelsCentrali.Sconosciuta;
@@ -316,16 +316,16 @@ namespace PrilaZa
 					else
 					{
 						outcome = new TelleVia.Outcome();
-						outcome.result = TelleVia.Result.OK;
+						outcome.result = TelleVia.Result.SUCCESS;
 					}
 
-					if (outcome.result == TelleVia.Result.OK)
+					if (outcome.result == TelleVia.Result.SUCCESS)
 					{
 						resp.Status = 0;
 						connAperta = true;
 						// Cambio pin
 						var confirmresultBase = sdk.Change_Pin(pin, pin, 3, false);
-						if (confirmresultBase.outcome.result == TelleVia.Result.OK)
+						if (confirmresultBase.outcome.result == TelleVia.Result.SUCCESS)
 						{
 							resp.Data = confirmresultBase.element.ToString();
 						}
@@ -379,16 +379,16 @@ namespace PrilaZa
 					else
 					{
 						outcome = new TelleVia.Outcome();
-						outcome.result = TelleVia.Result.OK;
+						outcome.result = TelleVia.Result.SUCCESS;
 					}
 
-					if (outcome.result == TelleVia.Result.OK)
+					if (outcome.result == TelleVia.Result.SUCCESS)
 					{
 						resp.Status = 0;
 						connAperta = true;
 
 						var networks = sdk.Get_Wifi_Networks(10000, false);
-						if (networks.outcome.result == TelleVia.Result.OK)
+						if (networks.outcome.result == TelleVia.Result.SUCCESS)
 						{
 							foreach (var item in networks)
 							{
@@ -454,16 +454,16 @@ namespace PrilaZa
 					else
 					{
 						outcome = new TelleVia.Outcome();
-						outcome.result = TelleVia.Result.OK;
+						outcome.result = TelleVia.Result.SUCCESS;
 					}
 
-					if (outcome.result == TelleVia.Result.OK)
+					if (outcome.result == TelleVia.Result.SUCCESS)
 					{
 						resp.Status = 0;
 						connAperta = true;
 
 						var result = sdk.Manage_Wifi(0x0002, 0x0052, ssid, password, bssid, false, dhcp, ip, subnet, gateway, dns);
-						if (result.outcome.result == TelleVia.Result.OK)
+						if (result.outcome.result == TelleVia.Result.SUCCESS)
 						{
 							resp.Data = (int)result.element;
 						}

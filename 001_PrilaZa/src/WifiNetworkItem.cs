@@ -21,9 +21,9 @@ namespace PrilaZa
             Method = method;
             Level = level;
             MacAddress = macAddress;
-            // Any method other than OPEN counts as encrypted; WEP is not supported.
-            IsEncrypted = Method != TelleVia.WifiEncryptionMethod.OPEN;
-            IsNotSupported = Method == TelleVia.WifiEncryptionMethod.WEP;
+            // Any method other than None counts as encrypted, including WEPNotSupported.
+            IsEncrypted = Method != TelleVia.WifiEncryptionMethod.None;
+            IsNotSupported = Method == TelleVia.WifiEncryptionMethod.WEPNotSupported;
             // The icon is computed once from the constructor's level. Changing Level afterwards
             // does not update ImageSource.
             ImageSource = GetImageForWifi(CalculateSignalLevel(level, 5));
