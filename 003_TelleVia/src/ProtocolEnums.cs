@@ -111,6 +111,8 @@ namespace TelleVia
         WPA2_PSK = 3,
         WPA_WPA2_PSK = 4,
         WPA2_Enterprise = 5,
+        None = OPEN,
+        WEPNotSupported = WEP,
     }
 
     internal enum XMLStrings
@@ -159,6 +161,8 @@ namespace TelleVia
         OUT_DAC = 6,
         OUT_ANALOG = 7,
         OUT_NOT_ENABLED = 8,
+        STANDARD = INPUT_T,
+        NORM = INPUT_T,
     }
 
     public enum brand_type_t
