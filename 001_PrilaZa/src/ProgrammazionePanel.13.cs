@@ -36,7 +36,7 @@ namespace PrilaZa
 
             // nTerm, nIndice and nPreset are filled by reference. Only wireless devices get
             // cleared.
-            general.TrovaDeviceCorrispondente(Convert.ToByte(_programmazione.TipoCentralePelvilin), numDisp, ref nTerm, ref nIndice, ref nPreset);
+            general.TrovaDeviceCorrispondente(Convert.ToByte(_programmazione.TipoCentraleSaverio), numDisp, ref nTerm, ref nIndice, ref nPreset);
             if (nTerm == (byte)general.TIPO_DEVICE.Wireless)
             {
                 // Cancello il Terminale

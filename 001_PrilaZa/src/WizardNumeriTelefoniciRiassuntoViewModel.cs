@@ -210,7 +210,7 @@ namespace PrilaZa
         /// </summary>
         void CallbackMethod(object sender, Object e)
         {
-            String[] pollingTimes = ((String)e).Split("|");
+            String[] pollingTimes = ((String)e).Split('|');
             // Convert.ToInt32 throws on text that is not a number, and the handler has no catch.
             SIAP_PollingTimeLAN = Convert.ToInt32(pollingTimes[0]);
             SIAP_PollingTimeNexus = Convert.ToInt32(pollingTimes[1]);

@@ -11,8 +11,6 @@ using Acr.UserDialogs;
 using Xamarin.Forms;
 using CarouselView.FormsPlugin.Abstractions;
 using Rg.Plugins.Popup.Services;
-using Xamarin.CommunityToolkit.Helpers;
-using Xamarin.CommunityToolkit.Behaviors;
 using BarcodeScanner.Mobile;
 using PrilaZa.Views;
 
