@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using PrilaZa.ViewModel;
-using PrilaZa.Services;
 
 namespace PrilaZa
 {

@@ -1,4 +1,3 @@
-using PrilaZa.Infrastructure;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
 using Microsoft.AppCenter.Crashes;
