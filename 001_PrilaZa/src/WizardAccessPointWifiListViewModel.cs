@@ -48,7 +48,7 @@ namespace PrilaZa
         /// <summary>
         /// Initial connection values; the page can overwrite them before a scan.
         /// </summary>
-        string _ipAddress = "192.168.1.98";
+        string _ipAddress = WizardP2PConnectionTestViewModel.DefaultIPAddress;
         public string IPAddress
         {
             get { return _ipAddress; }

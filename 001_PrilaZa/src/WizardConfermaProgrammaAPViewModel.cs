@@ -16,7 +16,7 @@ namespace PrilaZa
     public class WizardConfermaProgrammaAPViewModel : ViewModelBaseWizard
     {
         #region Fields
-        string _ipAddress = "192.168.1.98";
+        string _ipAddress = WizardP2PConnectionTestViewModel.DefaultIPAddress;
         string _port = "6004";
         string _password = "pass";
         Centrale centrale;

@@ -15,7 +15,11 @@ namespace PrilaZa
     public class WizardP2PConnectionTestViewModel : ViewModelBaseWizard
     {
         #region Fields
-        string _ipAddress = "192.168.1.98";
+        /// <summary>
+        /// The panel's address with "use defaults" ticked: the PRILAZA_PANEL setting, 127.0.0.1 when unset.
+        /// </summary>
+        public static string DefaultIPAddress => Environment.GetEnvironmentVariable("PRILAZA_PANEL") ?? "127.0.0.1";
+        string _ipAddress = DefaultIPAddress;
         /// <summary>
         /// Invoked when the connection test starts and again when the PIN check starts; the default
         /// does nothing, so it is never null unless it is replaced.
@@ -215,7 +219,7 @@ namespace PrilaZa
         /// </summary>
         public void ResetParameters()
         {
-            IPAddress = "192.168.1.98";
+            IPAddress = DefaultIPAddress;
             Port = "6004";
             Password = "pass";
         }
