@@ -575,7 +575,7 @@ namespace PrilaZa
                 MessagingCenter.Send(AppResources.ProgLeggiGestioneSirene_Text, "AggiornaMessaggioSenderMessage", "");
 
                 // The panel configuration and the common configuration are read before anything is
-                // written. A failure at either step returns before the code change or any write.
+                // written. A failure at either step returns before any write.
                 checkList.readOkNonWireless = await LeggiConfigurazionePanel();
                 if (checkList.readOkNonWireless)
                 {
