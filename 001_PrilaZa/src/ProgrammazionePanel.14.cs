@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-using InimPrime;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Microsoft.AppCenter.Crashes;
 
-using static PrilaZa.Program;
+using PrilaZa.Program;
+using PrilaZa.Models.Programmazione;
 using static PrilaZa.Program.general;
 
 namespace PrilaZa
@@ -21,7 +21,7 @@ namespace PrilaZa
         /// wireless devices. Returns Status 0 only when every enabled section succeeds. Any failing
         /// section returns Status -1 at once, and the sections after it are not written.
         /// </summary>
-        public async Task<RespBase> ProgPanel(Programmazione programmazione)
+        public async Task<RespBase> ProgPanel(ProgrammazioneContainer programmazione, ChecksContainer checkList)
         {
             this.err_mess = string.Empty;
             RespBase response = new RespBase();

@@ -4,7 +4,6 @@ using MvvmHelpers;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
-using PrilaZa.Sicurezza;
 using System.Threading.Tasks;
 using PrilaZa.Resx;
 
