@@ -1,0 +1,237 @@
+// Stands in for Xamarin.Essentials (its Android implementation) on the text host: the members the app
+// calls. Preferences live in a file, so a sign-in survives a restart; what would open another app
+// prints what it would open; the location comes from the setting PRILAZA_LOCATION ("lat,lon").
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Xamarin.Essentials
+{
+    public static class Preferences
+    {
+        static readonly string file = Path.Combine(Environment.GetEnvironmentVariable("PRILAZA_DATA")
+            ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PrilaZa"), "preferences.json");
+        static JObject values;
+
+        static JObject Values => values ?? (values = File.Exists(file) ? JObject.Parse(File.ReadAllText(file)) : new JObject());
+
+        static T GetValue<T>(string key, T defaultValue)
+        {
+            lock (file)
+                return Values.TryGetValue(key, out var v) ? v.ToObject<T>() : defaultValue;
+        }
+
+        static void SetValue<T>(string key, T value)
+        {
+            lock (file)
+            {
+                Values[key] = value == null ? null : JToken.FromObject(value);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, Values.ToString());
+            }
+        }
+
+        public static string Get(string key, string defaultValue) => GetValue(key, defaultValue);
+        public static bool Get(string key, bool defaultValue) => GetValue(key, defaultValue);
+        public static int Get(string key, int defaultValue) => GetValue(key, defaultValue);
+        public static long Get(string key, long defaultValue) => GetValue(key, defaultValue);
+        public static double Get(string key, double defaultValue) => GetValue(key, defaultValue);
+        public static DateTime Get(string key, DateTime defaultValue) => GetValue(key, defaultValue);
+        public static void Set(string key, string value) => SetValue(key, value);
+        public static void Set(string key, bool value) => SetValue(key, value);
+        public static void Set(string key, int value) => SetValue(key, value);
+        public static void Set(string key, long value) => SetValue(key, value);
+        public static void Set(string key, double value) => SetValue(key, value);
+        public static void Set(string key, DateTime value) => SetValue(key, value);
+    }
+
+    public enum NetworkAccess { Unknown, None, Local, ConstrainedInternet, Internet }
+
+    public static class Connectivity
+    {
+        // The host reaches its servers on 127.0.0.1; PRILAZA_OFFLINE=1 turns the network off.
+        public static NetworkAccess NetworkAccess =>
+            Environment.GetEnvironmentVariable("PRILAZA_OFFLINE") == "1" ? NetworkAccess.None : NetworkAccess.Internet;
+    }
+
+    public struct DisplayInfo
+    {
+        public DisplayInfo(double width, double height, double density) { Width = width; Height = height; Density = density; }
+        public double Width { get; }
+        public double Height { get; }
+        public double Density { get; }
+    }
+
+    public static class DeviceDisplay
+    {
+        public static DisplayInfo MainDisplayInfo => new DisplayInfo(1080, 2340, 2.75);
+    }
+
+    public enum DeviceType { Unknown, Physical, Virtual }
+
+    public readonly struct DevicePlatform : IEquatable<DevicePlatform>
+    {
+        readonly string name;
+        DevicePlatform(string name) { this.name = name; }
+        public static DevicePlatform Android { get; } = new DevicePlatform("Android");
+        public static DevicePlatform iOS { get; } = new DevicePlatform("iOS");
+        public bool Equals(DevicePlatform other) => name == other.name;
+        public override bool Equals(object obj) => obj is DevicePlatform p && Equals(p);
+        public override int GetHashCode() => name?.GetHashCode() ?? 0;
+        public override string ToString() => name ?? "";
+        public static bool operator ==(DevicePlatform a, DevicePlatform b) => a.Equals(b);
+        public static bool operator !=(DevicePlatform a, DevicePlatform b) => !a.Equals(b);
+    }
+
+    public static class DeviceInfo
+    {
+        public static DevicePlatform Platform => DevicePlatform.Android;
+        public static string Model => "Text host";
+        public static string Manufacturer => Environment.MachineName;
+        public static string VersionString => Environment.OSVersion.Version.ToString();
+        public static DeviceType DeviceType => DeviceType.Virtual;
+    }
+
+    public static class AppInfo
+    {
+        static readonly System.Reflection.AssemblyName app = (System.Reflection.Assembly.GetEntryAssembly() ?? typeof(AppInfo).Assembly).GetName();
+        public static string Name => app.Name;
+        public static string VersionString => app.Version.ToString(3);
+        public static string BuildString => app.Version.Revision.ToString();
+    }
+
+    public static class VersionTracking
+    {
+        public static string CurrentVersion => AppInfo.VersionString;
+        public static string CurrentBuild => AppInfo.BuildString;
+    }
+
+    public static class Clipboard
+    {
+        static string text;
+        public static bool HasText => !string.IsNullOrEmpty(text);
+        public static Task SetTextAsync(string value) { text = value; Console.WriteLine("[clipboard] " + value); return Task.CompletedTask; }
+        public static Task<string> GetTextAsync() => Task.FromResult(text);
+    }
+
+    public enum BrowserLaunchMode { SystemPreferred, External }
+
+    public static class Browser
+    {
+        public static Task OpenAsync(string uri) => OpenAsync(new Uri(uri), BrowserLaunchMode.SystemPreferred);
+        public static Task OpenAsync(string uri, BrowserLaunchMode mode) => OpenAsync(new Uri(uri), mode);
+        public static Task OpenAsync(Uri uri) => OpenAsync(uri, BrowserLaunchMode.SystemPreferred);
+        public static Task<bool> OpenAsync(Uri uri, BrowserLaunchMode mode)
+        {
+            Console.WriteLine("[browser] " + uri);
+            return Task.FromResult(true);
+        }
+    }
+
+    public static class Launcher
+    {
+        public static Task OpenAsync(string uri) { Console.WriteLine("[launcher] " + uri); return Task.CompletedTask; }
+        public static Task OpenAsync(Uri uri) => OpenAsync(uri.ToString());
+    }
+
+    public static class MainThread
+    {
+        public static bool IsMainThread => !Xamarin.Forms.Device.IsInvokeRequired;
+        public static void BeginInvokeOnMainThread(Action action) => Xamarin.Forms.Device.BeginInvokeOnMainThread(action);
+    }
+
+    public class Location
+    {
+        public Location() { }
+        public Location(double latitude, double longitude) { Latitude = latitude; Longitude = longitude; Timestamp = DateTimeOffset.UtcNow; }
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+        public double? Altitude { get; set; }
+        public double? Accuracy { get; set; }
+        public DateTimeOffset Timestamp { get; set; }
+    }
+
+    public enum GeolocationAccuracy { Default, Lowest, Low, Medium, High, Best }
+
+    public class GeolocationRequest
+    {
+        public GeolocationRequest() { }
+        public GeolocationRequest(GeolocationAccuracy accuracy) { DesiredAccuracy = accuracy; }
+        public GeolocationRequest(GeolocationAccuracy accuracy, TimeSpan timeout) { DesiredAccuracy = accuracy; Timeout = timeout; }
+        public GeolocationAccuracy DesiredAccuracy { get; set; }
+        public TimeSpan Timeout { get; set; }
+    }
+
+    public static class Geolocation
+    {
+        // The device's position: PRILAZA_LOCATION="lat,lon"; none when unset.
+        public static Task<Location> GetLocationAsync() => GetLocationAsync(new GeolocationRequest());
+        public static Task<Location> GetLocationAsync(GeolocationRequest request)
+        {
+            var s = Environment.GetEnvironmentVariable("PRILAZA_LOCATION")?.Split(',');
+            if (s == null || s.Length != 2)
+                return Task.FromResult<Location>(null);
+            var c = System.Globalization.CultureInfo.InvariantCulture;
+            return Task.FromResult(new Location(double.Parse(s[0], c), double.Parse(s[1], c)) { Accuracy = 10 });
+        }
+        public static Task<Location> GetLastKnownLocationAsync() => GetLocationAsync();
+    }
+
+    public static class Geocoding
+    {
+        // The host has no geocoder: an address gives no location, as on a device without one.
+        public static Task<IEnumerable<Location>> GetLocationsAsync(string address)
+        {
+            Console.WriteLine("[geocoding] no geocoder for: " + address);
+            return Task.FromResult(Enumerable.Empty<Location>());
+        }
+    }
+
+    public class FileResult
+    {
+        public FileResult(string fullPath) { FullPath = fullPath; FileName = Path.GetFileName(fullPath); }
+        public string FullPath { get; }
+        public string FileName { get; }
+        public Task<Stream> OpenReadAsync() => Task.FromResult<Stream>(File.OpenRead(FullPath));
+    }
+
+    public class MediaPickerOptions { public string Title { get; set; } }
+
+    public static class MediaPicker
+    {
+        // The camera's picture is the file named by PRILAZA_PHOTO; with none set the user cancels.
+        public static Task<FileResult> CapturePhotoAsync(MediaPickerOptions options = null)
+        {
+            var f = Environment.GetEnvironmentVariable("PRILAZA_PHOTO");
+            Console.WriteLine("[camera] " + (File.Exists(f) ? f : "no picture (set PRILAZA_PHOTO)"));
+            return Task.FromResult(File.Exists(f) ? new FileResult(f) : null);
+        }
+    }
+
+    public enum PermissionStatus { Unknown, Denied, Disabled, Granted, Restricted }
+
+    public static class Permissions
+    {
+        public abstract class BasePermission
+        {
+            // The host has no permission prompt: what the app asks for is granted.
+            public virtual Task<PermissionStatus> CheckStatusAsync() => Task.FromResult(PermissionStatus.Granted);
+            public virtual Task<PermissionStatus> RequestAsync() => Task.FromResult(PermissionStatus.Granted);
+        }
+        public class Camera : BasePermission { }
+        public class LocationWhenInUse : BasePermission { }
+        public static Task<PermissionStatus> CheckStatusAsync<T>() where T : BasePermission, new() => new T().CheckStatusAsync();
+        public static Task<PermissionStatus> RequestAsync<T>() where T : BasePermission, new() => new T().RequestAsync();
+    }
+
+    public static class Platform
+    {
+        // The Android activity hooks; the host has nothing to hand over.
+        public static void Init(object activity, object bundle) { }
+        public static void OnRequestPermissionsResult(int requestCode, string[] permissions, object grantResults) { }
+    }
+}
