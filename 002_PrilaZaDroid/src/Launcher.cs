@@ -1,0 +1,32 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Android.App;
+using Android.Content;
+using Xamarin.Forms.Platform.Android;
+
+namespace PrilaZa.Droid
+{
+    /// <summary>
+    /// Starts the head on the Android host stand-in, as Android starts the app: it creates the
+    /// activity declared with [Activity] (MainActivity), gives it an Intent whose extras come from
+    /// the command line (key=value; a whole number is put as an int), runs its lifecycle and then
+    /// the text loop that reads commands from standard input.
+    /// </summary>
+    public static class Launcher
+    {
+        public static void Main(string[] args)
+        {
+            var type = typeof(Launcher).Assembly.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>() != null);
+            if (type == null)
+            {
+                Console.Error.WriteLine("MainActivity is not in the build yet (see the not-yet-compiling list in PrilaZaDroid.csproj).");
+                Environment.Exit(1);
+            }
+            var activity = (FormsAppCompatActivity)Activator.CreateInstance(type);
+            foreach (var arg in args.Select(a => a.Split('=', 2)).Where(a => a.Length == 2))
+                activity.Intent.PutExtra(arg[0], int.TryParse(arg[1], out var number) ? number : (object)arg[1]);
+            activity.Run();
+        }
+    }
+}

@@ -1,0 +1,153 @@
+// Stands in for the Android types (Mono.Android) that the head uses: an activity with its lifecycle,
+// intents and their extras, resources and display metrics, configuration, and the enums.
+using System;
+using System.Collections.Generic;
+
+namespace Android.Runtime
+{
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Property)]
+    public class GeneratedEnumAttribute : Attribute { }
+}
+
+namespace Android.OS
+{
+    public class Bundle
+    {
+        readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        public ICollection<string> KeySet() => values.Keys;
+        public void Put(string key, object value) => values[key] = value;
+        public string GetString(string key, string defaultValue = null) => values.TryGetValue(key, out var v) && v != null ? v.ToString() : defaultValue;
+        public int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && int.TryParse(v?.ToString(), out var i) ? i : defaultValue;
+    }
+}
+
+namespace Android.Util
+{
+    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }
+
+    public class DisplayMetrics
+    {
+        // A 1080 x 2340 phone at 420 dpi.
+        public int DensityDpi { get; set; } = 420;
+        public float Density { get; set; } = 2.625f;
+        public float ScaledDensity { get; set; } = 2.625f;
+        public int WidthPixels { get; set; } = 1080;
+        public int HeightPixels { get; set; } = 2340;
+        public float Xdpi { get; set; } = 420;
+    }
+
+    public static class TypedValue
+    {
+        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics)
+        {
+            switch (unit)
+            {
+                case ComplexUnitType.Dip: return value * metrics.Density;
+                case ComplexUnitType.Sp: return value * metrics.ScaledDensity;
+                case ComplexUnitType.Pt: return value * metrics.Xdpi / 72f;
+                case ComplexUnitType.In: return value * metrics.Xdpi;
+                case ComplexUnitType.Mm: return value * metrics.Xdpi / 25.4f;
+                default: return value;
+            }
+        }
+    }
+}
+
+namespace Android.Content.PM
+{
+    [Flags]
+    public enum ConfigChanges { Orientation = 0x80, KeyboardHidden = 0x20, ScreenSize = 0x400, UiMode = 0x200, ScreenLayout = 0x100, SmallestScreenSize = 0x800 }
+    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, Sensor = 4, SensorLandscape = 6, SensorPortrait = 7 }
+    public enum Permission { Denied = -1, Granted = 0 }
+}
+
+namespace Android.Content.Res
+{
+    public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2 }
+
+    public class Configuration
+    {
+        public Orientation Orientation { get; set; } = Orientation.Portrait;
+    }
+
+    public class Resources
+    {
+        public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
+        public Configuration Configuration { get; } = new Configuration();
+    }
+}
+
+namespace Android.Content
+{
+    public class Context
+    {
+        public virtual Android.Content.Res.Resources Resources { get; } = new Android.Content.Res.Resources();
+        public virtual string PackageName => "PrilaZa.Droid";
+
+        // What would start another activity is printed, as the host has no other apps.
+        public virtual void StartActivity(Intent intent) => Console.WriteLine("[start] " + intent.Action + " " + intent.Data);
+    }
+
+    public class Intent
+    {
+        public Intent() { }
+        public Intent(string action, Uri data = null) { Action = action; Data = data; }
+        public const string ActionCall = "android.intent.action.CALL";
+        public const string ActionDial = "android.intent.action.DIAL";
+        public const string ActionSend = "android.intent.action.SEND";
+        public const string ActionView = "android.intent.action.VIEW";
+        public string Action { get; set; }
+        public Uri Data { get; set; }
+        public Android.OS.Bundle Extras { get; private set; }
+
+        public Intent PutExtra(string key, object value)
+        {
+            (Extras ?? (Extras = new Android.OS.Bundle())).Put(key, value);
+            return this;
+        }
+
+        public int GetIntExtra(string key, int defaultValue) => Extras == null ? defaultValue : Extras.GetInt(key, defaultValue);
+        public string GetStringExtra(string key) => Extras?.GetString(key);
+    }
+}
+
+namespace Android.App
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ActivityAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public string Icon { get; set; }
+        public string Theme { get; set; }
+        public bool MainLauncher { get; set; }
+        public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
+    }
+
+    public static class Application
+    {
+        public static Android.Content.Context Context { get; internal set; } = new Android.Content.Context();
+    }
+
+    public class Activity : Android.Content.Context
+    {
+        public Activity() { Application.Context = this; }
+        public Android.Content.Intent Intent { get; set; } = new Android.Content.Intent();
+        public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; }
+        public bool IsFinishing { get; private set; }
+
+        protected virtual void OnCreate(Android.OS.Bundle savedInstanceState) { }
+        protected virtual void OnStart() { }
+        protected virtual void OnResume() { }
+        protected virtual void OnPause() { }
+        protected virtual void OnStop() { }
+        protected virtual void OnDestroy() { }
+        public virtual void OnBackPressed() => Finish();
+        public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
+        public virtual void Finish() => IsFinishing = true;
+
+        // The lifecycle as Android drives it: created, started and resumed; paused, stopped and destroyed.
+        public void Launch(Android.OS.Bundle savedInstanceState) { OnCreate(savedInstanceState); OnStart(); OnResume(); }
+        public void Close() { OnPause(); OnStop(); OnDestroy(); }
+    }
+}

@@ -1,0 +1,112 @@
+// Stands in for the Android parts of the plugins that MainActivity initialises (their renderers'
+// Init calls), Plugin.CurrentActivity, and Firebase (FirebaseApp, FirebaseOptions and the messaging
+// service that is handed a new registration token, as Firebase does once per installation).
+using System;
+using System.IO;
+using System.Linq;
+
+namespace BarcodeScanner.Mobile.XamarinForms.Droid
+{
+    public static class RendererInitializer { public static void Init() { } }
+}
+
+namespace CarouselView.FormsPlugin.Droid
+{
+    public static class CarouselViewRenderer { public static void Init() { } }
+}
+
+namespace ImageCircle.Forms.Plugin.Droid
+{
+    public static class ImageCircleRenderer { public static void Init() { } }
+}
+
+namespace FFImageLoading.Forms.Platform
+{
+    public static class CachedImageRenderer { public static void Init(bool? enableFastRenderer) { } }
+}
+
+namespace Rg.Plugins.Popup
+{
+    public static class Popup { public static void Init(Android.Content.Context context) { } }
+}
+
+namespace Xamarin
+{
+    public static class FormsGoogleMaps { public static void Init(Android.App.Activity activity, Android.OS.Bundle bundle) { } }
+}
+
+namespace Plugin.CurrentActivity
+{
+    public interface ICurrentActivity
+    {
+        Android.App.Activity Activity { get; set; }
+        void Init(Android.App.Activity activity, Android.OS.Bundle bundle);
+    }
+
+    public static class CrossCurrentActivity
+    {
+        class Current_ : ICurrentActivity
+        {
+            public Android.App.Activity Activity { get; set; }
+            public void Init(Android.App.Activity activity, Android.OS.Bundle bundle) => Activity = activity;
+        }
+        public static ICurrentActivity Current { get; } = new Current_();
+    }
+}
+
+namespace Firebase
+{
+    public sealed class FirebaseOptions
+    {
+        public string ApplicationId { get; private set; }
+        public string GcmSenderId { get; private set; }
+
+        public sealed class Builder
+        {
+            readonly FirebaseOptions options = new FirebaseOptions();
+            public Builder SetApplicationId(string id) { options.ApplicationId = id; return this; }
+            public Builder SetGcmSenderId(string id) { options.GcmSenderId = id; return this; }
+            public FirebaseOptions Build() => options;
+        }
+    }
+
+    public sealed class FirebaseApp
+    {
+        public static FirebaseApp Instance { get; private set; }
+        public FirebaseOptions Options { get; private set; }
+
+        // Like Firebase, hands the app's messaging service a registration token the first time.
+        public static FirebaseApp InitializeApp(Android.Content.Context context, FirebaseOptions options)
+        {
+            if (Instance != null)
+                throw new InvalidOperationException("FirebaseApp name [DEFAULT] already exists!");
+            Instance = new FirebaseApp { Options = options };
+            var file = Path.Combine(Environment.GetEnvironmentVariable("PRILAZA_DATA")
+                ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PrilaZa"), "firebase-token");
+            if (!File.Exists(file))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, Guid.NewGuid().ToString("N"));
+                var service = System.Reflection.Assembly.GetEntryAssembly().GetTypes()
+                    .FirstOrDefault(t => t.IsSubclassOf(typeof(Messaging.FirebaseMessagingService)) && !t.IsAbstract);
+                if (service != null)
+                    ((Messaging.FirebaseMessagingService)Activator.CreateInstance(service)).OnNewToken(File.ReadAllText(file));
+            }
+            return Instance;
+        }
+    }
+}
+
+namespace Firebase.Messaging
+{
+    public class RemoteMessage
+    {
+        public System.Collections.Generic.IDictionary<string, string> Data { get; } = new System.Collections.Generic.Dictionary<string, string>();
+    }
+
+    public abstract class FirebaseMessagingService : Android.Content.Context
+    {
+        public virtual void OnNewToken(string token) { }
+        public virtual void OnMessageReceived(RemoteMessage message) { }
+    }
+}
