@@ -2,7 +2,8 @@
 // command read from standard input it prints the page on screen (title, toolbar, labels, entries,
 // buttons, switches, pickers, list items, an open alert / action sheet / prompt). Commands:
 // show, tap <text>, type <field> <text>, pick <field> <item>, answer <button or text>, back, menu,
-// refresh, more, swipe <left|right>, wait <seconds>, quit. End of input quits.
+// refresh, more, swipe <left|right>, wait <seconds>, quit. End of input quits. "<text> #2" is the
+// second of several matches.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -33,7 +34,6 @@ namespace Xamarin.Forms.Platform.Android
         static readonly List<(string[] keys, Element element, Action tap)> targets = new List<(string[], Element, Action)>();
         static readonly Dictionary<object, string> names = new Dictionary<object, string>();
         static readonly ConditionalWeakTable<object, View> itemViews = new ConditionalWeakTable<object, View>();
-        static readonly Type touchEffect = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("Xamarin.CommunityToolkit.Effects.TouchEffect")).FirstOrDefault(t => t != null);
 
         public static bool IsMainThread => Thread.CurrentThread == mainThread;
 
@@ -205,6 +205,8 @@ namespace Xamarin.Forms.Platform.Android
             foreach (var page in shownPages.Where(p => !now.Contains(p)).Reverse())
                 page.SendDisappearing();
             shownPages = now;
+            foreach (var page in app.NavigationProxy.ModalStack.Append(app.MainPage).Where(p => p != null))
+                page.IsPlatformEnabled = true;
             foreach (var page in now)
             {
                 page.IsPlatformEnabled = true;
@@ -228,7 +230,7 @@ namespace Xamarin.Forms.Platform.Android
             {
                 case "tap":
                     var target = Find(rest, t => t.tap != null);
-                    if (target.element == null && target.tap == null)
+                    if (target.tap == null)
                         return $"(nothing to tap: {rest})\n";
                     target.tap();
                     return "";
@@ -303,13 +305,18 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         // The element whose text, x:Name or AutomationId is the given text: an exact match first, then a part.
+        // "text #n" takes the n-th of several matches.
         static (string[] keys, Element element, Action tap) Find(string text, Func<(string[] keys, Element element, Action tap), bool> usable)
         {
             Render();
+            var nth = 1;
+            var hash = text.LastIndexOf(" #", StringComparison.Ordinal);
+            if (hash > 0 && int.TryParse(text.Substring(hash + 2), out nth))
+                text = text.Substring(0, hash);
             var found = targets.Where(usable).ToList();
-            return found.FirstOrDefault(t => t.keys.Any(k => string.Equals(k, text, StringComparison.OrdinalIgnoreCase))) is var exact && exact.keys != null
-                ? exact
-                : found.FirstOrDefault(t => t.keys.Any(k => k != null && k.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0));
+            var exact = found.Where(t => t.keys.Any(k => string.Equals(k, text, StringComparison.OrdinalIgnoreCase))).ToList();
+            var matches = exact.Count > 0 ? exact : found.Where(t => t.keys.Any(k => k.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+            return matches.ElementAtOrDefault(Math.Max(1, nth) - 1);
         }
 
         static string Answer(string text, bool back)
@@ -421,7 +428,7 @@ namespace Xamarin.Forms.Platform.Android
                     names[pair.Key] = pair.Value;
         }
 
-        // What a tap on the element does: its own or its nearest container's button, gesture or touch command.
+        // What a tap on the element does: its own or its nearest container's button, gesture or command.
         static Action TapAction(Element element, Action itemTap)
         {
             for (var e = element; e != null && !(e is ItemsView) && !(e is ListView) && !(e is TableView) && !(e is Page); e = e.Parent)
@@ -433,8 +440,6 @@ namespace Xamarin.Forms.Platform.Android
                 if (e is RadioButton radio) return () => radio.IsChecked = true;
                 if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
                     return () => tap.SendTapped(view);
-                if (touchEffect?.GetField("CommandProperty")?.GetValue(null) is BindableProperty command && e.GetValue(command) is ICommand touch)
-                    return () => touch.Execute(e.GetValue((BindableProperty)touchEffect.GetField("CommandParameterProperty").GetValue(null)));
                 if (!(e is InputView) && !(e is RefreshView) && Property(e, "Command")?.GetValue(e) is ICommand own)
                     return () => own.Execute(Property(e, "CommandParameter")?.GetValue(e));
                 if (e is Cell)
@@ -540,14 +545,19 @@ namespace Xamarin.Forms.Platform.Android
                     RenderCell(cell, lines, itemTap);
                     return;
             }
+            var children = ((IElementController)element).LogicalChildren.ToList();
             if (ItemsOf(element) is IEnumerable source && Property(element, "ItemTemplate").GetValue(element) is DataTemplate template)
             {
                 var position = Property(element, "Position")?.GetValue(element) as int?;
-                RenderItems(element, source, template, lines, null, position);
-                return;
+                if (position == null || children.Count == 0)
+                {
+                    RenderItems(element, source, template, lines, null, position);
+                    return;
+                }
+                lines.Add($"(slide {position + 1} of {source.Cast<object>().Count()}: swipe left / right)");
             }
             var before = lines.Count;
-            foreach (var child in ((IElementController)element).LogicalChildren.ToList())
+            foreach (var child in children)
                 RenderElement(child, lines, itemTap);
             if (lines.Count == before && (element is Layout || element is ContentView) && TapAction(element, null) != null)
                 lines.Add(Show(Name(element) ?? element.GetType().Name));
