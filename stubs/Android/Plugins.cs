@@ -1,38 +1,13 @@
-// Stands in for the Android parts of the plugins that MainActivity initialises (their renderers'
-// Init calls), Plugin.CurrentActivity, and Firebase (FirebaseApp, FirebaseOptions and the messaging
+// Stands in for the Android parts that MainActivity initialises and no UI stand-in (stubs/ui) has:
+// FFImageLoading's renderer Init, Plugin.CurrentActivity, and Firebase (FirebaseApp, FirebaseOptions and the messaging
 // service that is handed a new registration token, as Firebase does once per installation).
 using System;
 using System.IO;
 using System.Linq;
 
-namespace BarcodeScanner.Mobile.XamarinForms.Droid
-{
-    public static class RendererInitializer { public static void Init() { } }
-}
-
-namespace CarouselView.FormsPlugin.Droid
-{
-    public static class CarouselViewRenderer { public static void Init() { } }
-}
-
-namespace ImageCircle.Forms.Plugin.Droid
-{
-    public static class ImageCircleRenderer { public static void Init() { } }
-}
-
 namespace FFImageLoading.Forms.Platform
 {
     public static class CachedImageRenderer { public static void Init(bool? enableFastRenderer) { } }
-}
-
-namespace Rg.Plugins.Popup
-{
-    public static class Popup { public static void Init(Android.Content.Context context) { } }
-}
-
-namespace Xamarin
-{
-    public static class FormsGoogleMaps { public static void Init(Android.App.Activity activity, Android.OS.Bundle bundle) { } }
 }
 
 namespace Plugin.CurrentActivity

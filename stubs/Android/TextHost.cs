@@ -33,7 +33,7 @@ namespace Xamarin.Forms.Platform.Android
         static readonly List<object> dialogs = new List<object>();
         static readonly List<(string[] keys, Element element, Action tap)> targets = new List<(string[], Element, Action)>();
         static readonly Dictionary<object, string> names = new Dictionary<object, string>();
-        static readonly ConditionalWeakTable<object, View> itemViews = new ConditionalWeakTable<object, View>();
+        static readonly ConditionalWeakTable<object, View> itemViews = new ConditionalWeakTable<object, View>(), groupViews = new ConditionalWeakTable<object, View>();
 
         public static bool IsMainThread => Thread.CurrentThread == mainThread;
 
@@ -380,9 +380,10 @@ namespace Xamarin.Forms.Platform.Android
                 sb.AppendLine("(back: to " + Title(nav.Navigation.NavigationStack[nav.Navigation.NavigationStack.Count - 2]) + ")");
             if (pages.OfType<FlyoutPage>().Any() && page == pages.Last())
                 sb.AppendLine("(menu)");
+            pages.ForEach(LearnNames);
             var toolbar = pages.Where(p => p == page || p is NavigationPage || p is FlyoutPage || p is TabbedPage).SelectMany(p => p.ToolbarItems).ToList();
             if (toolbar.Count > 0)
-                sb.AppendLine("toolbar: " + string.Join("  ", toolbar.Select(t => Target($"[{t.Text ?? t.IconImageSource?.ToString()}]", t, () => ((IMenuItemController)t).Activate(), t.Text, t.AutomationId))));
+                sb.AppendLine("toolbar: " + string.Join("  ", toolbar.Select(t => Target($"[{new[] { t.Text, Name(t), (t.IconImageSource as FileImageSource)?.File }.FirstOrDefault(x => !string.IsNullOrEmpty(x))}]", t, () => ((IMenuItemController)t).Activate(), t.Text, (t.IconImageSource as FileImageSource)?.File))));
             if (page.IsBusy)
                 sb.AppendLine("(busy)");
             var lines = new List<string>();
@@ -396,7 +397,7 @@ namespace Xamarin.Forms.Platform.Android
             return sb.ToString();
         }
 
-        static string Title(Page page) => string.IsNullOrEmpty(page.Title) ? page.GetType().Name : page.Title;
+        static string Title(Page page) => string.IsNullOrWhiteSpace(page.Title) ? page.GetType().Name : page.Title;
 
         static string RenderDialog(object dialog)
         {
@@ -478,7 +479,7 @@ namespace Xamarin.Forms.Platform.Android
                     lines.Add(Show($"[{Name(imageButton) ?? imageButton.Source?.ToString()}]"));
                     return;
                 case Image image:
-                    if (TapAction(image, itemTap) != null)
+                    if (image.GestureRecognizers.Count > 0)
                         lines.Add(Show($"image {Name(image) ?? (image.Source as FileImageSource)?.File}"));
                     return;
                 case Entry entry:
@@ -614,7 +615,10 @@ namespace Xamarin.Forms.Platform.Android
                 for (var g = 0; g < items.Count; g++)
                 {
                     var group = items.GetGroup(g);
-                    lines.Add("-- " + (group.Name ?? group.HeaderContent?.BindingContext?.ToString()));
+                    var head = new List<string>();
+                    if (group.HeaderContent != null)
+                        RenderCell(group.HeaderContent, head, null);
+                    lines.Add("-- " + (head.Count > 0 ? head[0].TrimStart('-', ' ') : group.Name ?? (group.BindingContext == null ? null : Property(group.BindingContext, "Key")?.GetValue(group.BindingContext) ?? group.BindingContext)));
                     for (var i = 0; i < group.Count; i++)
                     {
                         var (gi, ii, cell) = (g, i, group[i]);
@@ -631,6 +635,20 @@ namespace Xamarin.Forms.Platform.Android
                 RenderElement(footer, lines, null);
         }
 
+        // The view a template makes for an item, kept for the item as a list keeps its rows.
+        static View ItemView(ConditionalWeakTable<object, View> views, Element owner, object item, DataTemplate template) => views.GetValue(item, it =>
+        {
+            var chosen = template is DataTemplateSelector selector ? selector.SelectTemplate(it, owner) : template;
+            var content = chosen.CreateContent();
+            var made = content as View ?? (content as ViewCell)?.View ?? (content as ContentPage)?.Content;
+            if (made != null)
+            {
+                ((BindableObject)content).BindingContext = made.BindingContext = it;
+                ((Element)(content as Page) ?? made).Parent = owner;
+            }
+            return made;
+        });
+
         static void RenderItems(Element owner, IEnumerable source, DataTemplate template, List<string> lines, Func<object, Action> select, int? position)
         {
             var all = source?.Cast<object>().ToList() ?? new List<object>();
@@ -643,22 +661,14 @@ namespace Xamarin.Forms.Platform.Android
             {
                 if (item is IEnumerable group && !(item is string) && owner is GroupableItemsView grouped && grouped.IsGrouped)
                 {
-                    lines.Add("-- " + group);
+                    var header = new List<string>();
+                    if (grouped.GroupHeaderTemplate != null)
+                        RenderElement(ItemView(groupViews, owner, group, grouped.GroupHeaderTemplate), header, null);
+                    lines.Add("-- " + (header.Count > 0 ? string.Join(" | ", header) : (Property(group, "Key")?.GetValue(group) ?? group).ToString()));
                     RenderItems(owner, group, template, lines, select, null);
                     continue;
                 }
-                var view = template == null ? null : itemViews.GetValue(item, it =>
-                {
-                    var chosen = template is DataTemplateSelector selector ? selector.SelectTemplate(it, owner) : template;
-                    var content = chosen.CreateContent();
-                    var made = content as View ?? (content as ViewCell)?.View ?? (content as ContentPage)?.Content;
-                    if (made != null)
-                    {
-                        ((BindableObject)content).BindingContext = made.BindingContext = it;
-                        ((Element)(content as Page) ?? made).Parent = owner;
-                    }
-                    return made;
-                });
+                var view = template == null ? null : ItemView(itemViews, owner, item, template);
                 if (view == null)
                     lines.Add("- " + Target(item?.ToString(), owner, select?.Invoke(item), item?.ToString()));
                 else
