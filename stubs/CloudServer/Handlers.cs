@@ -368,7 +368,8 @@ public class Handlers
                 if (s == null) return Err(0x12, "Unknown SIM");
                 bool self = I(c.P, "Self") == 1;
                 s["Owner_Id"] = self ? I(c.Acc, "Id") : st.NextId();
-                s["Owner_Username"] = s["Owner_Email"] = self ? S(c.Acc, "Email") : S(c.P, "Username");
+                s["Owner_Username"] = self ? S(c.Acc, "Email") : S(c.P, "Username");
+                s["Owner_Email"] = S(s, "Owner_Username");
                 s["Owner_Firstname"] = self ? S(c.Acc, "Firstname") : null;
                 s["Owner_Lastname"] = self ? S(c.Acc, "Lastname") : null;
                 s["Owner_Company"] = self ? S(c.Acc, "Company") : null;
@@ -381,7 +382,8 @@ public class Handlers
                 var s = Sim(c);
                 if (s == null || S(s, "ContractState") != "N") return Err(0x12, "No contract awaiting signature");
                 s["ContractState"] = "A";
-                s["StartDate"] = s["LastRenewalDate"] = Now();
+                s["StartDate"] = Now();
+                s["LastRenewalDate"] = Now();
                 s["ExpirationDate"] = Now(365);
                 s["Signatory_Id"] = I(c.Acc, "Id");
                 s["SignatoryName"] = S(c.Acc, "Firstname") + " " + S(c.Acc, "Lastname");
