@@ -3,6 +3,7 @@
 using System.Globalization;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using PanelSim;
 
 namespace CloudServer;
 
@@ -22,6 +23,8 @@ public class Handlers
     static readonly string[] CustomerFields = { "Firstname", "Lastname", "Email", "Company", "Address", "City", "ZipCode", "Province", "Country", "Phone", "Mobile", "Vat" };
     readonly Store st;
     readonly Dictionary<string, Func<Call, Reply>> h;
+    readonly Dictionary<string, (string ClientId, int Device)> handles = new();
+    readonly Dictionary<int, Panel> panels = new();
 
     static Reply Ok(object data = null) => new(0, data);
     static Reply Err(int status, string message) => new(status, null, message);
@@ -142,6 +145,23 @@ public class Handlers
 
     string AvatarKey(Call c) => $"{I(c.Acc, "Id")}:{I(c.P, "CustomerId") ?? 0}";
     JsonObject AvatarOwner(Call c) => (I(c.P, "CustomerId") ?? 0) == 0 ? c.Acc : Customers(c).FirstOrDefault(x => I(x, "Id") == I(c.P, "CustomerId"));
+
+    /// <summary>The panel a tunnel request names by Handle (from DirectOpen) or by DeviceId: one panel stand-in
+    /// memory per device, made on first use from the device's serial, firmware, model and installer code.</summary>
+    Panel Tunnel(Call c, out Reply refused)
+    {
+        var h = S(c.P, "Handle");
+        int? id = string.IsNullOrWhiteSpace(h) ? I(c.P, "DeviceId") : handles.TryGetValue(h, out var o) && o.ClientId == S(c.Session, "ClientId") ? o.Device : null;
+        var d = Devices(c).FirstOrDefault(x => I(x, "Id") == id);
+        refused = d == null ? Err(0x36, "Unknown panel or handle") : I(d, "NetworkStatus") != 4 ? Err(0x36, "The panel is not reachable") : null;
+        if (refused != null) return null;
+        if (!panels.TryGetValue(id.Value, out var p))
+            panels[id.Value] = p = new Panel(S(d, "SerialNumber"), $"{S(d, "FirmwareVersionMajor")}.{S(d, "FirmwareVersionMinor")}",
+                S(d, "ModelFamily")[..2] + I(d, "ModelNumber").Value.ToString("000"), S(d, "_Code") ?? "9999");
+        return p;
+    }
+
+    static ulong Address(Call c) => ulong.Parse(S(c.P, "Address"));
 
     public Handlers(Store store)
     {
@@ -411,6 +431,33 @@ public class Handlers
                 s["Name"] = S(c.P, "Name");
                 return Ok();
             },
+            // the panel tunnel
+            ["DirectOpen"] = c =>
+            {
+                if (Tunnel(c, out var refused) == null) return refused;
+                var h = Guid.NewGuid().ToString("N");
+                handles[h] = (S(c.Session, "ClientId"), I(c.P, "DeviceId").Value);
+                return Ok(h);
+            },
+            ["DirectClose"] = c => handles.Remove(S(c.P, "Handle") ?? "") ? Ok() : Err(0x12, "Unknown handle"),
+            ["DirectCloseAllHandles"] = c =>
+            {
+                foreach (var k in handles.Where(x => x.Value.ClientId == S(c.Session, "ClientId")).Select(x => x.Key).ToList()) handles.Remove(k);
+                return Ok();
+            },
+            ["PrimeRead"] = c => Tunnel(c, out var refused) is Panel p ? Ok(Convert.ToBase64String(p.Read(Address(c), I(c.P, "Num") ?? 0))) : refused,
+            ["PrimeWrite"] = c =>
+            {
+                if (Tunnel(c, out var refused) is not Panel p) return refused;
+                p.Write(Address(c), Convert.FromBase64String(S(c.P, "Data") ?? ""));
+                return Ok();
+            },
+            ["PrimeCommand"] = c =>
+            {
+                if (Tunnel(c, out var refused) is not Panel p) return refused;
+                var answer = p.Command(I(c.P, "Command") ?? 0, Convert.FromBase64String(S(c.P, "Data") ?? ""), I(c.P, "RespLen") ?? 0);
+                return answer == null ? Err(0x12, "Unknown command") : Ok(Convert.ToBase64String(answer));
+            },
             // broadcast notifications
             ["GetUserNotifications"] = c =>
             {
@@ -433,6 +480,7 @@ public class Handlers
                 return Ok(new { Image = $"{c.Base}/img/{I(n, "Id")}", ImageExpire = Now(30) });
             },
         };
+        foreach (var m in new[] { "PrimeRead", "PrimeWrite", "PrimeCommand" }) h["Direct" + m] = h[m];
     }
 
     /// <summary>The push form posts: subscribe, activate, setprefs (username = ClientId, password = session token;
