@@ -18,8 +18,8 @@ public class Call
 
 public class Handlers
 {
-    /// <summary>Seconds a session token lives (CLOUD_TOKEN_TTL); past it a request gets 27 and RenewToken a new token.</summary>
-    static readonly int Ttl = int.TryParse(Environment.GetEnvironmentVariable("CLOUD_TOKEN_TTL"), out var t) ? t : 3600;
+    /// <summary>Seconds a new session token lives (CLOUD_TOKEN_TTL); past it a request gets 27 and RenewToken a new token.</summary>
+    static int Ttl => int.TryParse(Environment.GetEnvironmentVariable("CLOUD_TOKEN_TTL"), out var t) ? t : 3600;
     static readonly string[] CustomerFields = { "Firstname", "Lastname", "Email", "Company", "Address", "City", "ZipCode", "Province", "Country", "Phone", "Mobile", "Vat" };
     readonly Store st;
     readonly Dictionary<string, Func<Call, Reply>> h;
