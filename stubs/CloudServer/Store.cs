@@ -103,7 +103,7 @@ public class Store
             ["SerialNumber"] = "10000000000000" + id, ["ModelFamily"] = family, ["ModelNumber"] = model,
             ["FirmwareVersionMajor"] = fwMajor, ["FirmwareVersionMinor"] = fwMinor, ["Language"] = "it", ["Enabled"] = true,
             ["ControlledBy"] = owner == 0 ? 0 : 2, ["EnrollDate"] = enrolled, ["LastCommunicationDate"] = enrolled,
-            ["Address"] = address, ["Lat"] = lat, ["Lng"] = lng, ["CustomerId"] = customer, ["NetworkStatus"] = network,
+            ["Address"] = address, ["Lat"] = lat == 0 ? null : lat, ["Lng"] = lng == 0 ? null : lng, ["CustomerId"] = customer, ["NetworkStatus"] = network,
             ["FaultList"] = network == 4 ? new JsonArray() : new JsonArray("Centrale non raggiungibile"), ["CanBindUsers"] = 1,
             ["Areas"] = new JsonArray(
                 new JsonObject { ["AreaId"] = 1, ["Name"] = "Casa", ["Armed"] = 0, ["Alarm"] = 0 },
