@@ -186,13 +186,14 @@ namespace AiForms.Renderers
         public static readonly BindableProperty SelectedItemsProperty = BindableProperty.Create(nameof(SelectedItems), typeof(IList), typeof(PickerCell), null, BindingMode.TwoWay,
             propertyChanged: (b, o, n) => ((PickerCell)b).Watch(o, n));
         public static readonly BindableProperty SelectedCommandProperty = BindableProperty.Create(nameof(SelectedCommand), typeof(ICommand), typeof(PickerCell));
+        public static readonly BindableProperty MaxSelectedNumberProperty = BindableProperty.Create(nameof(MaxSelectedNumber), typeof(int), typeof(PickerCell), 0);
 
         public IList ItemsSource { get => (IList)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public IList SelectedItems { get => (IList)GetValue(SelectedItemsProperty); set => SetValue(SelectedItemsProperty, value); }
         public ICommand SelectedCommand { get => (ICommand)GetValue(SelectedCommandProperty); set => SetValue(SelectedCommandProperty, value); }
         public string DisplayMember { get; set; }
         // 0: no limit; 1: a pick replaces the selection.
-        public int MaxSelectedNumber { get; set; }
+        public int MaxSelectedNumber { get => (int)GetValue(MaxSelectedNumberProperty); set => SetValue(MaxSelectedNumberProperty, value); }
         public bool KeepSelectedUntilBack { get; set; }
         public string PageTitle { get; set; }
 
