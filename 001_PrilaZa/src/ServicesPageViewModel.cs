@@ -1,7 +1,8 @@
 namespace PrilaZa
 {
     using PrilaZa.Data.RemoteType.Response;
-    using PrilaZa.Models.Services.ManagementLicenseItem;
+    using static PrilaZa.Models.Services.ManagementLicenseItem;
+    using License = PrilaZa.Models.Services.ManagementLicenseItem.License;
     using PrilaZa.ViewModel;
     using Microsoft.AppCenter.Crashes;
     using MvvmHelpers;
