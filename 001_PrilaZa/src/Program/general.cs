@@ -925,10 +925,6 @@ public const byte TYPE_PIR_CURTAIN_500 = (byte)25;
         /// </summary>
         public enum TIPO_DEVICE { Wireless = 2 }
         /// <summary>
-        /// Event positions, numbered as EVT_TYPE: from the zone-fuse fault to the last free event.
-        /// </summary>
-        public enum event_type { EVE_ZONA_F1 = (int)EVT_TYPE.TYPE_EV_GUASTO_F_ZONE, EVE_EXTRA = (int)EVT_TYPE.TYPE_EV_LIBERO_20 }
-        /// <summary>
         /// Type byte of a receiver's device record (P_TIPO); a *_SLINK_WIRELESS type is the *_RADIO
         /// one with the flag 16 that the QR enrollment sets (type 3 is always stored as 19).
         /// </summary>
