@@ -329,7 +329,7 @@ namespace Xamarin.Forms.Platform.Android
             {
                 case AlertArguments alert:
                     if (!back && !Is(alert.Accept) && !Is(alert.Cancel))
-                        return $"(answer {alert.Accept}{(alert.Cancel != null ? " or " + alert.Cancel : "")})\n";
+                        return "(answer one of the buttons)\n";
                     dialogs.Remove(dialog);
                     alert.SetResult(!back && Is(alert.Accept));
                     break;
@@ -404,7 +404,7 @@ namespace Xamarin.Forms.Platform.Android
             switch (dialog)
             {
                 case AlertArguments a:
-                    return $"+-- alert: {a.Title}\n| {a.Message}\n+-- answer: [{a.Accept}]{(a.Cancel != null ? $" [{a.Cancel}]" : "")}\n";
+                    return $"+-- alert: {a.Title}\n| {a.Message}\n+-- answer:" + string.Concat(new[] { a.Accept, a.Cancel }.Where(b => !string.IsNullOrEmpty(b)).Select(b => $" [{b}]")) + "\n";
                 case ActionSheetArguments s:
                     return $"+-- choose: {s.Title}\n" + string.Concat(s.Buttons.Concat(new[] { s.Destruction, s.Cancel }).Where(b => b != null).Select(b => $"| [{b}]\n")) + "+-- answer one of them\n";
                 case PromptArguments p:
