@@ -88,12 +88,10 @@ namespace PrilaZa
             if (ViewModel.ClientiItems == null)
                 return;
 
-            listView.BeginRefresh();
             if (string.IsNullOrWhiteSpace(filter))
                 listView.ItemsSource = ViewModel.ClientiItems;
             else
                 listView.ItemsSource = ViewModel.ClientiItems.Where(x => x.Nominativo.ToLower().Contains(filter.ToLower()));
-            listView.EndRefresh();
         }
     }
 }
