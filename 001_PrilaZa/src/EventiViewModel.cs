@@ -122,6 +122,7 @@ namespace PrilaZa
 			set
 			{
 				tipoCella = value;
+				ShowNumber = value == EventiCellaType.CentraleCell;
 				OnPropertyChanged("TipoCella");
 			}
 		}
