@@ -349,6 +349,7 @@ namespace PrilaZa
 							// pattern.
 							item.OrarioDescrizioneEvento = resItem.EventLocalDate.ToString("G");
 							item.CustomerPhone = resItem.CustomerPhone;
+							item.CustomerMobile = resItem.CustomerMobile;
 
 							EventiItems.Add(item);
 						}
