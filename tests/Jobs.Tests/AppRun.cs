@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -21,6 +22,8 @@ namespace Jobs.Tests
 
         public readonly string Dir = Directory.CreateTempSubdirectory("prilaza-job-").FullName;
         public readonly string Server;
+        /// <summary>More settings for the app's host, e.g. PRILAZA_LOCATION.</summary>
+        public readonly Dictionary<string, string> Env = new();
         readonly Process cloud;
 
         public AppRun()
@@ -58,6 +61,7 @@ namespace Jobs.Tests
             };
             info.Environment["PRILAZA_SERVER"] = Server;
             info.Environment["PRILAZA_DATA"] = Dir;
+            foreach (var e in Env) info.Environment[e.Key] = e.Value;
             return Process.Start(info);
         }
 
