@@ -1,6 +1,6 @@
 // Stands in for CarouselView.FormsPlugin: CarouselViewControl shows the item at Position (a view, a
-// template, or built from ItemTemplate with the item as binding context), with buttons for the pages before and after when
-// swiping is on; a new position raises PositionSelected and runs PositionSelectedCommand.
+// template, or built from ItemTemplate with the item as binding context); a new position raises
+// PositionSelected and runs PositionSelectedCommand.
 using System;
 using System.Collections;
 using System.Linq;
@@ -22,13 +22,12 @@ namespace CarouselView.FormsPlugin.Abstractions
         public static readonly BindableProperty ItemTemplateProperty = BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(CarouselViewControl), propertyChanged: (b, o, n) => ((CarouselViewControl)b).Show());
         public static readonly BindableProperty PositionProperty = BindableProperty.Create(nameof(Position), typeof(int), typeof(CarouselViewControl), 0, BindingMode.TwoWay, propertyChanged: (b, o, n) => ((CarouselViewControl)b).Selected());
         public static readonly BindableProperty PositionSelectedCommandProperty = BindableProperty.Create(nameof(PositionSelectedCommand), typeof(ICommand), typeof(CarouselViewControl));
-        public static readonly BindableProperty IsSwipeEnabledProperty = BindableProperty.Create(nameof(IsSwipeEnabled), typeof(bool), typeof(CarouselViewControl), true, propertyChanged: (b, o, n) => ((CarouselViewControl)b).Show());
 
         public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public DataTemplate ItemTemplate { get => (DataTemplate)GetValue(ItemTemplateProperty); set => SetValue(ItemTemplateProperty, value); }
         public int Position { get => (int)GetValue(PositionProperty); set => SetValue(PositionProperty, value); }
         public ICommand PositionSelectedCommand { get => (ICommand)GetValue(PositionSelectedCommandProperty); set => SetValue(PositionSelectedCommandProperty, value); }
-        public bool IsSwipeEnabled { get => (bool)GetValue(IsSwipeEnabledProperty); set => SetValue(IsSwipeEnabledProperty, value); }
+        public bool IsSwipeEnabled { get; set; } = true;
         public CarouselViewOrientation Orientation { get; set; }
         public int InterPageSpacing { get; set; }
         public bool ShowIndicators { get; set; }
@@ -48,33 +47,14 @@ namespace CarouselView.FormsPlugin.Abstractions
         void Show()
         {
             var items = ItemsSource?.Cast<object>().ToList();
-            if (items == null || Position < 0 || Position >= items.Count || !(items[Position] is View || items[Position] is DataTemplate || ItemTemplate != null))
-            {
-                Content = null;
-                return;
-            }
-            var item = items[Position];
+            var item = items != null && Position >= 0 && Position < items.Count ? items[Position] : null;
             var view = item as View ?? (View)(item as DataTemplate)?.CreateContent();
-            if (view == null)
+            if (view == null && item != null && ItemTemplate != null)
             {
                 view = (View)(ItemTemplate is DataTemplateSelector s ? s.SelectTemplate(item, this) : ItemTemplate).CreateContent();
                 view.BindingContext = item;
             }
-            var page = new StackLayout { Children = { view } };
-            if (IsSwipeEnabled && Position > 0)
-                page.Children.Add(new Button { Text = "<", Command = new Command(() => Position--) });
-            if (IsSwipeEnabled && Position < items.Count - 1)
-                page.Children.Add(new Button { Text = ">", Command = new Command(() => Position++) });
-            Content = page;
+            Content = view;
         }
-    }
-}
-
-namespace CarouselView.FormsPlugin.Droid
-{
-    public static class CarouselViewRenderer
-    {
-        // The Android renderer hook; the control is made of Xamarin.Forms views.
-        public static void Init() { }
     }
 }

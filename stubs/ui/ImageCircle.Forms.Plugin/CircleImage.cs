@@ -15,12 +15,3 @@ namespace ImageCircle.Forms.Plugin.Abstractions
         public Color FillColor { get => (Color)GetValue(FillColorProperty); set => SetValue(FillColorProperty, value); }
     }
 }
-
-namespace ImageCircle.Forms.Plugin.Droid
-{
-    public static class ImageCircleRenderer
-    {
-        // The Android renderer hook; the host draws the image as it is.
-        public static void Init() { }
-    }
-}

@@ -8,15 +8,6 @@ using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 
-namespace Rg.Plugins.Popup
-{
-    public static class Popup
-    {
-        // The Android activity hook; modal pages need nothing from it.
-        public static void Init(object activity) { }
-    }
-}
-
 namespace Rg.Plugins.Popup.Interfaces.Animations
 {
     public interface IPopupAnimation

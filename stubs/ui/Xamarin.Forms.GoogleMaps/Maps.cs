@@ -1,20 +1,11 @@
 // Stands in for Xamarin.Forms.GoogleMaps: the map is a list of Xamarin.Forms views: the shown region,
 // a label per pin (a tap on it is a tap on the pin's info window) and an entry where a "lat,lon"
-// typed and completed is a long press on the map at that point.
+// typed is a long press on the map at that point.
 using System;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using Xamarin.Forms;
-
-namespace Xamarin
-{
-    public static class FormsGoogleMaps
-    {
-        // The Android activity hook; the map needs nothing from it.
-        public static void Init(object activity, object bundle) { }
-    }
-}
 
 namespace Xamarin.Forms.GoogleMaps
 {
@@ -88,7 +79,7 @@ namespace Xamarin.Forms.GoogleMaps
         public Map()
         {
             var press = new Entry { Placeholder = "lat,lon" };
-            press.Completed += (s, e) =>
+            press.TextChanged += (s, e) =>
             {
                 var p = press.Text?.Split(',');
                 if (p?.Length == 2 && double.TryParse(p[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var lat) && double.TryParse(p[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var lon))
