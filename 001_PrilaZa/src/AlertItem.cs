@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Input;
 
-using Rg.Plugins.Popup.Services;
 
 using Xamarin.Forms;
 

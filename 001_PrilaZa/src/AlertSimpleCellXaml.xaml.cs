@@ -1,4 +1,3 @@
-using FFImageLoading.Forms;
 using PrilaZa.ViewModels.Alerts;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -7,10 +7,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PrilaZaInterfaces;
 using PrilaZa.ViewModel;
-using Microsoft.AppCenter;
 using Xamarin.Essentials;
-using Microsoft.AppCenter.Crashes;
-using Microsoft.AppCenter.Analytics;
 using PrilaZa.Data;
 
 namespace PrilaZa

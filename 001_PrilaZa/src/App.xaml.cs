@@ -10,9 +10,7 @@ using PrilaZa.Data;
 using PrilaZa.Models;
 using TalmenexPrimeStandard.Classes;
 using PrilaZa.Resx;
-using ImageCircle.Forms.Plugin.Abstractions;
 
-using CarouselView.FormsPlugin.Abstractions;
 
 namespace PrilaZa
 {

@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using FFImageLoading;
 using PrilaZa.Global;
 using Newtonsoft.Json;
 using System;

@@ -1,5 +1,4 @@
 using System;
-using ImageCircle.Forms.Plugin.Abstractions;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

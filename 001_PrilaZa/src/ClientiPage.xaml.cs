@@ -4,12 +4,10 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PrilaZa.Services;
-using ImageCircle.Forms.Plugin.Abstractions;
 
 using PrilaZa.Helpers;
 using MvvmHelpers;
 
-using ImageCircle.Forms.Plugin;
 using PrilaZa.Resx;
 using PrilaZa.Interfaces;
 using PrilaZa.Views;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BarcodeScanner.Mobile;
 using PrilaZa.Resx;
 using PrilaZa.Views;
 

@@ -1,5 +1,3 @@
-using Acr.UserDialogs;
-using FFImageLoading;
 using PrilaZa.Global;
 using PrilaZa.Helpers;
 using PrilaZa.Interfaces;

@@ -1,4 +1,3 @@
-using Rg.Plugins.Popup.Services;
 using TalmenexPrimeStandard.Classes;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using System.Text;
 using Xamarin.Forms;
-using Acr.UserDialogs;
 using Microsoft.AppCenter.Crashes;
 using MvvmHelpers;
 using Xamarin.Essentials;

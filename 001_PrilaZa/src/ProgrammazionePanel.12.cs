@@ -13,7 +13,6 @@ using System.Net.Http;
 using ClassLibCrossPlatformProject;
 using MyCloneV1.helpers;
 using Newtonsoft.Json;
-using Microsoft.AppCenter.Crashes;
 
 namespace PrilaZa
 {

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using MvvmHelpers;
 using MvvmHelpers.Commands;
-using Acr.UserDialogs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Text;

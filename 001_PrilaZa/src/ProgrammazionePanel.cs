@@ -1,4 +1,3 @@
-using Acr.UserDialogs;
 using PrilaZa.Program;
 using TalmenexPrimeStandard.Common;
 using TalmenexPrimeStandard.Modelli.Impianto.impianto.node.t2.node;

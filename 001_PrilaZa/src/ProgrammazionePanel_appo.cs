@@ -4,7 +4,6 @@ using MvvmHelpers;
 using Xamarin.Forms;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
-using CarouselView.FormsPlugin.Abstractions;
 using Xamarin.Essentials;
 using System.Net.NetworkInformation;
 using System.Net.Http;

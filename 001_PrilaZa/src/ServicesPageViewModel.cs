@@ -3,7 +3,6 @@ namespace PrilaZa
     using PrilaZa.Data.RemoteType.Response;
     using PrilaZa.Models.Services.ManagementLicenseItem;
     using PrilaZa.ViewModel;
-    using Microsoft.AppCenter.Crashes;
     using MvvmHelpers;
     using System;
     using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using TalmenexPrime.Models;
-using BarcodeScanner.Mobile;
 using System.Timers;
 
 namespace PrilaZa

@@ -4,7 +4,6 @@ using TalmenexPrime.Models;
 using TalmenexPrime.Services;
 
 using Xamarin.Forms;
-using CarouselView.FormsPlugin.Abstractions;
 
 
 using PrilaZa.Resx;

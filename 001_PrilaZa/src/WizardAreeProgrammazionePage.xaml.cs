@@ -1,4 +1,3 @@
-using AiForms.Renderers;
 using System;
 using Xamarin.Forms;
 

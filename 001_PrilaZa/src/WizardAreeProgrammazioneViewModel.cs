@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using PrilaZa.Resx;
-using Microsoft.AppCenter.Crashes;
 using Xamarin.Forms;
 
 namespace PrilaZa

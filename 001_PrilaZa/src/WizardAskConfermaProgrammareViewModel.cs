@@ -1,4 +1,3 @@
-using Acr.UserDialogs;
 using MvvmHelpers;
 using MvvmHelpers.Commands;
 using Xamarin.Forms;

@@ -1,7 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using FFImageLoading.Forms;
-using ImageCircle.Forms.Plugin.Abstractions;
 
 namespace PrilaZa
 {

@@ -1,7 +1,6 @@
 using PrilaZa.BusConnection;
 using PrilaZa.Resx;
 using PrilaZa.Views;
-using CarouselView.FormsPlugin.Abstractions;
 using Microsoft.AppCenter.Crashes;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ImageCircle.Forms.Plugin.Abstractions;
 
 namespace PrilaZa
 {

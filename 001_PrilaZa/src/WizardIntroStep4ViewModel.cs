@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using PrilaZa.Resx;
-using Xamanimation;
 using MvvmHelpers;
 
 namespace PrilaZa

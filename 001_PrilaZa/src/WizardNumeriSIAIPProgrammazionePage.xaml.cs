@@ -1,4 +1,3 @@
-using AiForms.Renderers;
 using PrilaZa.Resx;
 using PrilaZa.Views;
 using System;

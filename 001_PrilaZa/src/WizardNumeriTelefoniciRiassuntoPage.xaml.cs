@@ -1,6 +1,4 @@
-using ImageCircle.Forms.Plugin.Abstractions;
 using PrilaZa.Resx;
-using Rg.Plugins.Popup.Services;
 using System;
 using Xamarin.Forms;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
 using PrilaZa.DataManager;
 using PrilaZa.Models;
 using PrilaZa.Resx;

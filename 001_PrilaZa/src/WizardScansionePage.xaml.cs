@@ -1,6 +1,5 @@
 using System;
 using PrilaZa.Resx;
-using Rg.Plugins.Popup.Extensions;
 using Acr.UserDialogs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using ImageCircle.Forms.Plugin.Abstractions;
 using Xamarin.Forms;
 
 namespace PrilaZa

@@ -1,4 +1,3 @@
-using BarcodeScanner.Mobile;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
 using System;

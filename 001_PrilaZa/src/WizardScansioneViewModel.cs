@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using PrilaZa.ViewModel;
-using BarcodeScanner.Mobile;
 
 namespace PrilaZa
 {

@@ -1,8 +1,6 @@
 using PrilaZa.Views;
-using Microsoft.AppCenter.Crashes;
 using System;
 using Xamarin.Forms;
-using Xamanimation;
 
 namespace PrilaZa {
     public partial class WizardScenariRiassuntoPage : ContentView {

@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using PrilaZa.ViewModels;
 using PrilaZa.Services;
 using AiForms.Renderers;
-using Acr.UserDialogs;
 using PrilaZa.Resx;
 using Xamarin.Forms.Xaml;
 using EntryCell = AiForms.Renderers.EntryCell;

@@ -1,7 +1,5 @@
-using FFImageLoading;
 using PrilaZa.Resx;
 using PrilaZa.Views;
-using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;

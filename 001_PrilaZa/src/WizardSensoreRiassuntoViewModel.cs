@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.ConstrainedExecution;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
 using PrilaZa.DataManager;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;

@@ -1,12 +1,10 @@
 using System.Runtime.ConstrainedExecution;
-using Acr.UserDialogs;
 using PrilaZa.DataManager;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
 using PrilaZa.Views;
 using TalmenexPrime;
 using TalmenexPrime.Helpers;
-using Microsoft.AppCenter.Crashes;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

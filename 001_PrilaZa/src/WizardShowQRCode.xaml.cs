@@ -1,8 +1,6 @@
 using PrilaZa.Resx;
 using PrilaZa.Views;
 using ProgrammazioneSensori;
-using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 using PrilaZa.Database;
 using PrilaZa.Extensions;
 using PrilaZa.Dialogs;
-using Rg.Plugins.Popup.Extensions;
 
 namespace PrilaZa {
     [Preserve(Conditional = true)]

@@ -1,7 +1,5 @@
 namespace PrilaZa{
     using SkiaSharp;
-    using SkiaSharp.Views.Forms;
-    using Rg.Plugins.Popup.Pages;
     using Xamarin.Forms.Xaml;
     using System.Timers;
     using TalmenexPrime;

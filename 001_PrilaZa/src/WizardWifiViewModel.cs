@@ -1,7 +1,5 @@
 using System.Net.Http;
 using Xamarin.Forms;
-using Microsoft.AppCenter.Crashes;
-using Xamanimation;
 using MvvmHelpers;
 using PrilaZa.Resx;
 

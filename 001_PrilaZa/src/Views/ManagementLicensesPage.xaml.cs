@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using PrilaZa.Models.Services.InstallLicenseItem;
 using PrilaZa.Resx;
-using Xamanimation;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -2,8 +2,6 @@ using PrilaZa.Models.BroadcastNotificationModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Microsoft.AppCenter.Analytics;
-using Microsoft.AppCenter;
 using System.Windows.Input;
 using Xamarin.Forms;
 using System.Threading.Tasks;

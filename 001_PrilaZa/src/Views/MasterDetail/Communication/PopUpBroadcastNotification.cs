@@ -1,6 +1,5 @@
 using PrilaZa.Models;
 using PrilaZa.Models.BroadcastNotificationModel;
-using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Threading.Tasks;
 using Xamarin.CommunityToolkit.UI.Views;

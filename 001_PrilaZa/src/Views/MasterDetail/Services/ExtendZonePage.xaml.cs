@@ -1,6 +1,5 @@
 using PrilaZa.Models.Services.InstallLicenseItem;
 using PrilaZa.ViewModel.MasterDetail.Services;
-using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

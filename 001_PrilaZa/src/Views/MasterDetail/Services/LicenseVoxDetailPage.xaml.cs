@@ -14,8 +14,6 @@ using PrilaZa.ViewModel.MasterDetail.Services;
 using PrilaZa.Views.MasterDetail.Detail;
 using TalmenexPrimeStandard.Converter;
 using MvvmHelpers;
-using Rg.Plugins.Popup.Services;
-using Xamarin.CommunityToolkit.Effects;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Input;
 using PrilaZa.Models.Services.InstallLicenseItem;
 using PrilaZa.ViewModel.MasterDetail.Services;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PrilaZa.Models.Services.ManagementLicenseItem;

@@ -1,7 +1,6 @@
 using System;
 using PrilaZa.Model.Repository.ObjectManager;
 using PrilaZa.ViewModel.MasterDetail.Services;
-using Rg.Plugins.Popup.Extensions;
 using Acr.UserDialogs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

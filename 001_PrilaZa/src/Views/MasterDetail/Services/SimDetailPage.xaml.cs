@@ -12,7 +12,6 @@ using static PrilaZa.Common.Utils;
 using PrilaZa.Model;
 using PrilaZa.Common.Extension;
 using InimPrime.Model.Iot.Connection.Commands.Response;
-using Rg.Plugins.Popup.Extensions;
 
 namespace PrilaZa.Views.MasterDetail.Services
 {
