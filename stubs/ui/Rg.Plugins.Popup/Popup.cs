@@ -52,14 +52,6 @@ namespace Rg.Plugins.Popup.Pages
 
         internal Task AppearedAsync() => OnAppearingAnimationEndAsync();
         internal Task DisappearingAsync() => OnDisappearingAnimationBeginAsync();
-
-        // Back on a popup is a tap outside it.
-        protected override bool OnBackButtonPressed()
-        {
-            if (OnBackgroundClicked())
-                PopupNavigation.Instance.RemovePageAsync(this);
-            return true;
-        }
     }
 }
 

@@ -105,14 +105,24 @@ namespace Xamarin.CommunityToolkit.Extensions
     public static class NavigationExtensions
     {
         // The popup's content goes on a modal page (the popup's bindings follow it); the task ends
-        // with the value given to Dismiss.
+        // with the value given to Dismiss, or with none when back closes the popup.
         public static Task<T> ShowPopupAsync<T>(this INavigation navigation, Popup<T> popup)
         {
-            var page = new ContentPage { Content = popup.Content, BackgroundColor = popup.Color, Resources = popup.Resources };
+            var page = new PopupHost { Content = popup.Content, BackgroundColor = popup.Color, Resources = popup.Resources, Back = () => popup.Dismiss(default) };
             page.SetBinding(BindableObject.BindingContextProperty, new Binding("BindingContext", source: popup));
             var shown = popup.Shown(page);
             Device.BeginInvokeOnMainThread(() => navigation.PushModalAsync(page));
             return shown;
+        }
+
+        class PopupHost : ContentPage
+        {
+            public System.Action Back;
+            protected override bool OnBackButtonPressed()
+            {
+                Back();
+                return true;
+            }
         }
     }
 }
