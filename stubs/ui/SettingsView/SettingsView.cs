@@ -186,15 +186,17 @@ namespace AiForms.Renderers
         public static readonly BindableProperty SelectedItemsProperty = BindableProperty.Create(nameof(SelectedItems), typeof(IList), typeof(PickerCell), null, BindingMode.TwoWay,
             propertyChanged: (b, o, n) => ((PickerCell)b).Watch(o, n));
         public static readonly BindableProperty SelectedCommandProperty = BindableProperty.Create(nameof(SelectedCommand), typeof(ICommand), typeof(PickerCell));
+        public static readonly BindableProperty MaxSelectedNumberProperty = BindableProperty.Create(nameof(MaxSelectedNumber), typeof(int), typeof(PickerCell), 0);
+        public static readonly BindableProperty PageTitleProperty = BindableProperty.Create(nameof(PageTitle), typeof(string), typeof(PickerCell));
 
         public IList ItemsSource { get => (IList)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public IList SelectedItems { get => (IList)GetValue(SelectedItemsProperty); set => SetValue(SelectedItemsProperty, value); }
         public ICommand SelectedCommand { get => (ICommand)GetValue(SelectedCommandProperty); set => SetValue(SelectedCommandProperty, value); }
         public string DisplayMember { get; set; }
         // 0: no limit; 1: a pick replaces the selection.
-        public int MaxSelectedNumber { get; set; }
+        public int MaxSelectedNumber { get => (int)GetValue(MaxSelectedNumberProperty); set => SetValue(MaxSelectedNumberProperty, value); }
+        public string PageTitle { get => (string)GetValue(PageTitleProperty); set => SetValue(PageTitleProperty, value); }
         public bool KeepSelectedUntilBack { get; set; }
-        public string PageTitle { get; set; }
 
         public PickerCell() => OnTap(Pick);
 

@@ -104,12 +104,13 @@ namespace Xamarin.CommunityToolkit.Extensions
 {
     public static class NavigationExtensions
     {
-        // The popup's content goes on a modal page (the popup's bindings follow it); the task ends
-        // with the value given to Dismiss, or with none when back closes the popup.
+        // The popup's content goes on a modal page (the popup's bindings and names follow it); the
+        // task ends with the value given to Dismiss, or with none when back closes the popup.
         public static Task<T> ShowPopupAsync<T>(this INavigation navigation, Popup<T> popup)
         {
             var page = new PopupHost { Content = popup.Content, BackgroundColor = popup.Color, Resources = popup.Resources, Back = () => popup.Dismiss(default) };
             page.SetBinding(BindableObject.BindingContextProperty, new Binding("BindingContext", source: popup));
+            Xamarin.Forms.Internals.NameScope.SetNameScope(page, Xamarin.Forms.Internals.NameScope.GetNameScope(popup));
             var shown = popup.Shown(page);
             Device.BeginInvokeOnMainThread(() => navigation.PushModalAsync(page));
             return shown;
