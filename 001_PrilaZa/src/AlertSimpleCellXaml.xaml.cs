@@ -1,4 +1,3 @@
-using PrilaZa.ViewModels.Alerts;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

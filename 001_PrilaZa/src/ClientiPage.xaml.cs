@@ -3,13 +3,11 @@ using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using PrilaZa.Services;
 
 using PrilaZa.Helpers;
 using MvvmHelpers;
 
 using PrilaZa.Resx;
-using PrilaZa.Interfaces;
 using PrilaZa.Views;
 
 namespace PrilaZa

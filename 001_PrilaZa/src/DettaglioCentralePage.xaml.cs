@@ -3,6 +3,7 @@ using PrilaZa.Views;
 using Microsoft.AppCenter.Crashes;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
+using PermissionStatus = Plugin.Permissions.Abstractions.PermissionStatus;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +12,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.GoogleMaps;
 using Xamarin.Essentials;
-using PermissionStatus = Plugin.Permissions.Abstractions.PermissionStatus;
 using System.Globalization;
 
 namespace PrilaZa

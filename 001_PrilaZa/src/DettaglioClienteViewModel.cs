@@ -1,7 +1,4 @@
-using PrilaZa.Global;
 using PrilaZa.Helpers;
-using PrilaZa.Interfaces;
-using PrilaZa.Model;
 using PrilaZa.Resx;
 using System;
 using System.Collections.ObjectModel;

@@ -1,4 +1,3 @@
-using TalmenexPrimeStandard.Classes;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 

@@ -2,14 +2,13 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using PrilaZa.Resx;
+using Command = Xamarin.Forms.Command;
 using PrilaZa.ViewModel;
 using Acr.UserDialogs;
 using MvvmHelpers.Commands;
 using Xamarin.Forms;
-using PrilaZa.Data.Models.OnlineSearch;
 using Xamarin.Essentials;
 using Microsoft.AppCenter.Crashes;
-using TalmenexPrimeStandard.Stream.Messages;
 
 namespace PrilaZa
 {

@@ -7,7 +7,7 @@ namespace PrilaZa
 		/// </summary>
 		public PanelsCentrali modelloCorrente { get; set; }
 
-		TelleVia.InimPrime sdk { get; set; } = null;
+		TelleVia.TalmenexPrime sdk { get; set; } = null;
 
 		System.Threading.Semaphore sem = new System.Threading.Semaphore(1, 1);
 
@@ -128,7 +128,7 @@ namespace PrilaZa
 						conType = TelleVia.ConnectionType.ONBOARD_LAN;
 					}
 
-					sdk = new TelleVia.InimPrime(password, conType, ipAddress, port);
+					sdk = new TelleVia.TalmenexPrime(password, conType, ipAddress, port);
 
 					if (sdk != null)
 					{
@@ -242,11 +242,11 @@ namespace PrilaZa
 					{
 						connAperta = true;
 
-						TelleVia.PanelInfo resultPanel = sdk.Panel_Info();
+						TelleVia.PanelInfo resultPanel = sdk.Panel_Info(false);
 						if (resultPanel.outcome.result == TelleVia.Result.SUCCESS)
 						{
 							resp = new RespPanelInfo();
-							resp.modelEnum = resultPanel.modelEnum;
+							resp.modelEnum = PanelsCentrali.Sconosciuta;
 							switch (resultPanel.modelEnum)
 							{
 								case TelleVia.Panels.PR060:

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Text;
 using System.Threading.Tasks;
 using PrilaZa.Program;
-using TalmenexPrime;
 using PrilaZa.Resx;
 using System.Linq;
-using PrilaZa.Src.Pages.Programming;
 using static PrilaZa.ProgrammazioneContainer;
-using static PrilaZa.GestioneChiamate.MapPopup_domain;
-using PrilaZa.Services.Localization;
 
 namespace PrilaZa
 {
@@ -37,7 +33,7 @@ namespace PrilaZa
 
             // nTerm, nIndice and nPreset are filled by reference. Only wireless devices get
             // cleared.
-            general.TrovaDeviceCorrispondente(Convert.ToByte(_programmazione.TipoCentralePelvilin), numDisp, ref nTerm, ref nIndice, ref nPreset);
+            general.TrovaDeviceCorrispondente(Convert.ToByte(_programmazione.TipoCentraleSaverio), numDisp, ref nTerm, ref nIndice, ref nPreset);
             if (nTerm == (byte)general.TIPO_DEVICE.Wireless)
             {
                 // Cancello il Terminale
@@ -829,7 +825,7 @@ namespace PrilaZa
         #region Gestione degli errori
 
         // inserisci messaggio personalizzato
-        public void MessaggioErrore(string codice, byte mess, byte lett_scr)
+        public void MessaggioErrore(string codice, byte mess, byte lett_scr = 0)
         {
             string tempErr_msg = String.Empty;
 

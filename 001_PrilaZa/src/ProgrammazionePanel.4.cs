@@ -6,7 +6,6 @@ using MvvmHelpers.Commands;
 using Xamarin.Forms;
 using System.Runtime.CompilerServices;
 using MvvmHelpers.Interfaces;
-using TalmenexPrime;
 using PrilaZa.Program;
 
 namespace PrilaZa

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using TalmenexPrime.Models;
 using System.Timers;
 
 namespace PrilaZa

@@ -1,13 +1,10 @@
 using System;
 
-using TalmenexPrime.Models;
-using TalmenexPrime.Services;
 
 using Xamarin.Forms;
 
 
 using PrilaZa.Resx;
-using TalmenexPrime;
 
 namespace PrilaZa
 {

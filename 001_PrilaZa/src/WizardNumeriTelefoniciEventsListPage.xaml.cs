@@ -2,7 +2,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SkiaSharp;
-using TalmenexPrime;
 
 namespace PrilaZa {
 	[XamlCompilation(XamlCompilationOptions.Compile)]

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using Xamarin.Forms;
-using PrilaZa.ViewModels;
-using PrilaZa.Services;
 using AiForms.Renderers;
 using PrilaZa.Resx;
 using Xamarin.Forms.Xaml;
@@ -102,9 +100,9 @@ namespace PrilaZa
             entryDescrizione.SetBinding(EntryCell.ValueTextProperty, binding3);
             entryDescrizione.Placeholder = ViewModel.PlaceHolder;
             entryDescrizione.MaxLength = ViewModel.MaxLenght;
-            if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessBeam ||
-                ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessDual ||
-                ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessOpzAuxSens)
+            if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessBeam ||
+                ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessDual ||
+                ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessOpzAuxSens)
             {
                 // These three sensor types override the view model's MaxLenght with a fixed limit
                 // of 14 characters.
@@ -121,10 +119,10 @@ namespace PrilaZa
             {
                 // These four types have no zone-type section. The same four are also left without
                 // the options section further down.
-                if (ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessCtrlPrivocy &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessIRIS &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessMagn300 &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessKeyb)
+                if (ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessCtrlPrivocy &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessIRIS &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessMagn300 &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessKeyb)
                 {
                     var sectionTipoZona = new Section
                     {
@@ -147,8 +145,8 @@ namespace PrilaZa
 
                 // IRIS and Magn300 have no area section. A keyboard still gets one, followed by
                 // its own options section.
-                if (ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessIRIS &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessMagn300)
+                if (ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessIRIS &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessMagn300)
                 {
                     var sectionAreaAppartenenza = new Section
                     {
@@ -170,7 +168,7 @@ namespace PrilaZa
                 }
                 // The keyboard's options section holds only the tamper bypass and supervision
                 // bypass flags, bound to their Backup fields.
-                if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessKeyb)
+                if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessKeyb)
                 {
                     var sectionAreaAppartenenza = new Section
                     {
@@ -190,13 +188,13 @@ namespace PrilaZa
 
                 // Types with an infrared sensitivity slider. Only PIR uses the generic sensitivity
                 // title.
-                if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessPir ||
-                    ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessBeam ||
-                    ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessOpzAuxSens ||
-                    ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessAxion)
+                if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessPir ||
+                    ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessBeam ||
+                    ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessOpzAuxSens ||
+                    ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessAxion)
                 {
                     string sensibilitaTitle = AppResources.ProgWirelessSensInfra;
-                    if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessPir)
+                    if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessPir)
                     {
                         sensibilitaTitle = AppResources.SensibilitaText;
                     }
@@ -268,8 +266,8 @@ namespace PrilaZa
 
                     // Beam and OpzAuxSens also get a microwave sensitivity slider, with the same 1
                     // to 10 range.
-                    if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessOpzAuxSens ||
-                        ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessBeam)
+                    if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessOpzAuxSens ||
+                        ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessBeam)
                     {
                         var sectionMicrowaveSensibilita = new Section
                         {
@@ -329,7 +327,7 @@ namespace PrilaZa
                         svSettings.Root.Add(sectionMicrowaveSensibilita);
                     }
                 }
-                else if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessMagnetic)
+                else if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessMagnetic)
                 {
                     // Sensors with the same serial as this one, including this sensor itself.
                     // Their MC300 roles decide which roles this sensor may still take.
@@ -453,10 +451,10 @@ namespace PrilaZa
                 }
 
 
-                if (ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessCtrlPrivocy &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessIRIS &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessMagn300 &&
-                    ViewModel.CodiceInterno != (int)InimPrime.CodiciEspansioni.SensoriWirelessKeyb)
+                if (ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessCtrlPrivocy &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessIRIS &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessMagn300 &&
+                    ViewModel.CodiceInterno != (int)CodiciEspansioni.SensoriWirelessKeyb)
                 {
                     var sectionOpzioni = new Section
                     {
@@ -477,7 +475,7 @@ namespace PrilaZa
 
                     // Beam gets the tamper bypass inside its options section. The keyboard gets
                     // the same setting in its own section, which is never added for Beam.
-                    if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessBeam)
+                    if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessBeam)
                     {
                         CheckboxCell cell3 = new CheckboxCell { Title = AppResources.WirelessBypassTamperText };
                         cell3.BindingContext = ViewModel;
@@ -490,7 +488,7 @@ namespace PrilaZa
 
                 // Dual adds an operating mode choice, then per-mode sliders whose sections show or
                 // hide with the mode.
-                if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessDual)
+                if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessDual)
                 {
                     var sectionMC200Tipo = new Section
                     {
@@ -909,10 +907,10 @@ namespace PrilaZa
                     // These types and Dual need both an area and a zone type. Magnetic needs an
                     // area and an MC300 role. Any other type passes with only a label and a
                     // receiver.
-                    if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessPir ||
-                        ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessBeam ||
-                        ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessOpzAuxSens ||
-                        ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessAxion)
+                    if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessPir ||
+                        ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessBeam ||
+                        ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessOpzAuxSens ||
+                        ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessAxion)
                     {
                         if (ViewModel.SelectedAreaAppartenenzaItems.Count == 0)
                         {
@@ -930,7 +928,7 @@ namespace PrilaZa
                             }
                         }
                     }
-                    else if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessMagnetic)
+                    else if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessMagnetic)
                     {
                         if (ViewModel.SelectedAreaAppartenenzaItems.Count == 0)
                         {
@@ -948,7 +946,7 @@ namespace PrilaZa
                             }
                         }
                     }
-                    else if (ViewModel.CodiceInterno == (int)InimPrime.CodiciEspansioni.SensoriWirelessDual)
+                    else if (ViewModel.CodiceInterno == (int)CodiciEspansioni.SensoriWirelessDual)
                     {
                         if (ViewModel.SelectedAreaAppartenenzaItems.Count == 0)
                         {

@@ -1,10 +1,7 @@
 using System.Runtime.ConstrainedExecution;
-using PrilaZa.DataManager;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
 using PrilaZa.Views;
-using TalmenexPrime;
-using TalmenexPrime.Helpers;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

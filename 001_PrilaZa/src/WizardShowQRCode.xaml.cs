@@ -1,6 +1,6 @@
 using PrilaZa.Resx;
 using PrilaZa.Views;
-using ProgrammazioneSensori;
+using static PrilaZa.ProgrammazioneSensori;
 using System;
 using System.Collections.Generic;
 using System.Linq;

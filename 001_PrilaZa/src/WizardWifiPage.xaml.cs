@@ -2,7 +2,6 @@ namespace PrilaZa{
     using SkiaSharp;
     using Xamarin.Forms.Xaml;
     using System.Timers;
-    using TalmenexPrime;
     using Xamarin.Forms;
     using Xamarin.Essentials;
     using Newtonsoft.Json;

@@ -1,6 +1,6 @@
 // Stands in for BarcodeScanner.Mobile.XamarinForms (5.x, with BarcodeScanner.Mobile.Core): the camera
-// is an entry; a code typed into it while scanning is a detected barcode, raised as OnDetected and
-// through OnDetectedCommand.
+// is an entry; a code typed into it while scanning (the text host sets it whole) is a detected barcode,
+// raised as OnDetected and through OnDetectedCommand.
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
@@ -52,5 +52,14 @@ namespace BarcodeScanner.Mobile.XamarinForms
             };
             Content = code;
         }
+    }
+}
+
+namespace BarcodeScanner.Mobile.XamarinForms.Droid
+{
+    public static class RendererInitializer
+    {
+        // The Android renderer hook; the entry needs nothing from it.
+        public static void Init() { }
     }
 }

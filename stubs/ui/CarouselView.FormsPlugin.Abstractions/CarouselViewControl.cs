@@ -58,3 +58,12 @@ namespace CarouselView.FormsPlugin.Abstractions
         }
     }
 }
+
+namespace CarouselView.FormsPlugin.Droid
+{
+    public static class CarouselViewRenderer
+    {
+        // The Android renderer hook; the control is made of Xamarin.Forms views.
+        public static void Init() { }
+    }
+}

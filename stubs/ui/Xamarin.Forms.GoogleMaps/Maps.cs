@@ -7,6 +7,15 @@ using System.Globalization;
 using System.Linq;
 using Xamarin.Forms;
 
+namespace Xamarin
+{
+    public static class FormsGoogleMaps
+    {
+        // The Android activity hook; the map needs nothing from it.
+        public static void Init(object activity, object bundle) { }
+    }
+}
+
 namespace Xamarin.Forms.GoogleMaps
 {
     public struct Position

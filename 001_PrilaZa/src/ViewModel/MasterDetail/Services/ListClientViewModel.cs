@@ -2,13 +2,11 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using PrilaZa.Commons;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Microsoft.AppCenter.Crashes;
-using PrilaZa.View.MasterDetail.Services;
 using PrilaZa.Resx;
-using PrilaZa.Models.Services.ManagementSimItem;
+using static PrilaZa.Models.Services.ManagementSimItem;
 using MvvmHelpers;
 using Xamarin.Essentials;
 
@@ -126,7 +124,7 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
                     ClientId = Settings.ClientId,
                     Token = Settings.Token,
                     Method = "GetCustomers",
-                    Params = new Models.Services.ManagementLicenseItem.Params()
+                    Params = new Params()
                 };
 
                 var response = await App.talmenexManager.SendRequestGetCustomers(request);
@@ -221,9 +219,9 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
         /// Owner "I" binds the SIM to the installer (type 1); any other value binds to a customer
         /// (type 0), using the selected customer's email when there is one, else the typed email.
         /// </summary>
-        public async Task<Data.RemoteType.Response.RespBase> SetOwnerSim(string owner, DataGetCustomers clientSelected, string email)
+        public async Task<RespBase> SetOwnerSim(string owner, DataGetCustomers clientSelected, string email)
         {
-            Data.RemoteType.Response.RespBase resp = new Data.RemoteType.Response.RespBase();
+            RespBase resp = new RespBase();
             try
             {
                 string ownerEmail = "";

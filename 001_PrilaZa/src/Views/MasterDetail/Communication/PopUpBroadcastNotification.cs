@@ -1,5 +1,5 @@
 using PrilaZa.Models;
-using PrilaZa.Models.BroadcastNotificationModel;
+using static PrilaZa.Models.BroadcastNotificationModel;
 using System;
 using System.Threading.Tasks;
 using Xamarin.CommunityToolkit.UI.Views;
@@ -115,7 +115,7 @@ namespace PrilaZa.Views.MasterDetail.Communication
 
             try
             {
-                var Result = await App.inimManager.SetReadNotificationBroad(SO, id);
+                var Result = await App.talmenexManager.SetReadNotificationBroad(SO, id);
             }
             catch (Exception x)
             {

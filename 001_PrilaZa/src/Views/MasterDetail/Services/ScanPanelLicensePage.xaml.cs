@@ -1,5 +1,4 @@
 using System;
-using PrilaZa.Model.Repository.ObjectManager;
 using PrilaZa.ViewModel.MasterDetail.Services;
 using Acr.UserDialogs;
 using Xamarin.Forms;
