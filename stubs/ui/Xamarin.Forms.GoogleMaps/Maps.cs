@@ -23,7 +23,7 @@ namespace Xamarin.Forms.GoogleMaps
         public Position(double latitude, double longitude) { Latitude = latitude; Longitude = longitude; }
         public double Latitude { get; }
         public double Longitude { get; }
-        public override string ToString() => Latitude.ToString(CultureInfo.InvariantCulture) + "," + Longitude.ToString(CultureInfo.InvariantCulture);
+        public override string ToString() => Latitude.ToString("0.######", CultureInfo.InvariantCulture) + "," + Longitude.ToString("0.######", CultureInfo.InvariantCulture);
     }
 
     public struct Distance
