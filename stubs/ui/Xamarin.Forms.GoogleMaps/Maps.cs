@@ -92,7 +92,10 @@ namespace Xamarin.Forms.GoogleMaps
             {
                 var p = press.Text?.Split(',');
                 if (p?.Length == 2 && double.TryParse(p[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var lat) && double.TryParse(p[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var lon))
+                {
+                    press.Text = "";
                     MapLongClicked?.Invoke(this, new MapLongClickedEventArgs(new Position(lat, lon)));
+                }
             };
             Children.Add(region);
             Children.Add(pins);
