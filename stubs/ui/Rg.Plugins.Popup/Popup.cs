@@ -1,5 +1,6 @@
 // Stands in for Rg.Plugins.Popup: a PopupPage is a ContentPage pushed and popped modally on the main
-// page's navigation; PopupNavigation and the INavigation extensions work on that modal stack.
+// page's navigation, with its Animation run around it; PopupNavigation and the INavigation extensions
+// work on that modal stack.
 using System.Linq;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Contracts;
@@ -30,7 +31,7 @@ namespace Rg.Plugins.Popup.Interfaces.Animations
 
 namespace Rg.Plugins.Popup.Animations
 {
-    // Scales the content in and out (PositionIn/Out and EasingIn are kept for the XAML that sets them).
+    // Scales the content in and out (PositionIn/Out are kept for the XAML that sets them).
     public class ScaleAnimation : IPopupAnimation
     {
         public double ScaleIn { get; set; } = 0.8;
@@ -89,7 +90,10 @@ namespace Rg.Plugins.Popup.Services
 
             public Task PushAsync(PopupPage page, bool animate = true) => Device.InvokeOnMainThreadAsync(async () =>
             {
+                page.Animation?.Preparing(page.Content, page);
                 await Nav.PushModalAsync(page, animate);
+                if (animate && page.Animation != null)
+                    await page.Animation.Appearing(page.Content, page);
                 await page.AppearedAsync();
             });
 
@@ -105,8 +109,11 @@ namespace Rg.Plugins.Popup.Services
             public Task RemovePageAsync(PopupPage page, bool animate = true) => Device.InvokeOnMainThreadAsync(async () =>
             {
                 await page.DisappearingAsync();
+                if (animate && page.Animation != null)
+                    await page.Animation.Disappearing(page.Content, page);
                 if (Nav.ModalStack.LastOrDefault() == page)
                     await Nav.PopModalAsync(animate);
+                page.Animation?.Disposing(page.Content, page);
             });
         }
     }
