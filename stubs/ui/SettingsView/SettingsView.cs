@@ -45,7 +45,10 @@ namespace AiForms.Renderers
             CollectionChanged += (s, e) =>
             {
                 foreach (var radio in this.OfType<RadioCell>())
+                {
                     radio.Section = this;
+                    radio.Mark();
+                }
                 Changed?.Invoke();
             };
             PropertyChanged += (s, e) =>
@@ -177,7 +180,7 @@ namespace AiForms.Renderers
             OnTap(() => Section?.SetValue(SelectedValueProperty, Value));
         }
 
-        void Mark() => mark.Text = Section != null && Equals(GetSelectedValue(Section), Value) ? "(x)" : "( )";
+        internal void Mark() => mark.Text = Section != null && Equals(GetSelectedValue(Section), Value) ? "(x)" : "( )";
     }
 
     public class PickerCell : LabelCell
