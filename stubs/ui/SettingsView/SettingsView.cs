@@ -78,18 +78,11 @@ namespace AiForms.Renderers
             var hint = new Label();
             hint.SetBinding(Label.TextProperty, new Binding(nameof(HintText), source: this));
             hint.SetBinding(Label.TextColorProperty, new Binding(nameof(HintTextColor), source: this));
-            hint.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(HintText), source: this, converter: new NotEmpty()));
             View = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { title, control, hint } };
         }
 
         protected void OnTap(System.Action tapped)
             => View.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => { if (IsEnabled) tapped(); }) });
-
-        class NotEmpty : IValueConverter
-        {
-            public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture) => !string.IsNullOrEmpty(value as string);
-            public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture) => throw new System.NotSupportedException();
-        }
     }
 
     public class LabelCell : CellBase
