@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using SkiaSharp;
 using System.Net.Http;
 using Xamarin.Forms.Xaml;
-using PrilaZa.Infrastructure;
 using PrilaZa.ViewModel;
 
 namespace PrilaZa
@@ -17,7 +16,7 @@ namespace PrilaZa
     public class WizardConfermaProgrammaAPViewModel : ViewModelBaseWizard
     {
         #region Fields
-        string _ipAddress = "192.168.1.98";
+        string _ipAddress = WizardP2PConnectionTestViewModel.DefaultIPAddress;
         string _port = "6004";
         string _password = "pass";
         Centrale centrale;

@@ -6,11 +6,10 @@ using System.Linq;
 using Xamarin.Forms;
 using Rg.Plugins.Popup.Extensions;
 using PrilaZa.ViewModel;
-using PrilaZa.Services;
 using PrilaZa.Views;
 using PrilaZa.Resx;
 using Microsoft.AppCenter.Crashes;
-using ProgrammazioneNumeriTelefonici;
+using static PrilaZa.ProgrammazioneNumeriTelefonici;
 
 namespace PrilaZa
 {
@@ -211,7 +210,7 @@ namespace PrilaZa
         /// </summary>
         void CallbackMethod(object sender, Object e)
         {
-            String[] pollingTimes = ((String)e).Split("|");
+            String[] pollingTimes = ((String)e).Split('|');
             // Convert.ToInt32 throws on text that is not a number, and the handler has no catch.
             SIAP_PollingTimeLAN = Convert.ToInt32(pollingTimes[0]);
             SIAP_PollingTimeNexus = Convert.ToInt32(pollingTimes[1]);

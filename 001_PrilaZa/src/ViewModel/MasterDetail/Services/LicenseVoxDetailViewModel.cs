@@ -4,9 +4,10 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using PrilaZa.Data.RemoteType.Response;
-using PrilaZa.Models.Services.ManagementLicenseItem;
+using static PrilaZa.Models.Services.ManagementLicenseItem;
+using static PrilaZa.Models.Services.InstallLicenseItem;
+using License = PrilaZa.Models.Services.ManagementLicenseItem.License;
 using PrilaZa.Resx;
-using PrilaZa.View.Services;
 using MvvmHelpers.Commands;
 
 namespace PrilaZa.ViewModel.MasterDetail.Services
@@ -181,7 +182,7 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
                     {
                         for (int y = 0; y < AllLicenseList[x].Count; y++)
                         {
-                            if (AllLicenseList[x][y].Type == LicensesType.I_VOX)
+                            if (AllLicenseList[x][y].Type == LicensesType.I_Vox)
                             {
                                 unusedLicense.Add(AllLicenseList[x][y]);
                             }
@@ -191,7 +192,7 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
                     {
                         for (int k = 0; k < AllLicenseList[x].Count; k++)
                         {
-                            if (AllLicenseList[x][k].Type == LicensesType.I_VOX)
+                            if (AllLicenseList[x][k].Type == LicensesType.I_Vox)
                             {
                                 // A copy is taken of the installed license; if several installed
                                 // I_VOX entries exist, the last one wins.

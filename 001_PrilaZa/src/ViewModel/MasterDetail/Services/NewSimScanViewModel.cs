@@ -1,12 +1,11 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using PrilaZa.Commons;
 using Xamarin.Forms;
 using Microsoft.AppCenter.Crashes;
 using System.ComponentModel;
-using PrilaZa.View.MasterDetail.Services;
-using PrilaZa.Models.Services.ManagementLicenseItem;
+using static PrilaZa.Models.Services.ManagementLicenseItem;
+using License = PrilaZa.Models.Services.ManagementLicenseItem.License;
 using PrilaZa.Data.RemoteType.Response;
 using PrilaZa.Resx;
 

@@ -1,5 +1,5 @@
 using PrilaZa.Models;
-using PrilaZa.Models.BroadcastNotificationModel;
+using static PrilaZa.Models.BroadcastNotificationModel;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Threading.Tasks;
@@ -116,7 +116,7 @@ namespace PrilaZa.Views.MasterDetail.Communication
 
             try
             {
-                var Result = await App.inimManager.SetReadNotificationBroad(SO, id);
+                var Result = await App.talmenexManager.SetReadNotificationBroad(SO, id);
             }
             catch (Exception x)
             {
