@@ -9,6 +9,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -78,6 +79,11 @@ namespace Xamarin.Forms.Platform.Android
         public static void Run(global::Android.App.Activity main, global::Android.OS.Bundle savedInstanceState)
         {
             activity = main;
+            // The app's own folder, as Android gives each app one: MyDocuments has no folder on this
+            // host, so the app's files (its database, pictures) go to the folder it runs in.
+            var data = Environment.GetEnvironmentVariable("PRILAZA_DATA") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PrilaZa");
+            Directory.CreateDirectory(data);
+            Directory.SetCurrentDirectory(data);
             mainThread = Thread.CurrentThread;
             SynchronizationContext.SetSynchronizationContext(new LoopContext());
             CountHttpRequests();
