@@ -294,7 +294,8 @@ namespace Xamarin.Forms.Platform.Android
                     more.SendRemainingItemsThresholdReached();
                     return "";
                 case "swipe":
-                    var carousel = Descendants(Shown()).FirstOrDefault(e => Property(e, "Position")?.PropertyType == typeof(int) && ItemsOf(e) != null);
+                    var carousel = Descendants(Shown()).FirstOrDefault(e => Property(e, "Position")?.PropertyType == typeof(int) && ItemsOf(e) != null
+                        && !(Property(e, "IsSwipeEnabled")?.GetValue(e) is false));
                     if (carousel == null)
                         return "(nothing to swipe)\n";
                     var position = Property(carousel, "Position");
