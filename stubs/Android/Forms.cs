@@ -191,7 +191,7 @@ namespace Xamarin.Forms.Platform.Android
                 case NamedSize.Header: return 96;
                 case NamedSize.Title: return 24;
                 case NamedSize.Subtitle: return 16;
-                default: return targetElementType == typeof(Button) ? 14 : 14;
+                default: return 14;
             }
         }
 
@@ -214,7 +214,8 @@ namespace Xamarin.Forms.Platform.Android
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint)
         {
             var text = (view as Label)?.Text ?? (view as Button)?.Text ?? (view as InputView)?.GetValue(Entry.TextProperty) as string ?? "";
-            return new SizeRequest(new Size(Math.Min(widthConstraint, Math.Max(40, text.Length * 7)), 20 * (1 + text.Length * 7 / Math.Max(1, (int)Math.Min(widthConstraint, 10000)))));
+            var width = Math.Min(widthConstraint, Math.Max(40, text.Length * 7));
+            return new SizeRequest(new Size(width, 20 * Math.Max(1, Math.Ceiling(text.Length * 7 / width))));
         }
     }
 
