@@ -420,11 +420,11 @@ namespace Xamarin.Forms.Platform.Android
             switch (dialog)
             {
                 case AlertArguments a:
-                    return $"+-- alert: {a.Title}\n| {a.Message}\n+-- answer:" + string.Concat(new[] { a.Accept, a.Cancel }.Where(b => !string.IsNullOrEmpty(b)).Select(b => $" [{b}]")) + "\n";
+                    return $"+-- alert: {a.Title}\n| {a.Message?.Replace("\n", "\n| ")}\n+-- answer:" + string.Concat(new[] { a.Accept, a.Cancel }.Where(b => !string.IsNullOrEmpty(b)).Select(b => $" [{b}]")) + "\n";
                 case ActionSheetArguments s:
                     return $"+-- choose: {s.Title}\n" + string.Concat(s.Buttons.Concat(new[] { s.Destruction, s.Cancel }).Where(b => b != null).Select(b => $"| [{b}]\n")) + "+-- answer one of them\n";
                 case PromptArguments p:
-                    return $"+-- prompt: {p.Title}\n| {p.Message}\n| ({p.Placeholder}) {p.InitialValue}\n+-- answer <text>, or [{p.Cancel}]\n";
+                    return $"+-- prompt: {p.Title}\n| {p.Message?.Replace("\n", "\n| ")}\n| ({p.Placeholder}) {p.InitialValue}\n+-- answer <text>, or [{p.Cancel}]\n";
             }
             return "";
         }
@@ -485,6 +485,9 @@ namespace Xamarin.Forms.Platform.Android
             {
                 case Label label:
                     var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+                    // An icon font's glyph (private use area) is shown by the label's name.
+                    if (text?.Trim().All(c => c >= '\uE000' && c <= '\uF8FF') == true && text.Trim().Length > 0)
+                        text = Name(label) ?? "icon";
                     if (!string.IsNullOrWhiteSpace(text))
                         lines.Add(Show(text.Trim()));
                     return;
@@ -584,6 +587,7 @@ namespace Xamarin.Forms.Platform.Android
 
         static void RenderCell(Cell cell, List<string> lines, Action tap)
         {
+            LearnNames(cell);
             if (!cell.IsEnabled)
                 tap = null;
             var actions = cell.ContextActions.Select(m => Target($"[{m.Text}]", m, () => ((IMenuItemController)m).Activate(), m.Text)).ToList();
