@@ -485,14 +485,11 @@ namespace Xamarin.Forms.Platform.Android
             {
                 case Label label:
                     var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
-                    // An icon font's glyph (private use area) is shown by the label's name.
-                    if (text?.Trim().All(c => c >= '\uE000' && c <= '\uF8FF') == true && text.Trim().Length > 0)
-                        text = Name(label) ?? "icon";
                     if (!string.IsNullOrWhiteSpace(text))
-                        lines.Add(Show(text.Trim()));
+                        lines.Add(Show(Readable(text.Trim(), label)));
                     return;
                 case Button button:
-                    lines.Add(Show($"[{button.Text}]", button.Text));
+                    lines.Add(Show($"[{Readable(button.Text, button)}]", Readable(button.Text, button)));
                     return;
                 case ImageButton imageButton:
                     lines.Add(Show($"[{Name(imageButton) ?? imageButton.Source?.ToString()}]"));
@@ -582,6 +579,10 @@ namespace Xamarin.Forms.Platform.Android
             if (lines.Count == before && (element is Layout || element is ContentView) && TapAction(element, null) != null)
                 lines.Add(Show(Name(element) ?? element.GetType().Name));
         }
+
+        // An icon font's glyph (private use area) is shown by the element's name.
+        static string Readable(string text, Element element) =>
+            text?.Length > 0 && text.All(c => c >= '\uE000' && c <= '\uF8FF') ? Name(element) ?? "icon" : text;
 
         static string Name(Element element) => names.TryGetValue(element, out var name) ? name : null;
 
