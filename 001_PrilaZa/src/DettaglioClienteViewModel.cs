@@ -1,4 +1,3 @@
-using Acr.UserDialogs;
 using PrilaZa.Helpers;
 using PrilaZa.Resx;
 using System;

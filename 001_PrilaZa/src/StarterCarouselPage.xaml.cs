@@ -2,7 +2,6 @@ using System;
 
 
 using Xamarin.Forms;
-using CarouselView.FormsPlugin.Abstractions;
 
 
 using PrilaZa.Resx;
