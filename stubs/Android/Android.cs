@@ -14,7 +14,6 @@ namespace Android.OS
     public class Bundle
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public ICollection<string> KeySet() => values.Keys;
         public void Put(string key, object value) => values[key] = value;
         public string GetString(string key, string defaultValue = null) => values.TryGetValue(key, out var v) && v != null ? v.ToString() : defaultValue;
         public int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && int.TryParse(v?.ToString(), out var i) ? i : defaultValue;
@@ -82,7 +81,6 @@ namespace Android.Content
     public class Context
     {
         public virtual Android.Content.Res.Resources Resources { get; } = new Android.Content.Res.Resources();
-        public virtual string PackageName => "PrilaZa.Droid";
 
         // What would start another activity is printed, as the host has no other apps.
         public virtual void StartActivity(Intent intent) => Console.WriteLine("[start] " + intent.Action + " " + intent.Data);
@@ -93,9 +91,7 @@ namespace Android.Content
         public Intent() { }
         public Intent(string action, Uri data = null) { Action = action; Data = data; }
         public const string ActionCall = "android.intent.action.CALL";
-        public const string ActionDial = "android.intent.action.DIAL";
         public const string ActionSend = "android.intent.action.SEND";
-        public const string ActionView = "android.intent.action.VIEW";
         public string Action { get; set; }
         public Uri Data { get; set; }
         public Android.OS.Bundle Extras { get; private set; }
@@ -107,7 +103,6 @@ namespace Android.Content
         }
 
         public int GetIntExtra(string key, int defaultValue) => Extras == null ? defaultValue : Extras.GetInt(key, defaultValue);
-        public string GetStringExtra(string key) => Extras?.GetString(key);
     }
 }
 
@@ -119,7 +114,6 @@ namespace Android.App
         public string Label { get; set; }
         public string Icon { get; set; }
         public string Theme { get; set; }
-        public bool MainLauncher { get; set; }
         public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
     }
 

@@ -74,14 +74,8 @@ namespace Firebase
 
 namespace Firebase.Messaging
 {
-    public class RemoteMessage
-    {
-        public System.Collections.Generic.IDictionary<string, string> Data { get; } = new System.Collections.Generic.Dictionary<string, string>();
-    }
-
     public abstract class FirebaseMessagingService : Android.Content.Context
     {
         public virtual void OnNewToken(string token) { }
-        public virtual void OnMessageReceived(RemoteMessage message) { }
     }
 }

@@ -1,6 +1,6 @@
 // Stands in for Xamarin.Essentials (its Android implementation) on the text host: the members the app
-// calls. Preferences live in a file, so a sign-in survives a restart; what would open another app
-// prints what it would open; the location comes from the setting PRILAZA_LOCATION ("lat,lon").
+// calls. Preferences live in a file, so a sign-in survives a restart; the browser and the clipboard
+// print what they are given; the location comes from the setting PRILAZA_LOCATION ("lat,lon").
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,15 +38,9 @@ namespace Xamarin.Essentials
         public static string Get(string key, string defaultValue) => GetValue(key, defaultValue);
         public static bool Get(string key, bool defaultValue) => GetValue(key, defaultValue);
         public static int Get(string key, int defaultValue) => GetValue(key, defaultValue);
-        public static long Get(string key, long defaultValue) => GetValue(key, defaultValue);
-        public static double Get(string key, double defaultValue) => GetValue(key, defaultValue);
-        public static DateTime Get(string key, DateTime defaultValue) => GetValue(key, defaultValue);
         public static void Set(string key, string value) => SetValue(key, value);
         public static void Set(string key, bool value) => SetValue(key, value);
         public static void Set(string key, int value) => SetValue(key, value);
-        public static void Set(string key, long value) => SetValue(key, value);
-        public static void Set(string key, double value) => SetValue(key, value);
-        public static void Set(string key, DateTime value) => SetValue(key, value);
     }
 
     public enum NetworkAccess { Unknown, None, Local, ConstrainedInternet, Internet }
@@ -78,7 +72,6 @@ namespace Xamarin.Essentials
         readonly string name;
         DevicePlatform(string name) { this.name = name; }
         public static DevicePlatform Android { get; } = new DevicePlatform("Android");
-        public static DevicePlatform iOS { get; } = new DevicePlatform("iOS");
         public bool Equals(DevicePlatform other) => name == other.name;
         public override bool Equals(object obj) => obj is DevicePlatform p && Equals(p);
         public override int GetHashCode() => name?.GetHashCode() ?? 0;
@@ -112,10 +105,7 @@ namespace Xamarin.Essentials
 
     public static class Clipboard
     {
-        static string text;
-        public static bool HasText => !string.IsNullOrEmpty(text);
-        public static Task SetTextAsync(string value) { text = value; Console.WriteLine("[clipboard] " + value); return Task.CompletedTask; }
-        public static Task<string> GetTextAsync() => Task.FromResult(text);
+        public static Task SetTextAsync(string value) { Console.WriteLine("[clipboard] " + value); return Task.CompletedTask; }
     }
 
     public enum BrowserLaunchMode { SystemPreferred, External }
@@ -132,12 +122,6 @@ namespace Xamarin.Essentials
         }
     }
 
-    public static class Launcher
-    {
-        public static Task OpenAsync(string uri) { Console.WriteLine("[launcher] " + uri); return Task.CompletedTask; }
-        public static Task OpenAsync(Uri uri) => OpenAsync(uri.ToString());
-    }
-
     public static class MainThread
     {
         public static bool IsMainThread => !Xamarin.Forms.Device.IsInvokeRequired;
@@ -150,7 +134,6 @@ namespace Xamarin.Essentials
         public Location(double latitude, double longitude) { Latitude = latitude; Longitude = longitude; Timestamp = DateTimeOffset.UtcNow; }
         public double Latitude { get; set; }
         public double Longitude { get; set; }
-        public double? Altitude { get; set; }
         public double? Accuracy { get; set; }
         public DateTimeOffset Timestamp { get; set; }
     }
@@ -178,7 +161,6 @@ namespace Xamarin.Essentials
             var c = System.Globalization.CultureInfo.InvariantCulture;
             return Task.FromResult(new Location(double.Parse(s[0], c), double.Parse(s[1], c)) { Accuracy = 10 });
         }
-        public static Task<Location> GetLastKnownLocationAsync() => GetLocationAsync();
     }
 
     public static class Geocoding
@@ -193,9 +175,8 @@ namespace Xamarin.Essentials
 
     public class FileResult
     {
-        public FileResult(string fullPath) { FullPath = fullPath; FileName = Path.GetFileName(fullPath); }
+        public FileResult(string fullPath) { FullPath = fullPath; }
         public string FullPath { get; }
-        public string FileName { get; }
         public Task<Stream> OpenReadAsync() => Task.FromResult<Stream>(File.OpenRead(FullPath));
     }
 
@@ -223,7 +204,6 @@ namespace Xamarin.Essentials
             public virtual Task<PermissionStatus> RequestAsync() => Task.FromResult(PermissionStatus.Granted);
         }
         public class Camera : BasePermission { }
-        public class LocationWhenInUse : BasePermission { }
         public static Task<PermissionStatus> CheckStatusAsync<T>() where T : BasePermission, new() => new T().CheckStatusAsync();
         public static Task<PermissionStatus> RequestAsync<T>() where T : BasePermission, new() => new T().RequestAsync();
     }
