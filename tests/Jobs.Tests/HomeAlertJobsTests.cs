@@ -77,7 +77,7 @@ namespace Jobs.Tests
         public void C3_AcknowledgeAllDropsAlarmsFromListAndCounter()
         {
             using var run = new AppRun();
-            var output = run.App(Signed("tap Allarmi", "tap icon E7F6", "answer Si", "answer Continua", "refresh", "back"));
+            var output = run.App(Signed("tap Allarmi", "tap toolbar item", "answer Si", "answer Continua", "refresh", "back"));
             Assert.Contains("Silenziare ok", After(output, "answer Si"));
             Assert.DoesNotContain("Allarme zona Ingresso", After(output, "refresh"));
             Assert.Contains("<0>\n<Allarmi>\n<2>\n<Guasti scomparse>", After(output, "back"));
@@ -131,7 +131,7 @@ namespace Jobs.Tests
         {
             using var run = new AppRun();
             var output = run.App(Signed("tap Nuove installazioni", "tap ic_plus.png", "tap Nuovo cliente", "type entryFirstName Paolo",
-                "type entryLastName Gialli", "type entryEmail paolo.gialli@example.com", "tap icon E161", "answer Ok",
+                "type entryLastName Gialli", "type entryEmail paolo.gialli@example.com", "tap toolbar item", "answer Ok",
                 "type txIndirizzo Via Nuova 2, Ferrara", "tap Ok", "back"));
             Assert.DoesNotContain("Negozio", After(output, "tap Ok"));
             Assert.Contains("<1>\n<Nuove installazioni>\n<4>\n<Clienti totali>", After(output, "back"));
@@ -169,7 +169,7 @@ namespace Jobs.Tests
                 run.Admin($"admin/event?device=37&class=4&description=Evento%20n{i}");
             var output = run.App(Signed("tap Guasti scomparse", "tap Mancanza rete 230V", "tap Go eventi titolo", "answer Si",
                 "tap Sabotaggi", "tap Cloud", "tap Tutti", "tap Mancanza rete 230V", "tap Chiama",
-                "tap Centrale", "tap 10", "answer 25", "tap icon E8B6", "type searchbar rete"));
+                "tap Centrale", "tap 10", "answer 25", "tap toolbar item", "type searchbar rete"));
             Assert.Equal(new[] { "Mancanza rete 230V" }, Rows(After(output, "answer Si")));
             Assert.Equal(new[] { "Allarme ufficio" }, Rows(After(output, "tap Sabotaggi")));
             Assert.Equal(11, Rows(After(output, "tap Cloud")).Length);
