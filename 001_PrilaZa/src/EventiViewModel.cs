@@ -344,7 +344,7 @@ namespace PrilaZa
 							}
 							item.EventLocalDate = resItem.EventLocalDate;
 							item.EventDate = resItem.EventDate;
-							item.DescrizioneEvento = resItem.Description;
+							item.DescrizioneEvento = item.Description;
 							// The "G" format uses the current culture's general date and time
 							// pattern.
 							item.OrarioDescrizioneEvento = resItem.EventLocalDate.ToString("G");

@@ -164,14 +164,14 @@ namespace Jobs.Tests
         public void E5_EventLogFiltersPanelLogAndSearch()
         {
             using var run = new AppRun();
-            run.Admin("admin/event?device=37&class=1&description=Allarme%20ufficio");
+            run.Admin("admin/event?device=37&class=1&description=Allarme%20ufficio&restore=1");
             for (int i = 1; i <= 10; i++)
                 run.Admin($"admin/event?device=37&class=4&description=Evento%20n{i}");
             var output = run.App(Signed("tap Guasti scomparse", "tap Mancanza rete 230V", "tap Go eventi titolo", "answer Si",
                 "tap Sabotaggi", "tap Cloud", "tap Tutti", "tap Mancanza rete 230V", "tap Chiama",
                 "tap Centrale", "tap 10", "answer 25", "tap toolbar item", "type searchbar rete"));
             Assert.Equal(new[] { "Mancanza rete 230V" }, Rows(After(output, "answer Si")));
-            Assert.Equal(new[] { "Allarme ufficio" }, Rows(After(output, "tap Sabotaggi")));
+            Assert.Equal(new[] { "Allarme ufficio Restore" }, Rows(After(output, "tap Sabotaggi")));
             Assert.Equal(11, Rows(After(output, "tap Cloud")).Length);
             Assert.Equal(13, Rows(After(output, "tap Tutti")).Length);
             Assert.Contains("tel:333 1020000", After(output, "tap Chiama"));
@@ -182,6 +182,6 @@ namespace Jobs.Tests
 
         // The descriptions of a list's rows.
         static string[] Rows(string screen) =>
-            screen.Split('\n').Where(l => l.StartsWith("- ")).Select(l => l[2..].Split(" | ")[0].Replace(" Restore", "")).ToArray();
+            screen.Split('\n').Where(l => l.StartsWith("- ")).Select(l => l[2..].Split(" | ")[0]).ToArray();
     }
 }
