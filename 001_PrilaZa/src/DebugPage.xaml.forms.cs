@@ -223,8 +223,8 @@ namespace PrilaZa {
                 Settings.ClearSettings();
 
                 // Reached only after the flags and settings are updated, so the chosen environment
-                // is stored before the thread stops.
-                Thread.CurrentThread.Abort();
+                // is stored before the app closes.
+                Xamarin.Forms.DependencyService.Get<Views.IAndroidMethods>().CloseApp();
             }
         }
 
@@ -253,7 +253,7 @@ namespace PrilaZa {
 
                 Settings.ClearSettings();
 
-                Thread.CurrentThread.Abort();
+                Xamarin.Forms.DependencyService.Get<Views.IAndroidMethods>().CloseApp();
             }
         }
     }

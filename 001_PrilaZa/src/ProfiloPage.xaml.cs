@@ -148,6 +148,75 @@ namespace PrilaZa
         /// </summary>
         private async void OnTakePhoto(object sender, EventArgs e)
         {
+            try
+            {
+                var photo = await Xamarin.Essentials.MediaPicker.CapturePhotoAsync();
+                // A null result means the user cancelled the camera: nothing is saved.
+                if (photo == null)
+                    return;
+
+                byte[] bytes;
+                using (var stream = await photo.OpenReadAsync())
+                using (var newStream = new System.IO.MemoryStream())
+                {
+                    await stream.CopyToAsync(newStream);
+                    bytes = newStream.ToArray();
+                }
+
+                // The installer's avatar is the file Profiles/installatore.jpg named by Settings.ProfileFolder.
+                string strFile = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "Profiles", "installatore.jpg");
+                System.IO.File.WriteAllBytes(strFile, bytes);
+                Settings.ProfileFolder = strFile;
+                this.ViewModel.Image = ImageSource.FromStream(() => new System.IO.MemoryStream(bytes));
+
+                var req = new ReqAvatar()
+                {
+                    Node = "",
+                    Name = AppResources.CFBundleDisplayName,
+                    ClientIP = "",
+                    ClientId = Settings.ClientId,
+                    Token = Settings.Token,
+                    Method = "SetAvatar",
+                    Params =
+                    {
+                        CustomerId = 0
+                    }
+                };
+
+                var respAvatar = await App.talmenexManager.SendRequestSetAvatarString(req, new System.IO.MemoryStream(bytes));
+                if (respAvatar.Status == 999)
+                {
+                    respAvatar = await App.talmenexManager.SendRequestSetAvatarString(req, new System.IO.MemoryStream(bytes));
+                }
+                if (respAvatar.Status == 0)
+                {
+                    // The server time of the avatar is kept for user 0, so the menu and this page
+                    // show the file until the server has a newer one.
+                    AvatarInfo avatar = new AvatarInfo();
+                    avatar.IdUser = 0;
+                    avatar.IncrementDateTimeUtc = respAvatar.ts;
+
+                    if (await App.db.GetAsyncAvatarByIdUser(0) != null)
+                        await App.db.UpdateAvatarAsync(avatar);
+                    else
+                        await App.db.AddAvatarAsync(avatar);
+
+                    MessagingCenter.Send(this, "MessageAvatarUpdated");
+                }
+                else if (respAvatar.Status == 19)
+                {
+                    MessagingCenter.Send("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                }
+                else
+                {
+                    await App.dialog.ShowMessage(AppResources.AttenzioneText, respAvatar.ErrMsg, AppResources.ContinuaText);
+                }
+            }
+            catch (Exception ex)
+            {
+                Microsoft.AppCenter.Crashes.Crashes.TrackError(ex);
+                await App.dialog.ShowMessage("Errore TakePhoto", ex.Message, AppResources.ContinuaText);
+            }
         }
     }
 }

@@ -49,9 +49,12 @@ namespace PrilaZa
         public ProfiloViewModel() : base()
         {
             Title = AppResources.ProfiloTitleText;
+            // ShowLoading is the RefreshView's IsRefreshing, which runs this command when it turns
+            // true; a load or logout under way (button off) sets it itself and is not repeated.
             RefreshCommand = new Command(async () =>
             {
-                await ExecuteGetUserInfoCommand();
+                if (ShowButton)
+                    await ExecuteGetUserInfoCommand();
             });
         }
 
@@ -344,8 +347,8 @@ namespace PrilaZa
                 req.Token = Settings.Token;
                 req.Method = "GetUserInfo";
 
-                ShowLoading = true;
                 ShowButton = false;
+                ShowLoading = true;
 
                 RespGetUserInfo responseDL = await App.talmenexManager.SendRequestGetUserInfo(req);
 
@@ -592,8 +595,8 @@ namespace PrilaZa
                         req.ClientId = Settings.ClientId;
                         req.Token = Settings.Token;
 
-                        ShowLoading = true;
                         ShowButton = false;
+                        ShowLoading = true;
 
                         RespBase responseSR = await App.talmenexManager.SendMetodoGenerico("UnregisterClient", req);
 
