@@ -149,5 +149,8 @@ namespace Android.App
         // The lifecycle as Android drives it: created, started and resumed; paused, stopped and destroyed.
         public void Launch(Android.OS.Bundle savedInstanceState) { OnCreate(savedInstanceState); OnStart(); OnResume(); }
         public void Close() { OnPause(); OnStop(); OnDestroy(); }
+        // Home pressed (paused and stopped), then the app opened again from the recent apps (restarted and resumed).
+        public void Leave() { OnPause(); OnStop(); }
+        public void Return() { OnStart(); OnResume(); }
     }
 }

@@ -56,7 +56,12 @@ namespace Xamarin.Forms.Platform.Android
             TextHost.Attach(application);
         }
 
-        protected override void OnStart() => application?.SendStart();
+        // Xamarin.Forms sends Start on the first start only; a restart after a stop is a Resume.
+        protected override void OnStart()
+        {
+            if (!paused)
+                application?.SendStart();
+        }
 
         protected override void OnResume()
         {

@@ -2,8 +2,8 @@
 // command read from standard input it prints the page on screen (title, toolbar, labels, entries,
 // buttons, switches, pickers, list items, an open alert / action sheet / prompt). Commands:
 // show, tap <text>, type <field> <text>, pick <field> <item>, answer <button or text>, back, menu,
-// refresh, more, swipe <left|right>, wait <seconds>, quit. End of input quits. "<text> #2" is the
-// second of several matches.
+// refresh, more, swipe <left|right>, resume (the app to the background and back), wait <seconds>, quit.
+// End of input quits. "<text> #2" is the second of several matches.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -260,6 +260,10 @@ namespace Xamarin.Forms.Platform.Android
                         return Answer(null, true);
                     activity.OnBackPressed();
                     return "";
+                case "resume":
+                    activity.Leave();
+                    activity.Return();
+                    return "";
                 case "menu":
                     var flyoutPage = PagesOnScreen().OfType<FlyoutPage>().LastOrDefault();
                     if (flyoutPage == null)
@@ -288,7 +292,7 @@ namespace Xamarin.Forms.Platform.Android
                     position.SetValue(carousel, Math.Max(0, Math.Min(count - 1, (int)position.GetValue(carousel) + (rest == "left" ? 1 : -1))));
                     return "";
                 default:
-                    return "(commands: show, tap <text>, type <field> <text>, pick <field> <item>, answer <button or text>, back, menu, refresh, more, swipe <left|right>, wait <seconds>, quit)\n";
+                    return "(commands: show, tap <text>, type <field> <text>, pick <field> <item>, answer <button or text>, back, menu, refresh, more, swipe <left|right>, resume, wait <seconds>, quit)\n";
             }
         }
 
@@ -472,6 +476,8 @@ namespace Xamarin.Forms.Platform.Android
                     var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
                     if (!string.IsNullOrWhiteSpace(text))
                         lines.Add(Show(text.Trim()));
+                    else if (label.GestureRecognizers.Count > 0)
+                        lines.Add(Show(Name(label) ?? "tap area"));
                     return;
                 case Button button:
                     lines.Add(Show($"[{button.Text}]", button.Text));
