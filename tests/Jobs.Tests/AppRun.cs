@@ -23,8 +23,12 @@ namespace Jobs.Tests
         public readonly string Server;
         readonly Process cloud;
 
-        public AppRun()
+        readonly (string name, string value)[] env;
+
+        /// <summary>env: variables for the cloud and the app, e.g. ("CLOUD_TOKEN_TTL", "4"), ("PRILAZA_PHOTO", path).</summary>
+        public AppRun(params (string name, string value)[] env)
         {
+            this.env = env;
             Server = $"http://127.0.0.1:{FreePort()}";
             cloud = Start(Path.Combine(Root, "stubs/CloudServer/bin/Debug/net10.0/CloudServer.dll"),
                 $"--urls {Server} --data {Path.Combine(Dir, "cloud.json")}");
@@ -58,6 +62,8 @@ namespace Jobs.Tests
             };
             info.Environment["PRILAZA_SERVER"] = Server;
             info.Environment["PRILAZA_DATA"] = Dir;
+            foreach (var (name, value) in env)
+                info.Environment[name] = value;
             return Process.Start(info);
         }
 
