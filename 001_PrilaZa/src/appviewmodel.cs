@@ -148,6 +148,11 @@ namespace PrilaZa
                 return;
             }
 
+            // Several requests refused at once send the message several times: one reset is enough.
+            if (IsBusy)
+                return;
+            IsBusy = true;
+
             try
             {
                 // Imposto la classe del token
@@ -193,6 +198,10 @@ namespace PrilaZa
             {
                 Crashes.TrackError(e);
                 await App.dialog.ShowMessage(AppResources.EccezioneText, "ExecuteRefreshSetPrefs: " + e.Message, AppResources.ContinuaText);
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
         #endregion

@@ -146,8 +146,8 @@ namespace Jobs.Tests
             using var run = new AppRun();
             foreach (var f in new[] { "preferences.json", "firebase-token" })
                 File.Copy(Path.Combine(signedIn.Dir, f), Path.Combine(run.Dir, f));
-            var output = run.App("answer Continua", "answer Continua");
-            Assert.Contains("Token client id errore", output);
+            var output = run.App("answer Continua");
+            Assert.Equal(2, output.Split("Token client id errore").Length);
             Assert.Equal("==== StarterCarouselPage ====", LastPage(output));
             Assert.Equal("", Pref(run, "clientid_key"));
         }
