@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BarcodeScanner.Mobile;
 using System.Timers;
 
 namespace PrilaZa

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using AiForms.Renderers;
-using Acr.UserDialogs;
 using PrilaZa.Resx;
 using Xamarin.Forms.Xaml;
 using EntryCell = AiForms.Renderers.EntryCell;
