@@ -32,6 +32,8 @@ namespace Jobs.Tests
             Server = $"http://127.0.0.1:{FreePort()}";
             cloud = Start(Path.Combine(Root, "stubs/CloudServer/bin/Debug/net10.0/CloudServer.dll"),
                 $"--urls {Server} --data {Path.Combine(Dir, "cloud.json")}");
+            cloud.OutputDataReceived += (_, _) => { };
+            cloud.BeginOutputReadLine();
             WaitFor(new Uri(Server).Port);
         }
 
