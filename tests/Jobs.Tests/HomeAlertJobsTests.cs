@@ -113,8 +113,7 @@ namespace Jobs.Tests
         [Fact]
         public void C7_AssignToAnExistingCustomerFoundBySearch()
         {
-            using var run = new AppRun();
-            run.Env["PRILAZA_LOCATION"] = "44.80,10.33";
+            using var run = new AppRun(("PRILAZA_LOCATION", "44.80,10.33"));
             var output = run.App(Signed("tap Nuove installazioni", "tap ic_plus.png #2", "tap Cliente esistente", "type searchbar ner",
                 "tap Neri Giulia", "answer Ok", "tap image icon E55F", "type txIndirizzo Via Verdi 1, Parma", "tap Ok",
                 "back", "tap Clienti totali", "tap giulia.neri@example.com"));
