@@ -424,7 +424,7 @@ namespace Xamarin.Forms.Platform.Android
             return sb.ToString();
         }
 
-        // An icon by its file, or a font icon by its glyph's code points ("icon E7F6"), as an icon-only toolbar item shows.
+        // An image by its file, or a font icon by its glyph's code points ("icon E55F").
         static string Icon(ImageSource source) => source is FontImageSource f && !string.IsNullOrEmpty(f.Glyph)
             ? "icon " + string.Join(" ", f.Glyph.Select(ch => ((int)ch).ToString("X4"))) : (source as FileImageSource)?.File;
 
