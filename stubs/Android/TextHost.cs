@@ -383,7 +383,8 @@ namespace Xamarin.Forms.Platform.Android
             pages.ForEach(LearnNames);
             var toolbar = pages.Where(p => p == page || p is NavigationPage || p is FlyoutPage || p is TabbedPage).SelectMany(p => p.ToolbarItems).ToList();
             if (toolbar.Count > 0)
-                sb.AppendLine("toolbar: " + string.Join("  ", toolbar.Select(t => Target($"[{new[] { t.Text, Name(t), (t.IconImageSource as FileImageSource)?.File }.FirstOrDefault(x => !string.IsNullOrEmpty(x))}]", t, () => ((IMenuItemController)t).Activate(), t.Text, (t.IconImageSource as FileImageSource)?.File))));
+                sb.AppendLine("toolbar: " + string.Join("  ", toolbar.Select(t => new[] { t.Text, Name(t), (t.IconImageSource as FileImageSource)?.File, "toolbar item" }.First(x => !string.IsNullOrEmpty(x)))
+                    .Select((text, i) => Target($"[{text}]", toolbar[i], ((IMenuItemController)toolbar[i]).Activate, text))));
             if (page.IsBusy)
                 sb.AppendLine("(busy)");
             var lines = new List<string>();
