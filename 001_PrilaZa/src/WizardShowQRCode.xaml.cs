@@ -5,6 +5,7 @@ using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
@@ -99,11 +100,12 @@ namespace PrilaZa
                 listBase64Sensori.Add(sbBase64.ToString());
 
             var dim = Math.Min(DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density, DeviceDisplay.MainDisplayInfo.Width / DeviceDisplay.MainDisplayInfo.Density);
-            // One empty Image is added per block; the block text is not used here, so the page
-            // count always equals the block count.
+            // One Image per block shows the block encoded as a QR code (PNG), so the page count
+            // always equals the block count.
             foreach (string QR in listBase64Sensori)
             {
-                var img = new Image();
+                var png = QRCodePng(QR, (int)dim);
+                var img = new Image { Source = ImageSource.FromStream(() => new MemoryStream(png)) };
                 ViewModel.PageImage.Add(img);
             }
             myCarousel.Position = 0;
@@ -143,6 +145,21 @@ namespace PrilaZa
                 }
             });
         }
+        /// <summary>
+        /// The text as a QR code, size by size pixels at least, black on white, as PNG bytes.
+        /// </summary>
+        static byte[] QRCodePng(string text, int size)
+        {
+            var matrix = new ZXing.QrCode.QRCodeWriter().encode(text, ZXing.BarcodeFormat.QR_CODE, size, size);
+            using (var bitmap = new SkiaSharp.SKBitmap(matrix.Width, matrix.Height))
+            {
+                for (int y = 0; y < matrix.Height; y++)
+                    for (int x = 0; x < matrix.Width; x++)
+                        bitmap.SetPixel(x, y, matrix[x, y] ? SkiaSharp.SKColors.Black : SkiaSharp.SKColors.White);
+                return bitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray();
+            }
+        }
+
         protected override void OnDisappearing()
         {
             
