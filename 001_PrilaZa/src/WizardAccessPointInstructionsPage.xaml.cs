@@ -33,7 +33,7 @@ namespace PrilaZa
         /// </summary>
         void OnOpenWifiSettingsClicked(System.Object sender, System.EventArgs e)
         {
-
+            DependencyService.Get<Views.IAndroidMethods>().OpenWifiSettings();
         }
     }
 }
