@@ -469,6 +469,7 @@ namespace PrilaZa
 						}
 						else
 						{
+							resp.Status = -1;
 							resp.ErrMsg = result.outcome.error.errorDescription;
 						}
 					}

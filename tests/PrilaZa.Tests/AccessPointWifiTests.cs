@@ -1,0 +1,27 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using PanelSim;
+using PrilaZa;
+using Xunit;
+
+/// <summary>The panel-direct rules the access-point wizard rests on (job G15), against the panel stand-in.</summary>
+public class AccessPointWifiTests
+{
+    [Fact]
+    public async Task WifiSetupThePanelNeverGotIsAFailure()
+    {
+        var panel = new Panel("SO030A0000012345");
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        _ = PanelServer.Listen(panel, "pass", listener);
+        var live = new StatoCentraleLive(false)
+        {
+            centraleP2P = new Centrale { Host = "127.0.0.1", Porta = ((IPEndPoint)listener.LocalEndpoint).Port.ToString(), Password = "pass", TipoLan = TipoLanType.PrimeOnBoard, Modello = ModelloCentraleTypeP2P.Sol },
+        };
+        var resp = await live.ManageWifi(true, "Casa", "casa-segreta", "", false, "10.1.2.500", "255.255.255.0", "10.1.2.1", "10.1.2.2");
+        listener.Stop();
+        Assert.NotEqual(0, resp.Status);
+        Assert.Equal(new byte[4], panel.Read(Panel.WifiSettings, 4));
+    }
+}
