@@ -10,7 +10,6 @@ using SkiaSharp;
 using Xamarin.Essentials;
 using System.Net.Http;
 using Newtonsoft.Json;
-using Microsoft.AppCenter.Crashes;
 
 namespace PrilaZa
 {

@@ -1,6 +1,5 @@
 using PrilaZa.Resx;
 using PrilaZa.Views;
-using CarouselView.FormsPlugin.Abstractions;
 using Microsoft.AppCenter.Crashes;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;

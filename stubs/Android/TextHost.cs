@@ -1,14 +1,15 @@
 // Stands in for Xamarin.Forms' Android renderers: the host's main loop and a text renderer. After each
 // command read from standard input it prints the page on screen (title, toolbar, labels, entries,
 // buttons, switches, pickers, list items, an open alert / action sheet / prompt). Commands:
-// show, tap <text>, type <field> <text>, pick <field> <item>, answer <button or text>, back, menu,
-// refresh, more, swipe <left|right>, wait <seconds>, quit. End of input quits. "<text> #2" is the
-// second of several matches.
+// show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>,
+// back, menu, refresh, more, swipe <left|right>, resume (the app to the background and back),
+// wait <seconds>, quit. End of input quits. "<text> #2" is the second of several matches.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -78,6 +79,11 @@ namespace Xamarin.Forms.Platform.Android
         public static void Run(global::Android.App.Activity main, global::Android.OS.Bundle savedInstanceState)
         {
             activity = main;
+            // The app's own folder, as Android gives each app one: MyDocuments has no folder on this
+            // host, so the app's files (its database, pictures) go to the folder it runs in.
+            var data = Environment.GetEnvironmentVariable("PRILAZA_DATA") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PrilaZa");
+            Directory.CreateDirectory(data);
+            Directory.SetCurrentDirectory(data);
             mainThread = Thread.CurrentThread;
             SynchronizationContext.SetSynchronizationContext(new LoopContext());
             CountHttpRequests();
@@ -244,6 +250,14 @@ namespace Xamarin.Forms.Platform.Android
                         case EntryCell cell: cell.Text = text; return "";
                     }
                     return $"(no field: {field})\n";
+                case "enter":
+                    switch (Find(rest, t => t.element is InputView).element)
+                    {
+                        case Entry entry: entry.SendCompleted(); return "";
+                        case Editor editor: editor.SendCompleted(); return "";
+                        case SearchBar search: search.OnSearchButtonPressed(); return "";
+                    }
+                    return $"(no field: {rest})\n";
                 case "pick":
                     var (name, item) = SplitField(rest);
                     if (!(Find(name, t => t.element is Picker).element is Picker picker))
@@ -259,6 +273,10 @@ namespace Xamarin.Forms.Platform.Android
                     if (dialogs.Count > 0)
                         return Answer(null, true);
                     activity.OnBackPressed();
+                    return "";
+                case "resume":
+                    activity.Leave();
+                    activity.Return();
                     return "";
                 case "menu":
                     var flyoutPage = PagesOnScreen().OfType<FlyoutPage>().LastOrDefault();
@@ -280,7 +298,8 @@ namespace Xamarin.Forms.Platform.Android
                     more.SendRemainingItemsThresholdReached();
                     return "";
                 case "swipe":
-                    var carousel = Descendants(Shown()).FirstOrDefault(e => Property(e, "Position")?.PropertyType == typeof(int) && ItemsOf(e) != null);
+                    var carousel = Descendants(Shown()).FirstOrDefault(e => Property(e, "Position")?.PropertyType == typeof(int) && ItemsOf(e) != null
+                        && !(Property(e, "IsSwipeEnabled")?.GetValue(e) is false));
                     if (carousel == null)
                         return "(nothing to swipe)\n";
                     var position = Property(carousel, "Position");
@@ -288,7 +307,7 @@ namespace Xamarin.Forms.Platform.Android
                     position.SetValue(carousel, Math.Max(0, Math.Min(count - 1, (int)position.GetValue(carousel) + (rest == "left" ? 1 : -1))));
                     return "";
                 default:
-                    return "(commands: show, tap <text>, type <field> <text>, pick <field> <item>, answer <button or text>, back, menu, refresh, more, swipe <left|right>, wait <seconds>, quit)\n";
+                    return "(commands: show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>, back, menu, refresh, more, swipe <left|right>, resume, wait <seconds>, quit)\n";
             }
         }
 
@@ -405,11 +424,11 @@ namespace Xamarin.Forms.Platform.Android
             switch (dialog)
             {
                 case AlertArguments a:
-                    return $"+-- alert: {a.Title}\n| {a.Message}\n+-- answer:" + string.Concat(new[] { a.Accept, a.Cancel }.Where(b => !string.IsNullOrEmpty(b)).Select(b => $" [{b}]")) + "\n";
+                    return $"+-- alert: {a.Title}\n| {a.Message?.Replace("\n", "\n| ")}\n+-- answer:" + string.Concat(new[] { a.Accept, a.Cancel }.Where(b => !string.IsNullOrEmpty(b)).Select(b => $" [{b}]")) + "\n";
                 case ActionSheetArguments s:
                     return $"+-- choose: {s.Title}\n" + string.Concat(s.Buttons.Concat(new[] { s.Destruction, s.Cancel }).Where(b => b != null).Select(b => $"| [{b}]\n")) + "+-- answer one of them\n";
                 case PromptArguments p:
-                    return $"+-- prompt: {p.Title}\n| {p.Message}\n| ({p.Placeholder}) {p.InitialValue}\n+-- answer <text>, or [{p.Cancel}]\n";
+                    return $"+-- prompt: {p.Title}\n| {p.Message?.Replace("\n", "\n| ")}\n| ({p.Placeholder}) {p.InitialValue}\n+-- answer <text>, or [{p.Cancel}]\n";
             }
             return "";
         }
@@ -471,10 +490,12 @@ namespace Xamarin.Forms.Platform.Android
                 case Label label:
                     var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
                     if (!string.IsNullOrWhiteSpace(text))
-                        lines.Add(Show(text.Trim()));
+                        lines.Add(Show(Readable(text.Trim(), label)));
+                    else if (label.GestureRecognizers.Count > 0)
+                        lines.Add(Show(Name(label) ?? "tap area"));
                     return;
                 case Button button:
-                    lines.Add(Show($"[{button.Text}]", button.Text));
+                    lines.Add(Show($"[{Readable(button.Text, button)}]", Readable(button.Text, button)));
                     return;
                 case ImageButton imageButton:
                     lines.Add(Show($"[{Name(imageButton) ?? imageButton.Source?.ToString()}]"));
@@ -565,10 +586,15 @@ namespace Xamarin.Forms.Platform.Android
                 lines.Add(Show(Name(element) ?? element.GetType().Name));
         }
 
+        // An icon font's glyph (private use area) is shown by the element's name.
+        static string Readable(string text, Element element) =>
+            text?.Length > 0 && text.All(c => c >= '\uE000' && c <= '\uF8FF') ? Name(element) ?? "icon" : text;
+
         static string Name(Element element) => names.TryGetValue(element, out var name) ? name : null;
 
         static void RenderCell(Cell cell, List<string> lines, Action tap)
         {
+            LearnNames(cell);
             if (!cell.IsEnabled)
                 tap = null;
             var actions = cell.ContextActions.Select(m => Target($"[{m.Text}]", m, () => ((IMenuItemController)m).Activate(), m.Text)).ToList();
