@@ -133,6 +133,15 @@ namespace PrilaZa
 
         public void FilterLocations(string filter)
         {
+            if (string.IsNullOrWhiteSpace(filter))
+            {
+                listView.ItemsSource = ViewModel.ClientiGrouped;
+                return;
+            }
+            // Keeps the customers whose shown name or e-mail holds the filter, ignoring case.
+            listView.ItemsSource = ViewModel.ClientiGrouped
+                .Select(g => new Grouping<string, DataGetCustomers>(g.Key, g.Where(c => (c.Nominativo + " " + c.Email).ToLower().Contains(filter.ToLower()))))
+                .Where(g => g.Any()).ToList();
         }
     }
 }
