@@ -161,16 +161,14 @@ namespace PrilaZa
                             string strFile = System.IO.Path.Combine(fileDir, Cliente.Id.Value.ToString() + "_full.jpg");
                             string strThum = System.IO.Path.Combine(fileDir, Cliente.Id.Value.ToString() + "_thumb.jpg");
 
-                            // File.OpenWrite does not truncate an existing file. A new photo
-                            // shorter than the old one keeps the old file's trailing bytes.
-                            var binWriter = new System.IO.BinaryWriter(System.IO.File.OpenWrite(strFile));
+                            var binWriter = new System.IO.BinaryWriter(System.IO.File.Create(strFile));
                             binWriter.Write(bytes);
                             binWriter.Flush();
                             binWriter.Close();
 
                             // The thumbnail gets the same full-size bytes as the full image. No
                             // resizing is done here.
-                            var binWriterThum = new System.IO.BinaryWriter(System.IO.File.OpenWrite(strThum));
+                            var binWriterThum = new System.IO.BinaryWriter(System.IO.File.Create(strThum));
                             binWriterThum.Write(bytes);
                             binWriterThum.Flush();
                             binWriterThum.Close();
