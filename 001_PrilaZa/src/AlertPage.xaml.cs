@@ -25,6 +25,7 @@ namespace PrilaZa {
         int _indexGruppoAlert = -1;
 
         DataGetCustomers _cliente;
+        string nomeCentrale;
 
         public AlertPage(AlertCellaType tipoCella, DataGetCustomers cliente = null) {
             InitializeComponent();
@@ -470,7 +471,7 @@ namespace PrilaZa {
                     // been set when the bind was confirmed below, and on the page having been
                     // opened with a customer. Removing this page after the modal push means the
                     // user does not come back to it.
-                    ResocontoAssociazioneFullPage page = new ResocontoAssociazioneFullPage(ViewModel.DeviceId.Value, _cliente.Id.Value, ViewModel.Title, _cliente.Nominativo);
+                    ResocontoAssociazioneFullPage page = new ResocontoAssociazioneFullPage(ViewModel.DeviceId.Value, _cliente.Id.Value, nomeCentrale, _cliente.Nominativo);
                     await Navigation.PushModalAsync(page);
                     Navigation.RemovePage(this);
                 });
@@ -493,6 +494,7 @@ namespace PrilaZa {
                         await App.dialog.ShowMessage(Resx.AppResources.AssociaImpiantoTitoloText, Resx.AppResources.MsgAssociaImpiantoParte1Text + " '" + args.Title + "' " + Resx.AppResources.MsgAssociaImpiantoParte2Text + " '" + _cliente.Nominativo + "'. " + Resx.AppResources.MsgAssociaImpiantoParte3Text, Resx.AppResources.OkText, Resx.AppResources.NoText, (obj)=> {
                             if(obj) {
                                 ViewModel.DeviceId = args.DeviceId;
+                                nomeCentrale = args.Title;
                                 ViewModel.CustomerId = _cliente.Id;
                                 ViewModel.BindUtenteCentraleCommand.Execute(null);
                             }
