@@ -383,7 +383,7 @@ namespace Xamarin.Forms.Platform.Android
             pages.ForEach(LearnNames);
             var toolbar = pages.Where(p => p == page || p is NavigationPage || p is FlyoutPage || p is TabbedPage).SelectMany(p => p.ToolbarItems).ToList();
             if (toolbar.Count > 0)
-                sb.AppendLine("toolbar: " + string.Join("  ", toolbar.Select(t => Target($"[{new[] { t.Text, Name(t), (t.IconImageSource as FileImageSource)?.File, Glyph(t.IconImageSource) }.FirstOrDefault(x => !string.IsNullOrEmpty(x))}]", t, () => ((IMenuItemController)t).Activate(), t.Text, (t.IconImageSource as FileImageSource)?.File, Glyph(t.IconImageSource)))));
+                sb.AppendLine("toolbar: " + string.Join("  ", toolbar.Select(t => Target($"[{new[] { t.Text, Name(t), (t.IconImageSource as FileImageSource)?.File }.FirstOrDefault(x => !string.IsNullOrEmpty(x))}]", t, () => ((IMenuItemController)t).Activate(), t.Text, (t.IconImageSource as FileImageSource)?.File))));
             if (page.IsBusy)
                 sb.AppendLine("(busy)");
             var lines = new List<string>();
@@ -396,9 +396,6 @@ namespace Xamarin.Forms.Platform.Android
                 sb.Append(RenderDialog(dialogs[dialogs.Count - 1]));
             return sb.ToString();
         }
-
-        // An icon-only item shown by its font glyph's code, e.g. "E161".
-        static string Glyph(ImageSource source) => source is FontImageSource f && !string.IsNullOrEmpty(f.Glyph) ? ((int)f.Glyph[0]).ToString("X4") : null;
 
         static string Title(Page page) => string.IsNullOrWhiteSpace(page.Title) ? page.GetType().Name : page.Title;
 
