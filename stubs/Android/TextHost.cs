@@ -480,7 +480,7 @@ namespace Xamarin.Forms.Platform.Android
                     return;
                 case Image image:
                     if (image.GestureRecognizers.Count > 0)
-                        lines.Add(Show($"image {Name(image) ?? (image.Source as FileImageSource)?.File}" + (Name(image) != null && image.Source is FileImageSource file ? " " + System.IO.Path.GetFileName(file.File) : "")));
+                        lines.Add(Show($"image {Name(image) ?? (image.Source as FileImageSource)?.File}"));
                     return;
                 case Entry entry:
                     lines.Add(Show($"{Name(entry) ?? entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"" + (string.IsNullOrEmpty(entry.Placeholder) ? "" : $" ({entry.Placeholder})"), entry.Placeholder));
