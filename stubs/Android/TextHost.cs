@@ -275,6 +275,13 @@ namespace Xamarin.Forms.Platform.Android
                     return "(nothing to refresh)\n";
                 case "more":
                     var more = Descendants(Shown()).OfType<ItemsView>().FirstOrDefault(v => v.IsVisible && v.RemainingItemsThreshold >= 0);
+                    if (more == null && Descendants(Shown()).OfType<ListView>().FirstOrDefault(v => v.IsVisible) is ListView scrolled)
+                    {
+                        // A ListView scrolled to its end shows its last row.
+                        var rows = ((ITemplatedItemsView<Cell>)scrolled).TemplatedItems;
+                        var last = !scrolled.IsGroupingEnabled ? rows.LastOrDefault() : rows.Count > 0 ? rows.GetGroup(rows.Count - 1).LastOrDefault() : null;
+                        if (last != null) { scrolled.SendCellAppearing(last); return ""; }
+                    }
                     if (more == null)
                         return "(no list loads more)\n";
                     more.SendRemainingItemsThresholdReached();
@@ -383,7 +390,7 @@ namespace Xamarin.Forms.Platform.Android
             pages.ForEach(LearnNames);
             var toolbar = pages.Where(p => p == page || p is NavigationPage || p is FlyoutPage || p is TabbedPage).SelectMany(p => p.ToolbarItems).ToList();
             if (toolbar.Count > 0)
-                sb.AppendLine("toolbar: " + string.Join("  ", toolbar.Select(t => Target($"[{new[] { t.Text, Name(t), (t.IconImageSource as FileImageSource)?.File }.FirstOrDefault(x => !string.IsNullOrEmpty(x))}]", t, () => ((IMenuItemController)t).Activate(), t.Text, (t.IconImageSource as FileImageSource)?.File))));
+                sb.AppendLine("toolbar: " + string.Join("  ", toolbar.Select(t => Target($"[{new[] { t.Text, Name(t), Icon(t.IconImageSource) }.FirstOrDefault(x => !string.IsNullOrEmpty(x))}]", t, () => ((IMenuItemController)t).Activate(), t.Text, Icon(t.IconImageSource)))));
             if (page.IsBusy)
                 sb.AppendLine("(busy)");
             var lines = new List<string>();
@@ -396,6 +403,10 @@ namespace Xamarin.Forms.Platform.Android
                 sb.Append(RenderDialog(dialogs[dialogs.Count - 1]));
             return sb.ToString();
         }
+
+        // An icon by its file, or a font icon by its glyph's code points ("icon E7F6"), as an icon-only toolbar item shows.
+        static string Icon(ImageSource source) => source is FontImageSource f && !string.IsNullOrEmpty(f.Glyph)
+            ? "icon " + string.Join(" ", f.Glyph.Select(ch => ((int)ch).ToString("X4"))) : (source as FileImageSource)?.File;
 
         static string Title(Page page) => string.IsNullOrWhiteSpace(page.Title) ? page.GetType().Name : page.Title;
 
