@@ -491,7 +491,7 @@ namespace Xamarin.Forms.Platform.Android
                     return;
                 case Image image:
                     if (image.GestureRecognizers.Count > 0)
-                        lines.Add(Show($"image {Name(image) ?? (image.Source as FileImageSource)?.File}"));
+                        lines.Add(Show($"image {Name(image) ?? Icon(image.Source)}"));
                     return;
                 case Entry entry:
                     lines.Add(Show($"{Name(entry) ?? entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"" + (string.IsNullOrEmpty(entry.Placeholder) ? "" : $" ({entry.Placeholder})"), entry.Placeholder));
