@@ -491,7 +491,7 @@ namespace Xamarin.Forms.Platform.Android
                     return;
                 case Image image:
                     if (image.GestureRecognizers.Count > 0)
-                        lines.Add(Show($"image {Name(image) ?? Icon(image.Source)}"));
+                        lines.Add(Show($"image {Name(image) ?? Icon(image.Source)}" + (Name(image) != null && image.Source is FileImageSource file ? " " + System.IO.Path.GetFileName(file.File) : "")));
                     return;
                 case Entry entry:
                     lines.Add(Show($"{Name(entry) ?? entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"" + (string.IsNullOrEmpty(entry.Placeholder) ? "" : $" ({entry.Placeholder})"), entry.Placeholder));
