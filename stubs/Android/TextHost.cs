@@ -1,9 +1,9 @@
 // Stands in for Xamarin.Forms' Android renderers: the host's main loop and a text renderer. After each
 // command read from standard input it prints the page on screen (title, toolbar, labels, entries,
 // buttons, switches, pickers, list items, an open alert / action sheet / prompt). Commands:
-// show, tap <text>, type <field> <text>, pick <field> <item>, answer <button or text>, back, menu,
-// refresh, more, swipe <left|right>, wait <seconds>, quit. End of input quits. "<text> #2" is the
-// second of several matches.
+// show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>,
+// back, menu, refresh, more, swipe <left|right>, wait <seconds>, quit. End of input quits.
+// "<text> #2" is the second of several matches.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -244,6 +244,14 @@ namespace Xamarin.Forms.Platform.Android
                         case EntryCell cell: cell.Text = text; return "";
                     }
                     return $"(no field: {field})\n";
+                case "enter":
+                    switch (Find(rest, t => t.element is InputView).element)
+                    {
+                        case Entry entry: entry.SendCompleted(); return "";
+                        case Editor editor: editor.SendCompleted(); return "";
+                        case SearchBar search: search.OnSearchButtonPressed(); return "";
+                    }
+                    return $"(no field: {rest})\n";
                 case "pick":
                     var (name, item) = SplitField(rest);
                     if (!(Find(name, t => t.element is Picker).element is Picker picker))
@@ -295,7 +303,7 @@ namespace Xamarin.Forms.Platform.Android
                     position.SetValue(carousel, Math.Max(0, Math.Min(count - 1, (int)position.GetValue(carousel) + (rest == "left" ? 1 : -1))));
                     return "";
                 default:
-                    return "(commands: show, tap <text>, type <field> <text>, pick <field> <item>, answer <button or text>, back, menu, refresh, more, swipe <left|right>, wait <seconds>, quit)\n";
+                    return "(commands: show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>, back, menu, refresh, more, swipe <left|right>, wait <seconds>, quit)\n";
             }
         }
 
