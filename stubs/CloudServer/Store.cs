@@ -84,7 +84,9 @@ public class Store
         var zones = new JsonArray();
         string[] names = { "Ingresso", "Soggiorno", "Cucina", "Garage" };
         for (int z = 0; z < names.Length; z++)
-            zones.Add(new JsonObject { ["ZoneId"] = z + 1, ["Type"] = 0, ["Name"] = names[z], ["Areas"] = z < 2 ? 1 : 2, ["Status"] = 0 });
+            zones.Add(new JsonObject { ["ZoneId"] = z + 1, ["Type"] = 1, ["Name"] = names[z], ["Areas"] = z < 2 ? 1 << 1 : 1 << 2, ["Status"] = 0 });
+        // An intrusion zone (type 1) lists in its areas' bits (bit n = AreaId n); an output (type 3) shows on / off.
+        zones.Add(new JsonObject { ["ZoneId"] = 5, ["Type"] = 3, ["Name"] = "Luce giardino", ["Areas"] = 0, ["Status"] = 0, ["OutputOn"] = 1 });
         var peripherals = new JsonArray(new JsonObject
         {
             ["ItemId"] = 1, ["Type"] = 0x08, ["PeripheralType"] = 1, ["Name"] = "Tastiera", ["Firmware"] = "1.02",
