@@ -21,6 +21,8 @@ namespace Jobs.Tests
 
         public readonly string Dir = Directory.CreateTempSubdirectory("prilaza-job-").FullName;
         public readonly string Server;
+        /// <summary>More settings for the app's runs, e.g. PRILAZA_PHOTO (the camera's picture).</summary>
+        public readonly System.Collections.Generic.Dictionary<string, string> Env = new();
         readonly Process cloud;
 
         public AppRun()
@@ -58,6 +60,7 @@ namespace Jobs.Tests
             };
             info.Environment["PRILAZA_SERVER"] = Server;
             info.Environment["PRILAZA_DATA"] = Dir;
+            foreach (var e in Env) info.Environment[e.Key] = e.Value;
             return Process.Start(info);
         }
 
