@@ -1,0 +1,191 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Jobs.Tests
+{
+    /// <summary>Jobs D1–D8: the customers, run as the seeded installer (Bianchi, Neri, Rossi = 101).</summary>
+    public class CustomerJobsTests
+    {
+        /// <summary>The page printed after the last run of this command.</summary>
+        internal static string Screen(string output, string command)
+        {
+            var s = output[(output.LastIndexOf("> " + command + "\n") + command.Length + 3)..];
+            int next = s.IndexOf("\n> ");
+            return next < 0 ? s : s[..next];
+        }
+
+        static string Run(AppRun run, params string[] commands) => run.App(AppRun.SignIn.Concat(commands).ToArray());
+
+        [Fact]
+        public void D1_SearchFiltersTheListByShownNameOrEmail()
+        {
+            using var run = new AppRun();
+            var output = Run(run, "menu", "tap Clienti", "type searchbar ross", "type searchbar luca.bianchi");
+            Assert.Contains("<Bianchi Luca>", Screen(output, "tap Clienti"));
+            var byName = Screen(output, "type searchbar ross");
+            Assert.Contains("<Rossi Anna>", byName);
+            Assert.DoesNotContain("Bianchi", byName);
+            var byEmail = Screen(output, "type searchbar luca.bianchi");
+            Assert.Contains("<Bianchi Luca>", byEmail);
+            Assert.DoesNotContain("Rossi", byEmail);
+        }
+
+        [Fact]
+        public void D2_QuickCardCallsMailsTakesAndRemovesThePhotoAndOpensEdit()
+        {
+            using var run = new AppRun();
+            run.Env["PRILAZA_PHOTO"] = Photo(run, 300);
+            var output = Run(run, "menu", "tap Clienti", "tap ciInfo #3", "tap CallButton", "tap EmailButton",
+                "tap OctocatImage", "wait 1", "tap CloseImage", "answer Si", "wait 1", "tap ModificaButton");
+            Assert.Contains("[start] android.intent.action.CALL tel:333 1010000", output);
+            Assert.Contains("[open] mailto:anna.rossi@example.com", output);
+            Assert.Contains("| Rimuovi immagine", Screen(output, "tap CloseImage"));
+            Assert.DoesNotContain("CloseImage", Screen(output, "answer Si"));
+            Assert.Contains("entryFirstName: \"Anna\"", Screen(output, "tap ModificaButton"));
+        }
+
+        [Fact]
+        public void D3_CreateChecksRequiredFieldsThenListAndHomeCounterFollow()
+        {
+            using var run = new AppRun();
+            var output = Run(run, "menu", "tap Clienti", "tap StackLayout", "type entryFirstName Mario", "tap icon E161",
+                "answer Continua", "type entryLastName Gialli", "tap icon E161", "answer Continua", "menu", "tap Home");
+            Assert.Contains("| Verifica valori", output);
+            Assert.Contains("| Crea utente conferma", Screen(output, "tap icon E161"));
+            Assert.Contains("<Gialli Mario>", Screen(output, "answer Continua"));
+            Assert.Contains("<4>\n<Clienti totali>", Screen(output, "tap Home"));
+        }
+
+        [Fact]
+        public void D4_DetailShowsTheCustomerAndTheirPanels()
+        {
+            using var run = new AppRun();
+            var detail = Screen(Run(run, "menu", "tap Clienti", "tap Rossi Anna"), "tap Rossi Anna");
+            Assert.Contains("Rossi Anna", detail);
+            Assert.Contains("| Casa Rossi | Prime 240 (1000000000000036) |", detail);
+        }
+
+        [Fact]
+        public void D5_CallAndEmailGoToTheHost()
+        {
+            using var run = new AppRun();
+            var output = Run(run, "menu", "tap Clienti", "tap Rossi Anna", "tap Chiama ora", "tap Manda email");
+            Assert.StartsWith("[start] android.intent.action.CALL tel:333 1010000", Screen(output, "tap Chiama ora"));
+            Assert.StartsWith("[open] mailto:anna.rossi@example.com", Screen(output, "tap Manda email"));
+        }
+
+        [Fact]
+        public void D6_PhotoIsUploadedAndShownFromTheCacheAfterRestart()
+        {
+            using var run = new AppRun();
+            run.Env["PRILAZA_PHOTO"] = Photo(run, 300);
+            Run(run, "menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
+            var output = run.App("menu", "tap Clienti", "tap Rossi Anna");
+            Assert.Contains("<image imgUser 101_full.jpg>", Screen(output, "tap Rossi Anna"));
+        }
+
+        [Fact]
+        public void D6_ASmallerPhotoReplacesTheCachedFilesWhole()
+        {
+            using var run = new AppRun();
+            run.Env["PRILAZA_PHOTO"] = Photo(run, 300);
+            Run(run, "menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
+            run.Env["PRILAZA_PHOTO"] = Photo(run, 40);
+            run.App("menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
+            foreach (var kind in new[] { "full", "thumb" })
+                Assert.Equal(40, new FileInfo(Directory.GetFiles(run.Dir, $"101_{kind}.jpg", SearchOption.AllDirectories).Single()).Length);
+        }
+
+        [Fact]
+        public void D7_EditIsSavedAndDeleteRemovesTheCustomerFromListAndCounter()
+        {
+            using var run = new AppRun();
+            var output = Run(run, "menu", "tap Clienti", "tap Neri Giulia", "tap Modifica cliente", "type entryCity Modena",
+                "tap icon E161", "answer Continua", "back", "tap Neri Giulia", "tap Modifica cliente",
+                "tap Elimina cliente", "answer Si", "answer Continua", "menu", "tap Home");
+            Assert.Contains("entryCity: \"Modena\"", Screen(output, "tap Modifica cliente"));
+            var list = Screen(output, "answer Continua");
+            Assert.Contains("<Rossi Anna>", list);
+            Assert.DoesNotContain("Neri", list);
+            Assert.Contains("<2>\n<Clienti totali>", Screen(output, "tap Home"));
+        }
+
+        [Fact]
+        public void D8_NewInstallationIsLinkedToThisCustomer()
+        {
+            using var run = new AppRun();
+            var output = Run(run, "menu", "tap Clienti", "tap Neri Giulia", "tap Nuovo impianto", "tap ic_plus.png",
+                "answer Ok", "type txIndirizzo Via Po 1", "tap Ok");
+            Assert.Contains("'Negozio'", Screen(output, "tap ic_plus.png"));
+            Assert.Contains("Associazione messaggio 1\nNegozio\n", Screen(output, "answer Ok"));
+            Assert.Contains("| Negozio |", Screen(output, "tap Ok"));
+        }
+
+        static string Photo(AppRun run, int size)
+        {
+            var path = Path.Combine(run.Dir, $"photo{size}.jpg");
+            File.WriteAllBytes(path, Enumerable.Range(0, size).Select(i => (byte)i).ToArray());
+            return path;
+        }
+    }
+
+    /// <summary>Jobs E1–E4, E6: a customer's panel (Rossi's Casa Rossi, 36; Bianchi's panel for the unlink).</summary>
+    public class CustomerPanelJobsTests
+    {
+        static string Run(AppRun run, params string[] commands) =>
+            run.App(AppRun.SignIn.Concat(new[] { "menu", "tap Clienti" }).Concat(commands).ToArray());
+
+        static string Screen(string output, string command) => CustomerJobsTests.Screen(output, command);
+
+        [Fact]
+        public void E1_NameAddressAndPinAreSaved()
+        {
+            using var run = new AppRun();
+            var output = Run(run, "tap Rossi Anna", "tap StackLayout", "type entryNomeImpianto Villa Rossi",
+                "type lat,lon 44.4952,11.3428", "enter lat,lon", "answer Si", "tap icon E161", "answer Continua", "tap StackLayout");
+            Assert.Contains("| Villa Rossi |", Screen(output, "answer Continua"));
+            var info = Screen(output, "tap StackLayout");
+            Assert.Contains("entryNomeImpianto: \"Villa Rossi\"", info);
+            Assert.Contains("<Villa Rossi - Via Emilia 10, Bologna (44.4952", info);
+        }
+
+        [Fact]
+        public void E2_UnlinkRemovesThePanelFromTheCustomer()
+        {
+            using var run = new AppRun();
+            var output = Run(run, "tap Bianchi Luca", "tap StackLayout", "tap Disassocia centrale", "answer Si");
+            Assert.Contains("Nessuna centrale", Screen(output, "answer Si"));
+        }
+
+        [Fact]
+        public void E3_SystemStatusShowsPanelAndPeripheralsRead()
+        {
+            using var run = new AppRun();
+            var output = Run(run, "tap Rossi Anna", "tap ciInfo", "wait 2", "tap Comunicatore GSM");
+            var status = Screen(output, "tap Comunicatore GSM");
+            Assert.Contains("- Prime 240", status);
+            Assert.Contains("- Tastiera", status);
+            Assert.Contains("| Operatore |", status);
+        }
+
+        [Fact]
+        public void E4_AreasListTheirZones()
+        {
+            using var run = new AppRun();
+            var output = Run(run, "tap Rossi Anna", "tap ciInfo", "tap Aree zone title", "wait 1", "tap Casa");
+            var areas = Screen(output, "tap Casa");
+            Assert.Contains("- Casa | Ingresso | Aree zone inclusa | Soggiorno | Aree zone inclusa\n", areas);
+            Assert.EndsWith("- Garage | Aree zone totale", areas);
+        }
+
+        [Fact]
+        public void E6_OutputsShowTheirState()
+        {
+            using var run = new AppRun();
+            var outputs = Screen(Run(run, "tap Rossi Anna", "tap ciInfo", "tap Smart home title", "wait 1"), "wait 1");
+            Assert.Contains("- Luce giardino | On", outputs);
+            Assert.Contains("- Tapparella | 100%", outputs);
+        }
+    }
+}
