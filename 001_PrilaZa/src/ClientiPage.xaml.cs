@@ -72,6 +72,8 @@ namespace PrilaZa
             // Each new page replaces the shared App.vmClienti instance.
             App.vmClienti = new ClientiViewModel();
             this.BindingContext = App.vmClienti;
+            // A reload (pull to refresh, or back from a create or edit) is filtered again.
+            App.vmClienti.ClientiGrouped.CollectionChanged += (sender, e) => FilterLocations(searchbar.Text);
 
             searchbar.TextChanged += (sender, e) => 
             {

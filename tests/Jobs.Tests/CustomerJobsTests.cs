@@ -32,6 +32,17 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void D1_TheFilterHoldsWhenTheListReloads()
+        {
+            using var run = new AppRun();
+            var output = Run(run, "menu", "tap Clienti", "type searchbar gialli", "tap StackLayout", "type entryFirstName Mario",
+                "type entryLastName Gialli", "tap icon E161", "answer Continua");
+            var list = Screen(output, "answer Continua");
+            Assert.Contains("<Gialli Mario>", list);
+            Assert.DoesNotContain("Rossi", list);
+        }
+
+        [Fact]
         public void D2_QuickCardCallsMailsTakesAndRemovesThePhotoAndOpensEdit()
         {
             using var run = new AppRun();
