@@ -7,7 +7,6 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using Microsoft.AppCenter;
 using Microsoft.AppCenter.Crashes;
 
 namespace PrilaZa
@@ -49,9 +48,12 @@ namespace PrilaZa
         public ProfiloViewModel() : base()
         {
             Title = AppResources.ProfiloTitleText;
+            // ShowLoading is the RefreshView's IsRefreshing, which runs this command when it turns
+            // true; a load or logout under way (button off) sets it itself and is not repeated.
             RefreshCommand = new Command(async () =>
             {
-                await ExecuteGetUserInfoCommand();
+                if (ShowButton)
+                    await ExecuteGetUserInfoCommand();
             });
         }
 
@@ -344,8 +346,8 @@ namespace PrilaZa
                 req.Token = Settings.Token;
                 req.Method = "GetUserInfo";
 
-                ShowLoading = true;
                 ShowButton = false;
+                ShowLoading = true;
 
                 RespGetUserInfo responseDL = await App.talmenexManager.SendRequestGetUserInfo(req);
 
@@ -592,8 +594,8 @@ namespace PrilaZa
                         req.ClientId = Settings.ClientId;
                         req.Token = Settings.Token;
 
-                        ShowLoading = true;
                         ShowButton = false;
+                        ShowLoading = true;
 
                         RespBase responseSR = await App.talmenexManager.SendMetodoGenerico("UnregisterClient", req);
 

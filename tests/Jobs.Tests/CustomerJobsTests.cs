@@ -36,7 +36,7 @@ namespace Jobs.Tests
         {
             using var run = new AppRun();
             var output = Run(run, "menu", "tap Clienti", "type searchbar gialli", "tap StackLayout", "type entryFirstName Mario",
-                "type entryLastName Gialli", "tap icon E161", "answer Continua");
+                "type entryLastName Gialli", "tap toolbar item", "answer Continua");
             var list = Screen(output, "answer Continua");
             Assert.Contains("<Gialli Mario>", list);
             Assert.DoesNotContain("Rossi", list);
@@ -45,8 +45,7 @@ namespace Jobs.Tests
         [Fact]
         public void D2_QuickCardCallsMailsTakesAndRemovesThePhotoAndOpensEdit()
         {
-            using var run = new AppRun();
-            run.Env["PRILAZA_PHOTO"] = Photo(run, 300);
+            using var run = new AppRun(("PRILAZA_PHOTO", Photo(300)));
             var output = Run(run, "menu", "tap Clienti", "tap ciInfo #3", "tap CallButton", "tap EmailButton",
                 "tap OctocatImage", "wait 1", "tap CloseImage", "answer Si", "wait 1", "tap ModificaButton");
             Assert.Contains("[start] android.intent.action.CALL tel:333 1010000", output);
@@ -60,10 +59,10 @@ namespace Jobs.Tests
         public void D3_CreateChecksRequiredFieldsThenListAndHomeCounterFollow()
         {
             using var run = new AppRun();
-            var output = Run(run, "menu", "tap Clienti", "tap StackLayout", "type entryFirstName Mario", "tap icon E161",
-                "answer Continua", "type entryLastName Gialli", "tap icon E161", "answer Continua", "menu", "tap Home");
+            var output = Run(run, "menu", "tap Clienti", "tap StackLayout", "type entryFirstName Mario", "tap toolbar item",
+                "answer Continua", "type entryLastName Gialli", "tap toolbar item", "answer Continua", "menu", "tap Home");
             Assert.Contains("| Verifica valori", output);
-            Assert.Contains("| Crea utente conferma", Screen(output, "tap icon E161"));
+            Assert.Contains("| Crea utente conferma", Screen(output, "tap toolbar item"));
             Assert.Contains("<Gialli Mario>", Screen(output, "answer Continua"));
             Assert.Contains("<4>\n<Clienti totali>", Screen(output, "tap Home"));
         }
@@ -89,8 +88,7 @@ namespace Jobs.Tests
         [Fact]
         public void D6_PhotoIsUploadedAndShownFromTheCacheAfterRestart()
         {
-            using var run = new AppRun();
-            run.Env["PRILAZA_PHOTO"] = Photo(run, 300);
+            using var run = new AppRun(("PRILAZA_PHOTO", Photo(300)));
             Run(run, "menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
             var output = run.App("menu", "tap Clienti", "tap Rossi Anna");
             Assert.Contains("<image imgUser 101_full.jpg>", Screen(output, "tap Rossi Anna"));
@@ -99,10 +97,10 @@ namespace Jobs.Tests
         [Fact]
         public void D6_ASmallerPhotoReplacesTheCachedFilesWhole()
         {
-            using var run = new AppRun();
-            run.Env["PRILAZA_PHOTO"] = Photo(run, 300);
+            var photo = Photo(300);
+            using var run = new AppRun(("PRILAZA_PHOTO", photo));
             Run(run, "menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
-            run.Env["PRILAZA_PHOTO"] = Photo(run, 40);
+            File.WriteAllBytes(photo, new byte[40]);
             run.App("menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
             foreach (var kind in new[] { "full", "thumb" })
                 Assert.Equal(40, new FileInfo(Directory.GetFiles(run.Dir, $"101_{kind}.jpg", SearchOption.AllDirectories).Single()).Length);
@@ -113,7 +111,7 @@ namespace Jobs.Tests
         {
             using var run = new AppRun();
             var output = Run(run, "menu", "tap Clienti", "tap Neri Giulia", "tap Modifica cliente", "type entryCity Modena",
-                "tap icon E161", "answer Continua", "back", "tap Neri Giulia", "tap Modifica cliente",
+                "tap toolbar item", "answer Continua", "back", "tap Neri Giulia", "tap Modifica cliente",
                 "tap Elimina cliente", "answer Si", "answer Continua", "menu", "tap Home");
             Assert.Contains("entryCity: \"Modena\"", Screen(output, "tap Modifica cliente"));
             var list = Screen(output, "answer Continua");
@@ -133,9 +131,9 @@ namespace Jobs.Tests
             Assert.Contains("| Negozio |", Screen(output, "tap Ok"));
         }
 
-        static string Photo(AppRun run, int size)
+        static string Photo(int size)
         {
-            var path = Path.Combine(run.Dir, $"photo{size}.jpg");
+            var path = Path.Combine(Directory.CreateTempSubdirectory("prilaza-photo-").FullName, "photo.jpg");
             File.WriteAllBytes(path, Enumerable.Range(0, size).Select(i => (byte)i).ToArray());
             return path;
         }
@@ -154,7 +152,7 @@ namespace Jobs.Tests
         {
             using var run = new AppRun();
             var output = Run(run, "tap Rossi Anna", "tap StackLayout", "type entryNomeImpianto Villa Rossi",
-                "type lat,lon 44.4952,11.3428", "enter lat,lon", "answer Si", "tap icon E161", "answer Continua", "tap StackLayout");
+                "type lat,lon 44.4952,11.3428", "enter lat,lon", "answer Si", "tap toolbar item", "answer Continua", "tap StackLayout");
             Assert.Contains("| Villa Rossi |", Screen(output, "answer Continua"));
             var info = Screen(output, "tap StackLayout");
             Assert.Contains("entryNomeImpianto: \"Villa Rossi\"", info);
