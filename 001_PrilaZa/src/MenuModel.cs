@@ -53,6 +53,9 @@ namespace PrilaZa
 			item = new MenuItem { MenuType = MenuType.Scan, Title = AppResources.ScanButton, Icon = "\U0000F206" };
 			FeedItems.Add(item);
 
+			item = new MenuItem { MenuType = MenuType.Servizi, Title = AppResources.Service_Title, Icon = "\U0000E32B" };
+			FeedItems.Add(item);
+
 		}
 
 		public ObservableCollection<MenuItem> FeedItems
