@@ -60,9 +60,9 @@ public class Store
                 Event(504, 37, 4, "Cloud", "CLOUD", "Centrale non raggiungibile", 0, Ago(0.5), 0),
                 Event(505, 38, 2, "Guasto", "FAULT", "Batteria bassa", 0, Ago(0.2), 1)),
             ["Sims"] = new JsonArray(
-                Sim(601, "8939000000000000601", 7, 36, "A", Ago(330), Date(now.AddDays(35)), 7),
-                Sim(602, "8939000000000000602", 7, 37, "N", null, null, null),
-                Sim(603, "8939000000000000603", 0, null, null, null, null, null)),
+                Sim(601, "89390000000000000601", 7, 36, "A", Ago(330), Date(now.AddDays(35)), 7),
+                Sim(602, "89390000000000000602", 7, 37, "N", null, null, null),
+                Sim(603, "89390000000000000603", 0, null, null, null, null, null)),
             ["Notifications"] = new JsonArray(
                 Notification(701, Ago(10), "Nuova versione dell'app", "text", "La nuova versione migliora la programmazione.", false),
                 Notification(702, Ago(5), "Manuale installatore", "url", "http://127.0.0.1/manuale", false),

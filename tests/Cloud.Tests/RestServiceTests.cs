@@ -151,8 +151,8 @@ public class RestServiceTests : IClassFixture<CloudFixture>
     [Fact]
     public async Task ABoundSimIsListed()
     {
-        Assert.Equal(0, (await rest.SendSimBindInstaller("8939000000000000603")).Status);
-        Assert.Contains((await rest.GetSimList()).Data, s => s.Iccid == "8939000000000000603");
+        Assert.Equal(0, (await rest.SendSimBindInstaller("89390000000000000603")).Status);
+        Assert.Contains((await rest.GetSimList()).Data, s => s.Iccid == "89390000000000000603");
     }
 
     [Fact]
