@@ -1,5 +1,5 @@
 // Stands in for Xamarin.CommunityToolkit: TouchEffect runs its command on a tap, a Popup is shown as a
-// modal page holding its content until Dismiss, the two converters convert, SafeAreaEffect is kept.
+// modal page holding its content until Dismiss (Back dismisses it), the two converters convert, SafeAreaEffect is kept.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -108,11 +108,18 @@ namespace Xamarin.CommunityToolkit.Extensions
         // with the value given to Dismiss.
         public static Task<T> ShowPopupAsync<T>(this INavigation navigation, Popup<T> popup)
         {
-            var page = new ContentPage { Content = popup.Content, BackgroundColor = popup.Color, Resources = popup.Resources };
+            var page = new PopupHost { Content = popup.Content, BackgroundColor = popup.Color, Resources = popup.Resources, Back = () => popup.Dismiss(default) };
             page.SetBinding(BindableObject.BindingContextProperty, new Binding("BindingContext", source: popup));
             var shown = popup.Shown(page);
             Device.BeginInvokeOnMainThread(() => navigation.PushModalAsync(page));
             return shown;
+        }
+
+        // Back on a popup is a tap outside it (light dismiss): it closes with the default result.
+        class PopupHost : ContentPage
+        {
+            internal Action Back;
+            protected override bool OnBackButtonPressed() { Back(); return true; }
         }
     }
 }
