@@ -191,6 +191,7 @@ namespace PrilaZa.Views.MasterDetail.Services{
             //Modifica del nome della sim  una volta lasciata la pagina
             if (viewModel.SimName != viewModel.Sim.Name)
             {
+                viewModel.Sim.Name = viewModel.SimName;
                 RespBase msg = await viewModel.SetNameSim();
 
                 if (msg.Status != 0)
