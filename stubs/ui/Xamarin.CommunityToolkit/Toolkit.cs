@@ -1,5 +1,5 @@
 // Stands in for Xamarin.CommunityToolkit: TouchEffect runs its command on a tap, a Popup is shown as a
-// modal page holding its content until Dismiss (Back dismisses it), the two converters convert, SafeAreaEffect is kept.
+// modal page holding its content until Dismiss (its names, Back dismisses it), the two converters convert, SafeAreaEffect is kept.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -110,6 +110,7 @@ namespace Xamarin.CommunityToolkit.Extensions
         {
             var page = new PopupHost { Content = popup.Content, BackgroundColor = popup.Color, Resources = popup.Resources, Back = () => popup.Dismiss(default) };
             page.SetBinding(BindableObject.BindingContextProperty, new Binding("BindingContext", source: popup));
+            Xamarin.Forms.Internals.NameScope.SetNameScope(page, Xamarin.Forms.Internals.NameScope.GetNameScope(popup));
             var shown = popup.Shown(page);
             Device.BeginInvokeOnMainThread(() => navigation.PushModalAsync(page));
             return shown;
