@@ -693,19 +693,18 @@ namespace PrilaZa
                 }
                 else if (TipoFiltro == SimFilterType.Clienti)
                 {
-                    // Unlike SimFilter, the customer search does not require an owner, so
-                    // ownerless SIMs that match the text are included.
-                    var newSim = simListNew.Where(sim => sim.Name != null && sim.Name.Contains(searchText) && sim.InstallIsOwner != true && sim.InstallerIsOwnerButNotSignature != true).ToList();
+                    // As in SimFilter, the customer search keeps only SIMs that have an owner.
+                    var newSim = simListNew.Where(sim => sim.Name != null && sim.Name.Contains(searchText) && sim.InstallIsOwner != true && sim.Owner_Id != null && sim.InstallerIsOwnerButNotSignature != true).ToList();
                     if (newSim.Count > 0)
                     {
                         tempSimList.Add(new SimListGroup(AppResources.NewSimTitleGrouped, newSim));
                     }
-                    var urgSim = simListUrgent.Where(sim => sim.Name != null && sim.Name.Contains(searchText) && sim.InstallIsOwner != true && sim.InstallerIsOwnerButNotSignature != true).ToList();
+                    var urgSim = simListUrgent.Where(sim => sim.Name != null && sim.Name.Contains(searchText) && sim.InstallIsOwner != true && sim.Owner_Id != null && sim.InstallerIsOwnerButNotSignature != true).ToList();
                     if (urgSim.Count > 0)
                     {
                         tempSimList.Add(new SimListGroup(AppResources.UrgentSimTitleGrouped, urgSim));
                     }
-                    var actSim = simListActivat.Where(sim => sim.Name != null && sim.Name.Contains(searchText) && sim.InstallIsOwner != true && sim.InstallerIsOwnerButNotSignature != true).ToList();
+                    var actSim = simListActivat.Where(sim => sim.Name != null && sim.Name.Contains(searchText) && sim.InstallIsOwner != true && sim.Owner_Id != null && sim.InstallerIsOwnerButNotSignature != true).ToList();
                     if (actSim.Count > 0)
                     {
                         tempSimList.Add(new SimListGroup(AppResources.ActiveSimTitleGrouped, actSim));
@@ -758,17 +757,17 @@ namespace PrilaZa
                 }
                 else if (TipoFiltro == SimFilterType.Clienti)
                 {
-                    var newSim = simListNew.Where(sim => sim.Name != null && sim.Name.Contains(searchText) && sim.InstallIsOwner != true && sim.InstallerIsOwnerButNotSignature != true).ToList();
+                    var newSim = simListNew.Where(sim => sim.Name != null && sim.Name.Contains(searchText) && sim.InstallIsOwner != true && sim.Owner_Id != null && sim.InstallerIsOwnerButNotSignature != true).ToList();
                     if (newSim.Count > 0)
                     {
                         SimList.Add(new SimListGroup(AppResources.NewSimTitleGrouped, newSim));
                     }
-                    var urgSim = simListUrgent.Where(sim => sim.Name != null && sim.Name.Contains(searchText) && sim.InstallIsOwner != true && sim.InstallerIsOwnerButNotSignature != true).ToList();
+                    var urgSim = simListUrgent.Where(sim => sim.Name != null && sim.Name.Contains(searchText) && sim.InstallIsOwner != true && sim.Owner_Id != null && sim.InstallerIsOwnerButNotSignature != true).ToList();
                     if (urgSim.Count > 0)
                     {
                         SimList.Add(new SimListGroup(AppResources.UrgentSimTitleGrouped, urgSim));
                     }
-                    var actSim = simListActivat.Where(sim => sim.Name != null && sim.Name.Contains(searchText) && sim.InstallIsOwner != true && sim.InstallerIsOwnerButNotSignature != true).ToList();
+                    var actSim = simListActivat.Where(sim => sim.Name != null && sim.Name.Contains(searchText) && sim.InstallIsOwner != true && sim.Owner_Id != null && sim.InstallerIsOwnerButNotSignature != true).ToList();
                     if (actSim.Count > 0)
                     {
                         SimList.Add(new SimListGroup(AppResources.ActiveSimTitleGrouped, actSim));

@@ -44,6 +44,15 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void SearchNarrowsTheCustomerFilterAndNeverWidensIt()
+        {
+            using var run = new AppRun();
+            var output = run.App(Sims("tap Filter name sim 3", "type searchbar SIM"));
+            Assert.DoesNotContain("<SIM", After(output, "tap Filter name sim 3"));
+            Assert.DoesNotContain("<SIM", After(output, "type searchbar SIM"));
+        }
+
+        [Fact]
         public void H2_TypedIccidIsRegisteredAndItsDetailOpens()
         {
             using var run = new AppRun();
