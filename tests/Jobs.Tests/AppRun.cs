@@ -50,6 +50,9 @@ namespace Jobs.Tests
             return http.PostAsync($"{Server}/{request}", null).Result.Content.ReadAsStringAsync().Result;
         }
 
+        /// <summary>Stops the cloud stand-in: later runs of the app find no server.</summary>
+        public void StopCloud() { cloud.Kill(true); cloud.WaitForExit(); }
+
         Process Start(string dll, string args)
         {
             var info = new ProcessStartInfo("dotnet", $"\"{dll}\" {args}")

@@ -113,5 +113,17 @@ namespace Jobs.Tests
             Assert.Contains("Attenzione errore status : 72", output);
             Assert.Contains("+-- alert: Attenzione\n| Alert license pop up text 3", After(output, "tap License text 10"));
         }
+
+        [Fact]
+        public void PanelLookupThatFailsShowsTheFailureOnly()
+        {
+            using var run = new AppRun();
+            run.App(AppRun.SignIn);
+            run.StopCloud();
+            var output = run.App("answer Continua", "menu", "tap Service title", "tap Service text 4", "tap lbManuale", "answer 1000000000000038");
+            var scan = After(output, "answer 1000000000000038");
+            Assert.Contains("+-- alert: Attenzione\n| Alert pop up scan text 14[", scan);
+            Assert.DoesNotContain("Alert pop up scan text 13", scan);
+        }
     }
 }

@@ -246,7 +246,7 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
                     // The server status is appended in brackets so it appears in the message, for
                     // example "...[3]".
                     OnShowErrorDialog(AppResources.AttenzioneText, AppResources.Alert_PopUp_Scan_Text_14 + "[" + resp.Status + "]");
-
+                    return (false, false);
                 }
             }
             catch (Exception ex)
