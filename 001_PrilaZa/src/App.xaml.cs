@@ -10,9 +10,7 @@ using Newtonsoft.Json;
 using PrilaZa.Data;
 using PrilaZa.Models;
 using PrilaZa.Resx;
-using ImageCircle.Forms.Plugin.Abstractions;
 
-using CarouselView.FormsPlugin.Abstractions;
 
 namespace PrilaZa
 {

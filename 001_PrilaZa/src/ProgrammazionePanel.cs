@@ -1,4 +1,3 @@
-using Acr.UserDialogs;
 using PrilaZa.Program;
 using Microsoft.AppCenter.Crashes;
 using MvvmHelpers;

@@ -1,6 +1,5 @@
 using PrilaZa.Resx;
 using PrilaZa.Views;
-using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;

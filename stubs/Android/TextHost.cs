@@ -1,14 +1,15 @@
 // Stands in for Xamarin.Forms' Android renderers: the host's main loop and a text renderer. After each
 // command read from standard input it prints the page on screen (title, toolbar, labels, entries,
 // buttons, switches, pickers, list items, an open alert / action sheet / prompt). Commands:
-// show, tap <text>, type <field> <text>, pick <field> <item>, answer <button or text>, back, menu,
-// refresh, more, swipe <left|right>, wait <seconds>, quit. End of input quits. "<text> #2" is the
-// second of several matches.
+// show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>,
+// back, menu, refresh, more, swipe <left|right>, resume (the app to the background and back),
+// wait <seconds>, quit. End of input quits. "<text> #2" is the second of several matches.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -78,6 +79,11 @@ namespace Xamarin.Forms.Platform.Android
         public static void Run(global::Android.App.Activity main, global::Android.OS.Bundle savedInstanceState)
         {
             activity = main;
+            // The app's own folder, as Android gives each app one: MyDocuments has no folder on this
+            // host, so the app's files (its database, pictures) go to the folder it runs in.
+            var data = Environment.GetEnvironmentVariable("PRILAZA_DATA") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PrilaZa");
+            Directory.CreateDirectory(data);
+            Directory.SetCurrentDirectory(data);
             mainThread = Thread.CurrentThread;
             SynchronizationContext.SetSynchronizationContext(new LoopContext());
             CountHttpRequests();
@@ -244,6 +250,14 @@ namespace Xamarin.Forms.Platform.Android
                         case EntryCell cell: cell.Text = text; return "";
                     }
                     return $"(no field: {field})\n";
+                case "enter":
+                    switch (Find(rest, t => t.element is InputView).element)
+                    {
+                        case Entry entry: entry.SendCompleted(); return "";
+                        case Editor editor: editor.SendCompleted(); return "";
+                        case SearchBar search: search.OnSearchButtonPressed(); return "";
+                    }
+                    return $"(no field: {rest})\n";
                 case "pick":
                     var (name, item) = SplitField(rest);
                     if (!(Find(name, t => t.element is Picker).element is Picker picker))
@@ -260,6 +274,10 @@ namespace Xamarin.Forms.Platform.Android
                         return Answer(null, true);
                     activity.OnBackPressed();
                     return "";
+                case "resume":
+                    activity.Leave();
+                    activity.Return();
+                    return "";
                 case "menu":
                     var flyoutPage = PagesOnScreen().OfType<FlyoutPage>().LastOrDefault();
                     if (flyoutPage == null)
@@ -275,12 +293,20 @@ namespace Xamarin.Forms.Platform.Android
                     return "(nothing to refresh)\n";
                 case "more":
                     var more = Descendants(Shown()).OfType<ItemsView>().FirstOrDefault(v => v.IsVisible && v.RemainingItemsThreshold >= 0);
+                    if (more == null && Descendants(Shown()).OfType<ListView>().FirstOrDefault(v => v.IsVisible) is ListView scrolled)
+                    {
+                        // A ListView scrolled to its end shows its last row.
+                        var rows = ((ITemplatedItemsView<Cell>)scrolled).TemplatedItems;
+                        var last = !scrolled.IsGroupingEnabled ? rows.LastOrDefault() : rows.Count > 0 ? rows.GetGroup(rows.Count - 1).LastOrDefault() : null;
+                        if (last != null) { scrolled.SendCellAppearing(last); return ""; }
+                    }
                     if (more == null)
                         return "(no list loads more)\n";
                     more.SendRemainingItemsThresholdReached();
                     return "";
                 case "swipe":
-                    var carousel = Descendants(Shown()).FirstOrDefault(e => Property(e, "Position")?.PropertyType == typeof(int) && ItemsOf(e) != null);
+                    var carousel = Descendants(Shown()).FirstOrDefault(e => Property(e, "Position")?.PropertyType == typeof(int) && ItemsOf(e) != null
+                        && !(Property(e, "IsSwipeEnabled")?.GetValue(e) is false));
                     if (carousel == null)
                         return "(nothing to swipe)\n";
                     var position = Property(carousel, "Position");
@@ -288,7 +314,7 @@ namespace Xamarin.Forms.Platform.Android
                     position.SetValue(carousel, Math.Max(0, Math.Min(count - 1, (int)position.GetValue(carousel) + (rest == "left" ? 1 : -1))));
                     return "";
                 default:
-                    return "(commands: show, tap <text>, type <field> <text>, pick <field> <item>, answer <button or text>, back, menu, refresh, more, swipe <left|right>, wait <seconds>, quit)\n";
+                    return "(commands: show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>, back, menu, refresh, more, swipe <left|right>, resume, wait <seconds>, quit)\n";
             }
         }
 
@@ -383,7 +409,8 @@ namespace Xamarin.Forms.Platform.Android
             pages.ForEach(LearnNames);
             var toolbar = pages.Where(p => p == page || p is NavigationPage || p is FlyoutPage || p is TabbedPage).SelectMany(p => p.ToolbarItems).ToList();
             if (toolbar.Count > 0)
-                sb.AppendLine("toolbar: " + string.Join("  ", toolbar.Select(t => Target($"[{new[] { t.Text, Name(t), (t.IconImageSource as FileImageSource)?.File }.FirstOrDefault(x => !string.IsNullOrEmpty(x))}]", t, () => ((IMenuItemController)t).Activate(), t.Text, (t.IconImageSource as FileImageSource)?.File))));
+                sb.AppendLine("toolbar: " + string.Join("  ", toolbar.Select(t => new[] { t.Text, Name(t), (t.IconImageSource as FileImageSource)?.File, "toolbar item" }.First(x => !string.IsNullOrEmpty(x)))
+                    .Select((text, i) => Target($"[{text}]", toolbar[i], ((IMenuItemController)toolbar[i]).Activate, text))));
             if (page.IsBusy)
                 sb.AppendLine("(busy)");
             var lines = new List<string>();
@@ -397,6 +424,10 @@ namespace Xamarin.Forms.Platform.Android
             return sb.ToString();
         }
 
+        // An image by its file, or a font icon by its glyph's code points ("icon E55F").
+        static string Icon(ImageSource source) => source is FontImageSource f && !string.IsNullOrEmpty(f.Glyph)
+            ? "icon " + string.Join(" ", f.Glyph.Select(ch => ((int)ch).ToString("X4"))) : (source as FileImageSource)?.File;
+
         static string Title(Page page) => string.IsNullOrWhiteSpace(page.Title) ? page.GetType().Name : page.Title;
 
         static string RenderDialog(object dialog)
@@ -404,11 +435,11 @@ namespace Xamarin.Forms.Platform.Android
             switch (dialog)
             {
                 case AlertArguments a:
-                    return $"+-- alert: {a.Title}\n| {a.Message}\n+-- answer:" + string.Concat(new[] { a.Accept, a.Cancel }.Where(b => !string.IsNullOrEmpty(b)).Select(b => $" [{b}]")) + "\n";
+                    return $"+-- alert: {a.Title}\n| {a.Message?.Replace("\n", "\n| ")}\n+-- answer:" + string.Concat(new[] { a.Accept, a.Cancel }.Where(b => !string.IsNullOrEmpty(b)).Select(b => $" [{b}]")) + "\n";
                 case ActionSheetArguments s:
                     return $"+-- choose: {s.Title}\n" + string.Concat(s.Buttons.Concat(new[] { s.Destruction, s.Cancel }).Where(b => b != null).Select(b => $"| [{b}]\n")) + "+-- answer one of them\n";
                 case PromptArguments p:
-                    return $"+-- prompt: {p.Title}\n| {p.Message}\n| ({p.Placeholder}) {p.InitialValue}\n+-- answer <text>, or [{p.Cancel}]\n";
+                    return $"+-- prompt: {p.Title}\n| {p.Message?.Replace("\n", "\n| ")}\n| ({p.Placeholder}) {p.InitialValue}\n+-- answer <text>, or [{p.Cancel}]\n";
             }
             return "";
         }
@@ -470,17 +501,19 @@ namespace Xamarin.Forms.Platform.Android
                 case Label label:
                     var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
                     if (!string.IsNullOrWhiteSpace(text))
-                        lines.Add(Show(text.Trim()));
+                        lines.Add(Show(Readable(text.Trim(), label)));
+                    else if (label.GestureRecognizers.Count > 0)
+                        lines.Add(Show(Name(label) ?? "tap area"));
                     return;
                 case Button button:
-                    lines.Add(Show($"[{button.Text}]", button.Text));
+                    lines.Add(Show($"[{Readable(button.Text, button)}]", Readable(button.Text, button)));
                     return;
                 case ImageButton imageButton:
                     lines.Add(Show($"[{Name(imageButton) ?? imageButton.Source?.ToString()}]"));
                     return;
                 case Image image:
                     if (image.GestureRecognizers.Count > 0)
-                        lines.Add(Show($"image {Name(image) ?? (image.Source as FileImageSource)?.File}"));
+                        lines.Add(Show($"image {Name(image) ?? Icon(image.Source)}" + (Name(image) != null && image.Source is FileImageSource file ? " " + System.IO.Path.GetFileName(file.File) : "")));
                     return;
                 case Entry entry:
                     lines.Add(Show($"{Name(entry) ?? entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"" + (string.IsNullOrEmpty(entry.Placeholder) ? "" : $" ({entry.Placeholder})"), entry.Placeholder));
@@ -564,10 +597,15 @@ namespace Xamarin.Forms.Platform.Android
                 lines.Add(Show(Name(element) ?? element.GetType().Name));
         }
 
+        // An icon font's glyph (private use area) is shown by the element's name.
+        static string Readable(string text, Element element) =>
+            text?.Length > 0 && text.All(c => c >= '\uE000' && c <= '\uF8FF') ? Name(element) ?? "icon" : text;
+
         static string Name(Element element) => names.TryGetValue(element, out var name) ? name : null;
 
         static void RenderCell(Cell cell, List<string> lines, Action tap)
         {
+            LearnNames(cell);
             if (!cell.IsEnabled)
                 tap = null;
             var actions = cell.ContextActions.Select(m => Target($"[{m.Text}]", m, () => ((IMenuItemController)m).Activate(), m.Text)).ToList();

@@ -45,7 +45,10 @@ namespace AiForms.Renderers
             CollectionChanged += (s, e) =>
             {
                 foreach (var radio in this.OfType<RadioCell>())
+                {
                     radio.Section = this;
+                    radio.Mark();
+                }
                 Changed?.Invoke();
             };
             PropertyChanged += (s, e) =>
@@ -75,18 +78,11 @@ namespace AiForms.Renderers
             var hint = new Label();
             hint.SetBinding(Label.TextProperty, new Binding(nameof(HintText), source: this));
             hint.SetBinding(Label.TextColorProperty, new Binding(nameof(HintTextColor), source: this));
-            hint.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(HintText), source: this, converter: new NotEmpty()));
             View = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { title, control, hint } };
         }
 
         protected void OnTap(System.Action tapped)
             => View.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => { if (IsEnabled) tapped(); }) });
-
-        class NotEmpty : IValueConverter
-        {
-            public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture) => !string.IsNullOrEmpty(value as string);
-            public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture) => throw new System.NotSupportedException();
-        }
     }
 
     public class LabelCell : CellBase
@@ -177,7 +173,7 @@ namespace AiForms.Renderers
             OnTap(() => Section?.SetValue(SelectedValueProperty, Value));
         }
 
-        void Mark() => mark.Text = Section != null && Equals(GetSelectedValue(Section), Value) ? "(x)" : "( )";
+        internal void Mark() => mark.Text = Section != null && Equals(GetSelectedValue(Section), Value) ? "(x)" : "( )";
     }
 
     public class PickerCell : LabelCell
@@ -187,6 +183,7 @@ namespace AiForms.Renderers
             propertyChanged: (b, o, n) => ((PickerCell)b).Watch(o, n));
         public static readonly BindableProperty SelectedCommandProperty = BindableProperty.Create(nameof(SelectedCommand), typeof(ICommand), typeof(PickerCell));
         public static readonly BindableProperty MaxSelectedNumberProperty = BindableProperty.Create(nameof(MaxSelectedNumber), typeof(int), typeof(PickerCell), 0);
+        public static readonly BindableProperty PageTitleProperty = BindableProperty.Create(nameof(PageTitle), typeof(string), typeof(PickerCell));
 
         public IList ItemsSource { get => (IList)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public IList SelectedItems { get => (IList)GetValue(SelectedItemsProperty); set => SetValue(SelectedItemsProperty, value); }
@@ -194,8 +191,8 @@ namespace AiForms.Renderers
         public string DisplayMember { get; set; }
         // 0: no limit; 1: a pick replaces the selection.
         public int MaxSelectedNumber { get => (int)GetValue(MaxSelectedNumberProperty); set => SetValue(MaxSelectedNumberProperty, value); }
+        public string PageTitle { get => (string)GetValue(PageTitleProperty); set => SetValue(PageTitleProperty, value); }
         public bool KeepSelectedUntilBack { get; set; }
-        public string PageTitle { get; set; }
 
         public PickerCell() => OnTap(Pick);
 

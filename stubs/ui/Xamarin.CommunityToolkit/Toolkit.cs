@@ -1,5 +1,5 @@
 // Stands in for Xamarin.CommunityToolkit: TouchEffect runs its command on a tap, a Popup is shown as a
-// modal page holding its content until Dismiss (its names, Back dismisses it), the two converters convert, SafeAreaEffect is kept.
+// modal page holding its content until Dismiss, the two converters convert, SafeAreaEffect is kept.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -104,8 +104,8 @@ namespace Xamarin.CommunityToolkit.Extensions
 {
     public static class NavigationExtensions
     {
-        // The popup's content goes on a modal page (the popup's bindings follow it); the task ends
-        // with the value given to Dismiss.
+        // The popup's content goes on a modal page (the popup's bindings and names follow it); the
+        // task ends with the value given to Dismiss, or with none when back closes the popup.
         public static Task<T> ShowPopupAsync<T>(this INavigation navigation, Popup<T> popup)
         {
             var page = new PopupHost { Content = popup.Content, BackgroundColor = popup.Color, Resources = popup.Resources, Back = () => popup.Dismiss(default) };
@@ -116,11 +116,14 @@ namespace Xamarin.CommunityToolkit.Extensions
             return shown;
         }
 
-        // Back on a popup is a tap outside it (light dismiss): it closes with the default result.
         class PopupHost : ContentPage
         {
-            internal Action Back;
-            protected override bool OnBackButtonPressed() { Back(); return true; }
+            public System.Action Back;
+            protected override bool OnBackButtonPressed()
+            {
+                Back();
+                return true;
+            }
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stands in for Xamarin.Forms.GoogleMaps: the map is a list of Xamarin.Forms views: the shown region,
 // a label per pin (a tap on it is a tap on the pin's info window) and an entry where a "lat,lon"
-// typed and completed is a long press on the map at that point.
+// typed is a long press on the map at that point.
 using System;
 using System.Collections.ObjectModel;
 using System.Globalization;
@@ -23,7 +23,7 @@ namespace Xamarin.Forms.GoogleMaps
         public Position(double latitude, double longitude) { Latitude = latitude; Longitude = longitude; }
         public double Latitude { get; }
         public double Longitude { get; }
-        public override string ToString() => Latitude.ToString(CultureInfo.InvariantCulture) + "," + Longitude.ToString(CultureInfo.InvariantCulture);
+        public override string ToString() => Latitude.ToString("0.######", CultureInfo.InvariantCulture) + "," + Longitude.ToString("0.######", CultureInfo.InvariantCulture);
     }
 
     public struct Distance
@@ -88,11 +88,14 @@ namespace Xamarin.Forms.GoogleMaps
         public Map()
         {
             var press = new Entry { Placeholder = "lat,lon" };
-            press.Completed += (s, e) =>
+            press.TextChanged += (s, e) =>
             {
                 var p = press.Text?.Split(',');
                 if (p?.Length == 2 && double.TryParse(p[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var lat) && double.TryParse(p[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var lon))
+                {
+                    press.Text = "";
                     MapLongClicked?.Invoke(this, new MapLongClickedEventArgs(new Position(lat, lon)));
+                }
             };
             Children.Add(region);
             Children.Add(pins);
