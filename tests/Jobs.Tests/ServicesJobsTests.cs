@@ -119,8 +119,8 @@ namespace Jobs.Tests
         {
             using var run = new AppRun();
             run.App(AppRun.SignIn);
-            run.StopCloud();
-            var output = run.App("answer Continua", "menu", "tap Service title", "tap Service text 4", "tap lbManuale", "answer 1000000000000038");
+            using var offline = new AppRun(("PRILAZA_DATA", run.Dir), ("PRILAZA_SERVER", $"http://127.0.0.1:{AppRun.FreePort()}"));
+            var output = offline.App("answer Continua", "menu", "tap Service title", "tap Service text 4", "tap lbManuale", "answer 1000000000000038");
             var scan = After(output, "answer 1000000000000038");
             Assert.Contains("+-- alert: Attenzione\n| Alert pop up scan text 14[", scan);
             Assert.DoesNotContain("Alert pop up scan text 13", scan);
