@@ -139,7 +139,7 @@ public class Handlers
     {
         var o = Pub(n);
         o["Read"] = ReadBy(n, I(c.Acc, "Id")) ? 1 : 0;
-        if (I(n, "HasImage") == 1) { o["Image"] = $"{c.Base}/img/{I(n, "Id")}"; o["ImageExpires"] = Now(30); }
+        // the list says HasImage only: the app asks GetUserNotificationImage for the picture when it opens one
         return o;
     }
 
@@ -517,6 +517,12 @@ public class Handlers
         lock (st)
         {
             var sends = new List<(int, string)>();
+            if (action == "notify")
+            {
+                st.Add("Notifications", Store.Notification(st.NextId(), Now(), q("title") ?? "Avviso", q("type") ?? "text", q("content") ?? "", false));
+                st.Save();
+                return (Ok(), sends);
+            }
             var d = st.Find("Devices", x => S(x, "Id") == q("device") || S(x, "SerialNumber") == q("serial"));
             if (d == null) return (Err(0x36, "Unknown panel"), sends);
             if (action == "press")

@@ -2,7 +2,8 @@
 // JSON envelope (GET <base>/api?req=<json>, POST form field req to <base>/api and <base>/data, SetAvatar's multipart
 // POST), the push form posts (<base>/push/subscribe|activate|setprefs|setbadge) and the WebSocket (<base>/ws?req=<json>),
 // and answers {Status, ErrMsg, ts, Data} from the state in Store. Admin requests: POST <base>/admin/press?device=<id>
-// and POST <base>/admin/event?device=<id>&class=<n>&description=<text> (see the README).
+// and POST <base>/admin/event?device=<id>&class=<n>&description=<text>, POST <base>/admin/notify?title=<t>&content=<c>&type=<text|url>
+// (see the README). WebSocket connections, keep-alives and disconnections are printed.
 using System.Net;
 using System.Net.WebSockets;
 using System.Text;
@@ -123,6 +124,7 @@ public static class Cloud
         var ws = await c.WebSockets.AcceptWebSocketAsync();
         var entry = (account.Value, ws);
         lock (sockets) sockets.Add(entry);
+        Console.WriteLine($"[ws] account {account} connected");
         var buffer = new byte[4096];
         try
         {
@@ -131,11 +133,14 @@ public static class Cloud
                 var r = await ws.ReceiveAsync(buffer, CancellationToken.None);
                 if (r.MessageType == WebSocketMessageType.Close) { await ws.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None); break; }
                 if (Encoding.UTF8.GetString(buffer, 0, r.Count) == "@")
+                {
+                    Console.WriteLine($"[ws] keep-alive from account {account}");
                     lock (ws) ws.SendAsync(Encoding.UTF8.GetBytes("@"), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+                }
             }
         }
         catch (WebSocketException) { }
-        finally { lock (sockets) sockets.Remove(entry); }
+        finally { lock (sockets) sockets.Remove(entry); Console.WriteLine($"[ws] account {account} disconnected"); }
     }
 
     static Task Send(int account, string message)

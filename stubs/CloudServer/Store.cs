@@ -68,6 +68,7 @@ public class Store
                 Notification(702, Ago(5), "Manuale installatore", "url", "http://127.0.0.1/manuale", false),
                 Notification(703, Ago(1), "Corso di formazione", "text", "Iscrizioni aperte per il corso di aprile.", true)),
         };
+        s["Devices"][3]["MaintEventDescription"] = "Manutenzione annuale"; // panel 39 is due its maintenance
         return s;
     }
 
@@ -132,7 +133,7 @@ public class Store
         ["PendingRenewal"] = 0, ["Reactivable"] = 0,
     };
 
-    static JsonObject Notification(int id, string created, string title, string type, string content, bool image) => new()
+    public static JsonObject Notification(int id, string created, string title, string type, string content, bool image) => new()
     {
         ["Id"] = id, ["CreatedAt"] = created, ["Title"] = title, ["ContentType"] = type, ["Content"] = content,
         ["HasImage"] = image ? 1 : 0, ["EventType"] = "", ["EventCategory"] = "", ["_ReadBy"] = new JsonArray(),
