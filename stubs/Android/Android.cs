@@ -143,5 +143,11 @@ namespace Android.App
         // The lifecycle as Android drives it: created, started and resumed; paused, stopped and destroyed.
         public void Launch(Android.OS.Bundle savedInstanceState) { OnCreate(savedInstanceState); OnStart(); OnResume(); }
         public void Close() { OnPause(); OnStop(); OnDestroy(); }
+        // Sent to the background (paused, stopped) and brought back (Xamarin.Forms sends only its resume then); a
+        // notification tapped while the activity runs comes to it paused, as a new intent, then it resumes.
+        public void Sleep() { OnPause(); OnStop(); }
+        public void Wake() => OnResume();
+        public void NewIntent(Android.Content.Intent intent) { OnPause(); OnNewIntent(intent); OnResume(); }
+        protected virtual void OnNewIntent(Android.Content.Intent intent) { }
     }
 }

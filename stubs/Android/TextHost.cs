@@ -2,8 +2,8 @@
 // command read from standard input it prints the page on screen (title, toolbar, labels, entries,
 // buttons, switches, pickers, list items, an open alert / action sheet / prompt). Commands:
 // show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>,
-// back, menu, refresh, more, swipe <left|right>, wait <seconds>, quit. End of input quits.
-// "<text> #2" is the second of several matches.
+// back, menu, refresh, more, swipe <left|right>, sleep, resume, notification <key=value ...>, wait <seconds>, quit.
+// End of input quits. "<text> #2" is the second of several matches.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -302,9 +302,31 @@ namespace Xamarin.Forms.Platform.Android
                     var count = ItemsOf(carousel).Cast<object>().Count();
                     position.SetValue(carousel, Math.Max(0, Math.Min(count - 1, (int)position.GetValue(carousel) + (rest == "left" ? 1 : -1))));
                     return "";
+                case "sleep":
+                    activity.Sleep();
+                    return "";
+                case "resume":
+                    activity.Wake();
+                    return "";
+                case "notification":
+                    activity.NewIntent(Extras(rest));
+                    return "";
                 default:
-                    return "(commands: show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>, back, menu, refresh, more, swipe <left|right>, wait <seconds>, quit)\n";
+                    return "(commands: show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>, back, menu, refresh, more, swipe <left|right>, sleep, resume, notification <key=value ...>, wait <seconds>, quit)\n";
             }
+        }
+
+        // A tapped notification's extras from key=value words; a word without "=" goes on with the value before it.
+        static global::Android.Content.Intent Extras(string words)
+        {
+            var intent = new global::Android.Content.Intent();
+            string key = null;
+            foreach (var word in words.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                if (word.IndexOf('=') > 0)
+                    intent.PutExtra(key = word.Substring(0, word.IndexOf('=')), word.Substring(word.IndexOf('=') + 1));
+                else if (key != null)
+                    intent.PutExtra(key, intent.Extras.GetString(key) + " " + word);
+            return intent;
         }
 
         static (string, string) SplitField(string rest)
@@ -497,6 +519,8 @@ namespace Xamarin.Forms.Platform.Android
                 case Image image:
                     if (image.GestureRecognizers.Count > 0)
                         lines.Add(Show($"image {Name(image) ?? (image.Source as FileImageSource)?.File}"));
+                    else if (image.Source is UriImageSource picture)
+                        lines.Add(Show($"image {picture.Uri}"));
                     return;
                 case Entry entry:
                     lines.Add(Show($"{Name(entry) ?? entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"" + (string.IsNullOrEmpty(entry.Placeholder) ? "" : $" ({entry.Placeholder})"), entry.Placeholder));
