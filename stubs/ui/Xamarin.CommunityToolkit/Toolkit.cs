@@ -112,7 +112,8 @@ namespace Xamarin.CommunityToolkit.Extensions
             page.SetBinding(BindableObject.BindingContextProperty, new Binding("BindingContext", source: popup));
             Xamarin.Forms.Internals.NameScope.SetNameScope(page, Xamarin.Forms.Internals.NameScope.GetNameScope(popup));
             var shown = popup.Shown(page);
-            Device.BeginInvokeOnMainThread(() => navigation.PushModalAsync(page));
+            // As the toolkit's own, the popup goes over the app's window, whichever page asks for it.
+            Device.BeginInvokeOnMainThread(() => Application.Current.MainPage.Navigation.PushModalAsync(page));
             return shown;
         }
 
