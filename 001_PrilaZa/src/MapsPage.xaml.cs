@@ -128,15 +128,8 @@ namespace PrilaZa
                 // disappearing so the next appearance subscribes again.
                 MessagingCenter.Subscribe<string>(this, "MessageVisualizzaPin", (sender) =>
                 {
-                    // This adds every panel's pin without clearing or filtering, unlike showTipo,
-                    // which replaces the pins with the selected subset.
-                    foreach (var item in ViewModel.CentraleItems)
-                    {
-                        if (item.centralePin != null)
-                        {
-                            map.Pins.Add(item.centralePin);
-                        }
-                    }
+                    // The reloaded panels replace the pins, under the filter chosen.
+                    showTipo(ViewModel.TipoCella);
                 });
             }
         }
