@@ -83,6 +83,44 @@ namespace PrilaZa.Droid
 
 
 
+            LoginToken _token = ReadExtras();
+
+            var documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
+            string path = System.IO.Path.Combine(documentsPath, "installers.db3");
+            DatabaseHelper.CreateDatabase(path);
+            DatabaseHelper.CreateIfNotExists();
+
+            var app = new App(screenWidth, _token, App._notificationBroadcast);
+
+            var options = new Firebase.FirebaseOptions.Builder()
+                .SetApplicationId("YOUR_FIREBASE_APP_ID")
+                .SetGcmSenderId("YOUR_GCM_SENDER_ID")
+                .Build();
+
+            if (!dbExist)
+            {
+                try
+                {
+
+                    Firebase.FirebaseApp.InitializeApp(Android.App.Application.Context, options);
+                    dbExist = true;
+                }
+                catch (Exception ex)
+                {
+
+
+                }
+            }
+
+
+            LoadApplication(app);
+            
+        }
+
+        // The extras of the notification that started the activity or was tapped while it runs: a "NOT" one
+        // becomes App._notificationBroadcast, another with a title the LoginToken that Home shows.
+        LoginToken ReadExtras()
+        {
             LoginToken _token = null;
 	      
 
@@ -123,37 +161,15 @@ namespace PrilaZa.Droid
                     _token.id_token = descrizione;
                 }
             }
+            return _token;
+        }
 
-            var documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
-            string path = System.IO.Path.Combine(documentsPath, "installers.db3");
-            DatabaseHelper.CreateDatabase(path);
-            DatabaseHelper.CreateIfNotExists();
-
-            var app = new App(screenWidth, _token, App._notificationBroadcast);
-
-            var options = new Firebase.FirebaseOptions.Builder()
-                .SetApplicationId("YOUR_FIREBASE_APP_ID")
-                .SetGcmSenderId("YOUR_GCM_SENDER_ID")
-                .Build();
-
-            if (!dbExist)
-            {
-                try
-                {
-
-                    Firebase.FirebaseApp.InitializeApp(Android.App.Application.Context, options);
-                    dbExist = true;
-                }
-                catch (Exception ex)
-                {
-
-
-                }
-            }
-
-
-            LoadApplication(app);
-            
+        protected override void OnNewIntent(Intent intent)
+        {
+            base.OnNewIntent(intent);
+            Intent = intent;
+            App.notifica = ReadExtras();
+            ((App)Xamarin.Forms.Application.Current).TapNotificationFromPush();
         }
 
         protected override void OnPause()
