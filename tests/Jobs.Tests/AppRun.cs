@@ -22,19 +22,28 @@ namespace Jobs.Tests
         public readonly string Dir = Directory.CreateTempSubdirectory("prilaza-job-").FullName;
         public readonly string Server;
         readonly Process cloud;
+        readonly System.Text.StringBuilder cloudLog = new System.Text.StringBuilder();
 
         public AppRun()
         {
             Server = $"http://127.0.0.1:{FreePort()}";
             cloud = Start(Path.Combine(Root, "stubs/CloudServer/bin/Debug/net10.0/CloudServer.dll"),
                 $"--urls {Server} --data {Path.Combine(Dir, "cloud.json")}");
+            cloud.OutputDataReceived += (s, e) => { lock (cloudLog) cloudLog.AppendLine(e.Data); };
+            cloud.BeginOutputReadLine();
             WaitFor(new Uri(Server).Port);
         }
 
+        /// <summary>What the cloud stand-in printed so far (e.g. its WebSocket connections).</summary>
+        public string CloudLog { get { lock (cloudLog) return cloudLog.ToString(); } }
+
         /// <summary>Runs the app once with these commands (then quit) and returns what it printed.</summary>
-        public string App(params string[] commands)
+        public string App(params string[] commands) => AppWithExtras("", commands);
+
+        /// <summary>As App, the app started with these Intent extras ("key=value ...", as README's start takes them).</summary>
+        public string AppWithExtras(string extras, params string[] commands)
         {
-            using var app = Start(Path.Combine(Root, "002_PrilaZaDroid/bin/Debug/net10.0/PrilaZaDroid.dll"), "");
+            using var app = Start(Path.Combine(Root, "002_PrilaZaDroid/bin/Debug/net10.0/PrilaZaDroid.dll"), extras);
             var output = app.StandardOutput.ReadToEndAsync();
             foreach (var c in commands.Append("quit"))
                 app.StandardInput.WriteLine(c);
