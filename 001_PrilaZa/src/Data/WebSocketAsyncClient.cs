@@ -138,14 +138,13 @@ namespace PrilaZa.Data
 				{
 					while (true)
 					{
-						// While a token is stored, a closed socket makes the loop spin without
-						// waiting until the timer reconnects; with no token it stops the socket
-						// and ends.
+						// A closed socket ends the loop: while a token is stored the timer
+						// reconnects it; with no token it stops the socket first.
 						if (!this.IsConnected)
 						{
 							if (!string.IsNullOrWhiteSpace(Settings.Token))
 							{
-								continue;
+								break;
 							}
 							await this.StopSocketAsync();
 							break;
