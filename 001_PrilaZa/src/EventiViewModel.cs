@@ -122,6 +122,7 @@ namespace PrilaZa
 			set
 			{
 				tipoCella = value;
+				ShowNumber = value == EventiCellaType.CentraleCell;
 				OnPropertyChanged("TipoCella");
 			}
 		}
@@ -343,11 +344,12 @@ namespace PrilaZa
 							}
 							item.EventLocalDate = resItem.EventLocalDate;
 							item.EventDate = resItem.EventDate;
-							item.DescrizioneEvento = resItem.Description;
+							item.DescrizioneEvento = item.Description;
 							// The "G" format uses the current culture's general date and time
 							// pattern.
 							item.OrarioDescrizioneEvento = resItem.EventLocalDate.ToString("G");
 							item.CustomerPhone = resItem.CustomerPhone;
+							item.CustomerMobile = resItem.CustomerMobile;
 
 							EventiItems.Add(item);
 						}

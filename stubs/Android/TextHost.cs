@@ -2,8 +2,9 @@
 // command read from standard input it prints the page on screen (title, toolbar, labels, entries,
 // buttons, switches, pickers, list items, an open alert / action sheet / prompt). Commands:
 // show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>,
-// back, menu, refresh, more, swipe <left|right>, sleep, resume, notification <key=value ...>, wait <seconds>, quit.
-// End of input quits. "<text> #2" is the second of several matches.
+// back, menu, refresh, more, swipe <left|right>, sleep (the app to the background), resume (back from it, or
+// to the background and back), notification <key=value ...>, wait <seconds>, quit. End of input quits.
+// "<text> #2" is the second of several matches.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -26,7 +27,7 @@ namespace Xamarin.Forms.Platform.Android
         static Thread mainThread;
         static int pendingWork, httpInFlight;
         static long lastWork;
-        static volatile bool closing;
+        static volatile bool closing, away;
         static long closedAt;
         static global::Android.App.Activity activity;
         static Application app;
@@ -274,6 +275,12 @@ namespace Xamarin.Forms.Platform.Android
                         return Answer(null, true);
                     activity.OnBackPressed();
                     return "";
+                case "resume":
+                    if (!away)
+                        activity.Leave();
+                    activity.Return();
+                    away = false;
+                    return "";
                 case "menu":
                     var flyoutPage = PagesOnScreen().OfType<FlyoutPage>().LastOrDefault();
                     if (flyoutPage == null)
@@ -289,6 +296,13 @@ namespace Xamarin.Forms.Platform.Android
                     return "(nothing to refresh)\n";
                 case "more":
                     var more = Descendants(Shown()).OfType<ItemsView>().FirstOrDefault(v => v.IsVisible && v.RemainingItemsThreshold >= 0);
+                    if (more == null && Descendants(Shown()).OfType<ListView>().FirstOrDefault(v => v.IsVisible) is ListView scrolled)
+                    {
+                        // A ListView scrolled to its end shows its last row.
+                        var rows = ((ITemplatedItemsView<Cell>)scrolled).TemplatedItems;
+                        var last = !scrolled.IsGroupingEnabled ? rows.LastOrDefault() : rows.Count > 0 ? rows.GetGroup(rows.Count - 1).LastOrDefault() : null;
+                        if (last != null) { scrolled.SendCellAppearing(last); return ""; }
+                    }
                     if (more == null)
                         return "(no list loads more)\n";
                     more.SendRemainingItemsThresholdReached();
@@ -303,10 +317,8 @@ namespace Xamarin.Forms.Platform.Android
                     position.SetValue(carousel, Math.Max(0, Math.Min(count - 1, (int)position.GetValue(carousel) + (rest == "left" ? 1 : -1))));
                     return "";
                 case "sleep":
-                    activity.Sleep();
-                    return "";
-                case "resume":
-                    activity.Wake();
+                    activity.Leave();
+                    away = true;
                     return "";
                 case "notification":
                     activity.NewIntent(Extras(rest));
@@ -435,6 +447,10 @@ namespace Xamarin.Forms.Platform.Android
             return sb.ToString();
         }
 
+        // An image by its file, or a font icon by its glyph's code points ("icon E55F").
+        static string Icon(ImageSource source) => source is FontImageSource f && !string.IsNullOrEmpty(f.Glyph)
+            ? "icon " + string.Join(" ", f.Glyph.Select(ch => ((int)ch).ToString("X4"))) : (source as FileImageSource)?.File;
+
         static string Title(Page page) => string.IsNullOrWhiteSpace(page.Title) ? page.GetType().Name : page.Title;
 
         static string RenderDialog(object dialog)
@@ -509,6 +525,8 @@ namespace Xamarin.Forms.Platform.Android
                     var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
                     if (!string.IsNullOrWhiteSpace(text))
                         lines.Add(Show(Readable(text.Trim(), label)));
+                    else if (label.GestureRecognizers.Count > 0)
+                        lines.Add(Show(Name(label) ?? "tap area"));
                     return;
                 case Button button:
                     lines.Add(Show($"[{Readable(button.Text, button)}]", Readable(button.Text, button)));
@@ -518,7 +536,7 @@ namespace Xamarin.Forms.Platform.Android
                     return;
                 case Image image:
                     if (image.GestureRecognizers.Count > 0)
-                        lines.Add(Show($"image {Name(image) ?? (image.Source as FileImageSource)?.File}"));
+                        lines.Add(Show($"image {Name(image) ?? Icon(image.Source)}"));
                     else if (image.Source is UriImageSource picture)
                         lines.Add(Show($"image {picture.Uri}"));
                     return;
