@@ -536,7 +536,7 @@ namespace Xamarin.Forms.Platform.Android
                     return;
                 case Image image:
                     if (image.GestureRecognizers.Count > 0)
-                        lines.Add(Show($"image {Name(image) ?? Icon(image.Source)}"));
+                        lines.Add(Show($"image {Name(image) ?? Icon(image.Source)}" + (Name(image) != null && image.Source is FileImageSource file ? " " + System.IO.Path.GetFileName(file.File) : "")));
                     else if (image.Source is UriImageSource picture)
                         lines.Add(Show($"image {picture.Uri}"));
                     return;
