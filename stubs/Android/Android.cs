@@ -146,5 +146,8 @@ namespace Android.App
         // Home pressed (paused and stopped), then the app opened again from the recent apps (restarted and resumed).
         public void Leave() { OnPause(); OnStop(); }
         public void Return() { OnStart(); OnResume(); }
+        // A notification tapped while the activity runs comes to it paused, as a new intent, then it resumes.
+        public void NewIntent(Android.Content.Intent intent) { OnPause(); OnNewIntent(intent); OnResume(); }
+        protected virtual void OnNewIntent(Android.Content.Intent intent) { }
     }
 }

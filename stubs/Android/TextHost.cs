@@ -2,8 +2,9 @@
 // command read from standard input it prints the page on screen (title, toolbar, labels, entries,
 // buttons, switches, pickers, list items, an open alert / action sheet / prompt). Commands:
 // show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>,
-// back, menu, refresh, more, swipe <left|right>, resume (the app to the background and back),
-// wait <seconds>, quit. End of input quits. "<text> #2" is the second of several matches.
+// back, menu, refresh, more, swipe <left|right>, sleep (the app to the background), resume (back from it, or
+// to the background and back), notification <key=value ...>, wait <seconds>, quit. End of input quits.
+// "<text> #2" is the second of several matches.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -26,7 +27,7 @@ namespace Xamarin.Forms.Platform.Android
         static Thread mainThread;
         static int pendingWork, httpInFlight;
         static long lastWork;
-        static volatile bool closing;
+        static volatile bool closing, away;
         static long closedAt;
         static global::Android.App.Activity activity;
         static Application app;
@@ -275,8 +276,10 @@ namespace Xamarin.Forms.Platform.Android
                     activity.OnBackPressed();
                     return "";
                 case "resume":
-                    activity.Leave();
+                    if (!away)
+                        activity.Leave();
                     activity.Return();
+                    away = false;
                     return "";
                 case "menu":
                     var flyoutPage = PagesOnScreen().OfType<FlyoutPage>().LastOrDefault();
@@ -313,9 +316,29 @@ namespace Xamarin.Forms.Platform.Android
                     var count = ItemsOf(carousel).Cast<object>().Count();
                     position.SetValue(carousel, Math.Max(0, Math.Min(count - 1, (int)position.GetValue(carousel) + (rest == "left" ? 1 : -1))));
                     return "";
+                case "sleep":
+                    activity.Leave();
+                    away = true;
+                    return "";
+                case "notification":
+                    activity.NewIntent(Extras(rest));
+                    return "";
                 default:
-                    return "(commands: show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>, back, menu, refresh, more, swipe <left|right>, resume, wait <seconds>, quit)\n";
+                    return "(commands: show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>, back, menu, refresh, more, swipe <left|right>, sleep, resume, notification <key=value ...>, wait <seconds>, quit)\n";
             }
+        }
+
+        // A tapped notification's extras from key=value words; a word without "=" goes on with the value before it.
+        static global::Android.Content.Intent Extras(string words)
+        {
+            var intent = new global::Android.Content.Intent();
+            string key = null;
+            foreach (var word in words.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                if (word.IndexOf('=') > 0)
+                    intent.PutExtra(key = word.Substring(0, word.IndexOf('=')), word.Substring(word.IndexOf('=') + 1));
+                else if (key != null)
+                    intent.PutExtra(key, intent.Extras.GetString(key) + " " + word);
+            return intent;
         }
 
         static (string, string) SplitField(string rest)
@@ -514,6 +537,8 @@ namespace Xamarin.Forms.Platform.Android
                 case Image image:
                     if (image.GestureRecognizers.Count > 0)
                         lines.Add(Show($"image {Name(image) ?? Icon(image.Source)}" + (Name(image) != null && image.Source is FileImageSource file ? " " + System.IO.Path.GetFileName(file.File) : "")));
+                    else if (image.Source is UriImageSource picture)
+                        lines.Add(Show($"image {picture.Uri}"));
                     return;
                 case Entry entry:
                     lines.Add(Show($"{Name(entry) ?? entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"" + (string.IsNullOrEmpty(entry.Placeholder) ? "" : $" ({entry.Placeholder})"), entry.Placeholder));
