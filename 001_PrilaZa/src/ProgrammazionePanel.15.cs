@@ -206,7 +206,8 @@ namespace PrilaZa
                 {
                     checks.readOkWifi = true;
 
-                    programmazione.ProgWifi.Ssid = _ram.WifiSettings.ssid_name;
+                    // The SSID, like the password, ends at its NUL (written after it).
+                    programmazione.ProgWifi.Ssid = _ram.WifiSettings.ssid_name.Split('\0')[0];
 
                     var sIdx = string.Empty;
                     // The password field is NUL-terminated. With no NUL present, IndexOf returns
@@ -369,15 +370,11 @@ namespace PrilaZa
                     s.Descrizione = _ram.Descrizioni.modins[j].descrizione;
                     s.IdIcona = _ram.ModoIns[j].icona;
 
-                    // Five nibbles, two each from modo[0] and modo[1] and the low one from
-                    // modo[2], give one arming state per area in order. For example, modo[0] =
-                    // 0x21 gives 1 and 2, assuming nibble 0 is the low nibble.
-                    var _modoList = new byte[] {
-                        general.RestituisciNibble(0, _ram.ModoIns[j].modo[0]),
-                        general.RestituisciNibble(1, _ram.ModoIns[j].modo[0]),
-                        general.RestituisciNibble(0, _ram.ModoIns[j].modo[1]),
-                        general.RestituisciNibble(1, _ram.ModoIns[j].modo[1]),
-                        general.RestituisciNibble(0, _ram.ModoIns[j].modo[2]), };
+                    // One nibble per area of the panel (five at most), two to a byte of modo, give
+                    // one arming state per area in order. For example, modo[0] = 0x21 gives 1 and 2,
+                    // assuming nibble 0 is the low nibble.
+                    var _modoList = Enumerable.Range(0, Math.Min(5, _ram.Aree.Length))
+                        .Select(n => general.RestituisciNibble((byte)(n % 2), _ram.ModoIns[j].modo[n / 2])).ToArray();
 
                     byte _isVisible = 0;
 

@@ -387,6 +387,7 @@ namespace PrilaZa
                                     item.TipoCentrale = ModelloCentraleType.Prime;
                                     break;
                                 case "SO":
+                                case "SOL":
                                     item.TipoCentrale = ModelloCentraleType.Sol;
                                     break;
                                 default:
