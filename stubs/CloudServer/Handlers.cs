@@ -154,10 +154,18 @@ public class Handlers
         int? id = string.IsNullOrWhiteSpace(h) ? I(c.P, "DeviceId") : handles.TryGetValue(h, out var o) && o.ClientId == S(c.Session, "ClientId") ? o.Device : null;
         var d = Devices(c).FirstOrDefault(x => I(x, "Id") == id);
         refused = d == null ? Err(0x36, "Unknown panel or handle") : I(d, "NetworkStatus") != 4 ? Err(0x36, "The panel is not reachable") : null;
-        if (refused != null) return null;
-        if (!panels.TryGetValue(id.Value, out var p))
-            panels[id.Value] = p = new Panel(S(d, "SerialNumber"), $"{S(d, "FirmwareVersionMajor")}.{S(d, "FirmwareVersionMinor")}",
+        return refused == null ? PanelOf(d) : null;
+    }
+
+    /// <summary>A panel in service starts unlocked; the admin request lock locks it (the SEC then unlocks it).</summary>
+    Panel PanelOf(JsonObject d)
+    {
+        if (!panels.TryGetValue(I(d, "Id").Value, out var p))
+        {
+            panels[I(d, "Id").Value] = p = new Panel(S(d, "SerialNumber"), $"{S(d, "FirmwareVersionMajor")}.{S(d, "FirmwareVersionMinor")}",
                 S(d, "ModelFamily")[..2] + I(d, "ModelNumber").Value.ToString("000"), S(d, "_Code") ?? "9999");
+            p.Write(Panel.Enabled, new byte[] { 1 });
+        }
         return p;
     }
 
@@ -511,7 +519,8 @@ public class Handlers
     }
 
     /// <summary>press: the panel's button (confirms a pending bind; VIRT_PULSANTE to the installer's WebSocket).
-    /// event: raises an event (class, type, category, description) on the panel and tells its installer.</summary>
+    /// event: raises an event (class, type, category, description) on the panel and tells its installer.
+    /// lock: locks the panel (programming lock, command 34).</summary>
     public (Reply, List<(int, string)>) Admin(string action, Func<string, string> q)
     {
         lock (st)
@@ -532,6 +541,7 @@ public class Handlers
                 st.Add("Events", Store.Event(st.NextId(), I(d, "Id").Value, cls, q("type") ?? category, category, description, q("restore") == "1" ? 1 : 0, Now(), cls is 1 or 2 ? 1 : 0));
                 if (I(d, "_Owner") is int a && a != 0) sends.Add((a, WsMessage(d, "EVT", category, cls, description, 0)));
             }
+            else if (action == "lock") PanelOf(d).Write(Panel.Enabled, new byte[] { 0 });
             else return (Err(0x32, "Unknown admin request"), sends);
             st.Save();
             return (Ok(), sends);

@@ -2,7 +2,7 @@
 // JSON envelope (GET <base>/api?req=<json>, POST form field req to <base>/api and <base>/data, SetAvatar's multipart
 // POST), the push form posts (<base>/push/subscribe|activate|setprefs|setbadge) and the WebSocket (<base>/ws?req=<json>),
 // and answers {Status, ErrMsg, ts, Data} from the state in Store. Admin requests: POST <base>/admin/press?device=<id>
-// and POST <base>/admin/event?device=<id>&class=<n>&description=<text> (see the README).
+// and POST <base>/admin/event?device=<id>&class=<n>&description=<text>, POST <base>/admin/lock?device=<id> (see the README).
 using System.Net;
 using System.Net.WebSockets;
 using System.Text;
