@@ -25,6 +25,8 @@ public class Panel
     public const ulong WlsDevices = Sec + 0x500;      // 1 byte per wireless device: 1 = enrolled
     public const ulong Keys = Sec + 0x600;            // key presence bitmap (126 bytes) then 4 bytes per key
     public const ulong WlsAutoEnroll = Sec + 0x2000;  // the last auto-enrolment confirmation (26 bytes)
+    public const ulong Strings = Sec + 0x100000;      // the description tables, 64 KB each, that the firmware's
+                                                      // pointers at Revision + 20, + 24, ... + 92 name (k_sw_str_*)
     const int Page = 4096;
 
     readonly Dictionary<ulong, byte[]> pages = new();
@@ -36,6 +38,7 @@ public class Panel
         for (int i = 0; i < 6 * (UserCodes + 1); i++) Write(PinCodes + (ulong)i, new byte[] { 0xFF });
         Write(PinCodes + 6 * UserCodes, Digits(installerPin));
         Write(Sec, Encoding.ASCII.GetBytes(sec));
+        for (int i = 0; i < 19; i++) Write(Revision + 20 + 4 * (ulong)i, BitConverter.GetBytes((uint)(Strings + 0x10000 * (ulong)i)));
         Write(Languages, new byte[] { 0, 1, 0xFF, 0xFF, 0xFF, 0 });
         Write(PanelStatus + 11, new byte[] { 0x08 });
         Write(WifiScan, Encoding.ASCII.GetBytes("+CWLAP:(3,\"Casa\",-58,\"a4:2b:b0:11:22:33\")+CWLAP:(4,\"Ufficio\",-71,\"c8:3a:35:44:55:66\")+CWLAP:(0,\"Ospiti\",-80,\"00:1d:7e:77:88:99\")"));
