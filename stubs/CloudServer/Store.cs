@@ -51,7 +51,7 @@ public class Store
                 Device(36, 7, 101, "Casa Rossi", "PR", "240", "1", "05", 4, "Via Emilia 10, Bologna", 44.4949, 11.3426, Ago(300)),
                 Device(37, 7, 102, "Ufficio Bianchi", "SOL", "60", "2", "01", 2, "Via Roma 5, Modena", 44.6471, 10.9252, Ago(200)),
                 Device(38, 7, 0, "Magazzino", "PR", "60", "1", "05", 4, "Via Mazzini 8, Bologna", 44.4900, 11.3600, Ago(20)),
-                Device(39, 7, 0, "Negozio", "SOL", "30", "2", "01", 4, "Via Garibaldi 3, Ferrara", 44.8381, 11.6198, Ago(3)),
+                Device(39, 7, 0, "Negozio", "SOL", "30", "2", "04", 4, "Via Garibaldi 3, Ferrara", 44.8381, 11.6198, Ago(3), code: null),
                 Device(40, 0, 0, "", "PR", "120", "1", "05", 4, "", 0, 0, Ago(1))),
             ["Events"] = new JsonArray(
                 Event(501, 36, 1, "Allarme", "ALARM", "Allarme zona Ingresso", 0, Ago(2), 1),
@@ -79,7 +79,7 @@ public class Store
     };
 
     static JsonObject Device(int id, int owner, int customer, string name, string family, string model, string fwMajor,
-        string fwMinor, int network, string address, double lat, double lng, string enrolled)
+        string fwMinor, int network, string address, double lat, double lng, string enrolled, string code = "123456")
     {
         var zones = new JsonArray();
         string[] names = { "Ingresso", "Soggiorno", "Cucina", "Garage" };
@@ -99,7 +99,7 @@ public class Store
             });
         return new JsonObject
         {
-            ["Id"] = id, ["_Owner"] = owner, ["_Users"] = new JsonArray(), ["_Code"] = owner == 0 ? null : "123456", ["Name"] = name,
+            ["Id"] = id, ["_Owner"] = owner, ["_Users"] = new JsonArray(), ["_Code"] = owner == 0 ? null : code, ["Name"] = name,
             ["SerialNumber"] = "10000000000000" + id, ["ModelFamily"] = family, ["ModelNumber"] = model,
             ["FirmwareVersionMajor"] = fwMajor, ["FirmwareVersionMinor"] = fwMinor, ["Language"] = "it", ["Enabled"] = true,
             ["ControlledBy"] = owner == 0 ? 0 : 2, ["EnrollDate"] = enrolled, ["LastCommunicationDate"] = enrolled,
