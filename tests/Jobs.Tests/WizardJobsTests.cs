@@ -1,0 +1,102 @@
+using System.Linq;
+using Xunit;
+
+namespace Jobs.Tests
+{
+    /// <summary>Jobs G1–G13, G16: the programming wizard through the cloud, on the seeded Sol 30 panel 39 (factory PIN 9999).</summary>
+    public class WizardJobsTests
+    {
+        static readonly string[] ToPanel =
+            { "menu", "tap Programmazione", "tap Sol", "tap Sol 30", "tap Wiz prog method cloud title", "tap Negozio", "tap Successiva" };
+
+        static string[] Script(params string[][] parts) => AppRun.SignIn.Concat(parts.SelectMany(p => p)).ToArray();
+
+        /// <summary>What the app printed from the last time the command ran on.</summary>
+        static string After(string output, string command) => output.Substring(output.LastIndexOf("> " + command));
+
+        [Fact] // G1, G2, G16 (previous)
+        public void ModelTerminalsAndCloudListTheUnlockedPanelThenThePinStepAndBack()
+        {
+            using var run = new AppRun();
+            var output = run.App(Script(ToPanel, new[] { "tap Precedente" }));
+            Assert.Contains("- Negozio", output);
+            Assert.Contains("tbPassword", After(output, "tap Successiva"));
+            Assert.Contains("Wiz sel centrale", After(output, "tap Precedente"));
+        }
+
+        [Fact] // G2: a locked panel goes to the SEC path, which the licence server refuses
+        public void LockedPanelOffersTheUnlockButTheSecIsRefused()
+        {
+            using var run = new AppRun();
+            run.Admin("admin/lock?device=39");
+            var output = run.App(Script(ToPanel, new[] { "answer Si" }));
+            Assert.Contains("Prog err hw 5", output);
+            Assert.Contains("(SEC 5)", After(output, "answer Si"));
+            Assert.DoesNotContain("tbPassword", output);
+        }
+
+        [Fact] // G3: the PIN is checked against the panel's memory, then the panel is read
+        public void WrongPinIsRefusedAndTheRightOneReadsThePanel()
+        {
+            using var run = new AppRun();
+            var output = run.App(Script(ToPanel, new[]
+                { "type tbPassword 1234", "tap Successiva", "answer Continua", "type tbPassword 9999", "tap Successiva" }));
+            Assert.Contains("Prog err pinerrato", After(output, "type tbPassword 1234"));
+            Assert.Contains("Wiz ask mod codice", After(output, "type tbPassword 9999"));
+        }
+
+        [Fact] // G4–G7, G13, G16 (new wizard): PIN, description, language and Wi-Fi sent, then read again
+        public void PinLanguageAndWifiAreSentThenReadBackFromThePanel()
+        {
+            using var run = new AppRun();
+            var output = run.App(Script(ToPanel, new[]
+            {
+                "type tbPassword 9999", "tap Successiva",
+                "tap Si", "type tbPassword1 246810", "type tbPassword2 246810", "tap Successiva",
+                "tap Si", "type lbDescrizione Negozio Centro", "tap Successiva",
+                "tap Si", "tap English", "tap Successiva",
+                "tap Si", "type lbSsid Casa", "type lbPassword segreta123", "tap Successiva",
+                "tap No", "tap No", "tap No", "tap No", "tap No", "tap Invia", "answer Continua", "tap Nuova programmazione",
+            }, ToPanel.Skip(2).ToArray(), new[]
+            {
+                "type tbPassword 9999", "tap Successiva", "answer Continua", "type tbPassword 246810", "tap Successiva",
+                "tap Si", "tap Successiva", "tap Si", "tap Successiva", "tap Si",
+            }));
+            Assert.Contains("Prog completata", After(output, "tap Invia"));
+            Assert.Contains("Prog err pinerrato", After(output, "type tbPassword 9999"));
+            var reread = After(output, "type tbPassword 246810");
+            Assert.Contains("<(*) > | <English>", reread);
+            Assert.Contains("lbSsid: \"Casa\"", reread);
+        }
+
+        [Fact] // G8–G11, G13: an area, a scenario with its icon, two terminals and a phone number sent, then read again
+        public void AreasScenariosTerminalsAndPhonesAreSentThenReadBack()
+        {
+            using var run = new AppRun();
+            var output = run.App(Script(ToPanel, new[]
+            {
+                "type tbPassword 9999", "tap Successiva", "tap No", "tap No", "tap No", "tap No",
+                "tap Si", "tap lbDettaglioa", "type Etichetta Vetrina", "tap Conferma", "tap Successiva",
+                "tap Si", "tap lbButtonLeft", "tap lbDettaglioa", "type Etichetta Notte", "tap Wiz scenario tipo inserimento",
+                "answer Wiz scenario area inserita", "tap grdDisplay", "tap IconaView #5", "tap Conferma", "tap Successiva",
+                "tap Si", "tap Frame", "type Etichetta Porta", "tap Aree", "answer Vetrina", "tap Conferma",
+                "tap Frame #2", "tap Aree", "answer Vetrina", "tap Conferma", "tap Successiva",
+                "tap Si", "tap lbButtonLeft", "answer Vocale", "tap lbDettaglioa", "type Etichetta Mario",
+                "type \"Numero telefonico\" 3331234567", "tap Tipologia chiamata", "tap Evento allarmi", "tap Conferma", "tap Conferma",
+                "tap Successiva", "tap No", "tap Invia", "answer Continua", "tap Nuova programmazione",
+            }, ToPanel.Skip(2).ToArray(), new[]
+            {
+                "type tbPassword 9999", "tap Successiva", "tap No", "tap No", "tap No", "tap No",
+                "tap Si", "tap Successiva", "tap Si", "tap Successiva", "tap Si", "tap Successiva", "tap Si",
+            }));
+            var sent = After(output, "tap Invia");
+            Assert.Contains("Prog completata", sent);
+            Assert.Contains("Prog num tel", sent);
+            var reread = After(output, "tap Nuova programmazione");
+            Assert.Contains("<Vetrina>", reread);
+            Assert.Contains("<Notte>", reread);
+            Assert.Contains("<Porta>", reread);
+            Assert.Contains("<Mario>", reread);
+        }
+    }
+}
