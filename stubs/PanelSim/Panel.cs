@@ -13,6 +13,8 @@ public class Panel
     public const ulong Revision = 0x1A002400;         // spring_k_software_data: "X.XX MMMMM" firmware and model
     public const ulong PinCodes = 0x14069818;         // spring_exf_pin_codici: 6 digit bytes per code, installer after the users
     public const ulong WifiSettings = 0x14090D8C;     // spring_exf_prg_wifi: ssid 100, password 50, ..., power u16 at +216
+    public const ulong WlsKeys = 335761468;           // spring_exf_wls_keys: 33-byte key records, 100 per receiver address
+    public const ulong RadioReaders = 269000488;      // spring_lettori_via_radio: one bit per radio interface (11 = internal receiver)
     public const ulong PanelStatus = 269000580;       // spring_stato_centrale: the 54-byte answer of command 13
     public const int UserCodes = 50;                  // MAX_NUM_CODICI (Sol); the installer PIN is code 50
     // Panel state kept outside the programming map, at addresses of this stand-in.
@@ -38,6 +40,8 @@ public class Panel
         for (int i = 0; i < 6 * (UserCodes + 1); i++) Write(PinCodes + (ulong)i, new byte[] { 0xFF });
         Write(PinCodes + 6 * UserCodes, Digits(installerPin));
         Write(Sec, Encoding.ASCII.GetBytes(sec));
+        Write(RadioReaders + 1, new byte[] { 0x08 });
+        Write(WlsKeys, Enumerable.Repeat((byte)0xFF, 3300 * 16).ToArray()); // no key enrolled: erased records (serial FFFFFF)
         for (int i = 0; i < 19; i++) Write(Revision + 20 + 4 * (ulong)i, BitConverter.GetBytes((uint)(Strings + 0x10000 * (ulong)i)));
         Write(Languages, new byte[] { 0, 1, 0xFF, 0xFF, 0xFF, 0 });
         Write(PanelStatus + 11, new byte[] { 0x08 });
