@@ -1,5 +1,5 @@
 // Stands in for BarcodeScanner.Mobile.XamarinForms (5.x, with BarcodeScanner.Mobile.Core): the camera
-// is an entry; a code typed and completed while scanning is a detected barcode, raised as OnDetected
+// is an entry; a code typed while scanning (the text host types it whole) is a detected barcode, raised as OnDetected
 // and through OnDetectedCommand.
 using System;
 using System.Collections.Generic;
@@ -40,7 +40,7 @@ namespace BarcodeScanner.Mobile.XamarinForms
         public CameraView()
         {
             var code = new Entry { Placeholder = "barcode" };
-            code.Completed += (s, e) =>
+            code.TextChanged += (s, e) =>
             {
                 if (!IsScanning || string.IsNullOrEmpty(code.Text))
                     return;
