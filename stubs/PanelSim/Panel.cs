@@ -15,6 +15,7 @@ public class Panel
     public const ulong WifiSettings = 0x14090D8C;     // spring_exf_prg_wifi: ssid 100, password 50, ..., power u16 at +216
     public const ulong WlsKeys = 335761468;           // spring_exf_wls_keys: 33-byte key records, 100 per receiver address
     public const ulong RadioReaders = 269000488;      // spring_lettori_via_radio: one bit per radio interface (11 = internal receiver)
+    public const ulong Terminals = 335958832;         // spring_exf_prg_terminals: 12-byte records, type at +11 (4 = free)
     public const ulong PanelStatus = 269000580;       // spring_stato_centrale: the 54-byte answer of command 13
     public const int UserCodes = 50;                  // MAX_NUM_CODICI (Sol); the installer PIN is code 50
     // Panel state kept outside the programming map, at addresses of this stand-in.
@@ -41,6 +42,7 @@ public class Panel
         Write(PinCodes + 6 * UserCodes, Digits(installerPin));
         Write(Sec, Encoding.ASCII.GetBytes(sec));
         Write(RadioReaders + 1, new byte[] { 0x08 });
+        for (int t = 2; t < 240; t++) Write(Terminals + 12 * (ulong)t + 11, new byte[] { 4 }); // past the board's two inputs
         Write(WlsKeys, Enumerable.Repeat((byte)0xFF, 3300 * 16).ToArray()); // no key enrolled: erased records (serial FFFFFF)
         for (int i = 0; i < 19; i++) Write(Revision + 20 + 4 * (ulong)i, BitConverter.GetBytes((uint)(Strings + 0x10000 * (ulong)i)));
         Write(Languages, new byte[] { 0, 1, 0xFF, 0xFF, 0xFF, 0 });
