@@ -98,5 +98,20 @@ namespace Jobs.Tests
             Assert.Contains("<Porta>", reread);
             Assert.Contains("<Mario>", reread);
         }
+
+        [Fact] // G12, G13: a wireless sensor typed as its code, enrolled by the send, then read again
+        public void WirelessSensorIsEnrolledThenReadBack()
+        {
+            using var run = new AppRun();
+            string[] toSensors = { "type tbPassword 9999", "tap Successiva", "tap No", "tap No", "tap No", "tap No", "tap No", "tap No", "tap No", "tap No", "tap Si" };
+            var output = run.App(Script(ToPanel, toSensors, new[]
+            {
+                "tap lbButtonLeft", "type barcode 02123456010000", "answer Finestra", "back", "tap Successiva", "answer Si",
+                "tap Invia", "answer Continua", "tap Nuova programmazione",
+            }, ToPanel.Skip(2).ToArray(), toSensors));
+            Assert.Contains("<Finestra> | <123456>", After(output, "back"));
+            Assert.Contains("Prog completata", After(output, "tap Invia"));
+            Assert.Contains("<123456>", After(output, "tap Nuova programmazione"));
+        }
     }
 }
