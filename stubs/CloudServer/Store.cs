@@ -60,14 +60,15 @@ public class Store
                 Event(504, 37, 4, "Cloud", "CLOUD", "Centrale non raggiungibile", 0, Ago(0.5), 0),
                 Event(505, 38, 2, "Guasto", "FAULT", "Batteria bassa", 0, Ago(0.2), 1)),
             ["Sims"] = new JsonArray(
-                Sim(601, "8939000000000000601", 7, 36, "A", Ago(330), Date(now.AddDays(35)), 7),
-                Sim(602, "8939000000000000602", 7, 37, "N", null, null, null),
-                Sim(603, "8939000000000000603", 0, null, null, null, null, null)),
+                Sim(601, "89390000000000000601", 7, 36, "A", Ago(330), Date(now.AddDays(35)), 7),
+                Sim(602, "89390000000000000602", 7, 37, "N", null, null, null),
+                Sim(603, "89390000000000000603", 0, null, null, null, null, null)),
             ["Notifications"] = new JsonArray(
                 Notification(701, Ago(10), "Nuova versione dell'app", "text", "La nuova versione migliora la programmazione.", false),
                 Notification(702, Ago(5), "Manuale installatore", "url", "http://127.0.0.1/manuale", false),
                 Notification(703, Ago(1), "Corso di formazione", "text", "Iscrizioni aperte per il corso di aprile.", true)),
         };
+        s["Devices"][3]["MaintEventDescription"] = "Manutenzione annuale"; // panel 39 is due its maintenance
         return s;
     }
 
@@ -84,7 +85,9 @@ public class Store
         var zones = new JsonArray();
         string[] names = { "Ingresso", "Soggiorno", "Cucina", "Garage" };
         for (int z = 0; z < names.Length; z++)
-            zones.Add(new JsonObject { ["ZoneId"] = z + 1, ["Type"] = 0, ["Name"] = names[z], ["Areas"] = z < 2 ? 1 : 2, ["Status"] = 0 });
+            zones.Add(new JsonObject { ["ZoneId"] = z + 1, ["Type"] = 1, ["Name"] = names[z], ["Areas"] = z < 2 ? 1 << 1 : 1 << 2, ["Status"] = 0 });
+        // An intrusion zone (type 1) lists in its areas' bits (bit n = AreaId n); an output (type 3) shows on / off.
+        zones.Add(new JsonObject { ["ZoneId"] = 5, ["Type"] = 3, ["Name"] = "Luce giardino", ["Areas"] = 0, ["Status"] = 0, ["OutputOn"] = 1 });
         var peripherals = new JsonArray(new JsonObject
         {
             ["ItemId"] = 1, ["Type"] = 0x08, ["PeripheralType"] = 1, ["Name"] = "Tastiera", ["Firmware"] = "1.02",
@@ -132,7 +135,7 @@ public class Store
         ["PendingRenewal"] = 0, ["Reactivable"] = 0,
     };
 
-    static JsonObject Notification(int id, string created, string title, string type, string content, bool image) => new()
+    public static JsonObject Notification(int id, string created, string title, string type, string content, bool image) => new()
     {
         ["Id"] = id, ["CreatedAt"] = created, ["Title"] = title, ["ContentType"] = type, ["Content"] = content,
         ["HasImage"] = image ? 1 : 0, ["EventType"] = "", ["EventCategory"] = "", ["_ReadBy"] = new JsonArray(),

@@ -1,6 +1,6 @@
 // Stands in for BarcodeScanner.Mobile.XamarinForms (5.x, with BarcodeScanner.Mobile.Core): the camera
-// is an entry; a code typed while scanning (the text host types it whole) is a detected barcode, raised as OnDetected
-// and through OnDetectedCommand.
+// is an entry; a code typed into it while scanning (the text host sets it whole) is a detected barcode,
+// raised as OnDetected and through OnDetectedCommand.
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;

@@ -1,5 +1,4 @@
 using BarcodeScanner.Mobile.Core;
-using BarcodeScanner.Mobile.XamarinForms;
 using PrilaZa.Resx;
 using MvvmHelpers;
 using SkiaSharp;
@@ -10,7 +9,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.GoogleMaps;
 using Command = Xamarin.Forms.Command;
 
 
@@ -246,7 +244,7 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
                     // The server status is appended in brackets so it appears in the message, for
                     // example "...[3]".
                     OnShowErrorDialog(AppResources.AttenzioneText, AppResources.Alert_PopUp_Scan_Text_14 + "[" + resp.Status + "]");
-
+                    return (false, false);
                 }
             }
             catch (Exception ex)
