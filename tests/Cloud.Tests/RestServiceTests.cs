@@ -212,6 +212,6 @@ public class RestServiceTests : IClassFixture<CloudFixture>
         status.Params.RespLen = 1;
         var answer = new byte[] { 9 };
         Assert.Equal(0, (await rest.SendPrimeCommand(status, answer)).Status);
-        Assert.Equal(0, answer[0]);
+        Assert.Equal(1, answer[0]); // a panel in service starts unlocked (admin/lock locks it)
     }
 }
