@@ -2,8 +2,8 @@
 // JSON envelope (GET <base>/api?req=<json>, POST form field req to <base>/api and <base>/data, SetAvatar's multipart
 // POST), the push form posts (<base>/push/subscribe|activate|setprefs|setbadge) and the WebSocket (<base>/ws?req=<json>),
 // and answers {Status, ErrMsg, ts, Data} from the state in Store. Admin requests: POST <base>/admin/press?device=<id>
-// and POST <base>/admin/event?device=<id>&class=<n>&description=<text>, POST <base>/admin/notify?title=<t>&content=<c>&type=<text|url>
-// (see the README). WebSocket connections, keep-alives and disconnections are printed.
+// and POST <base>/admin/event?device=<id>&class=<n>&description=<text>, POST <base>/admin/notify?title=<t>&content=<c>&type=<text|url>,
+// POST <base>/admin/lock?device=<id> (see the README). WebSocket connections, keep-alives and disconnections are printed.
 using System.Net;
 using System.Net.WebSockets;
 using System.Text;
