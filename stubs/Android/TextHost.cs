@@ -541,7 +541,7 @@ namespace Xamarin.Forms.Platform.Android
                         lines.Add(Show($"image {picture.Uri}"));
                     return;
                 case Entry entry:
-                    lines.Add(Show($"{Name(entry) ?? entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"" + (string.IsNullOrEmpty(entry.Placeholder) ? "" : $" ({entry.Placeholder})"), entry.Placeholder));
+                    lines.Add(Show($"{Name(entry) ?? entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"" + (string.IsNullOrEmpty(entry.Placeholder) ? "" : $" ({entry.Placeholder})"), entry.Placeholder, Beside(entry)));
                     return;
                 case Editor editor:
                     lines.Add(Show($"{Name(editor) ?? editor.Placeholder}: \"{editor.Text}\"", editor.Placeholder));
@@ -627,6 +627,9 @@ namespace Xamarin.Forms.Platform.Android
             text?.Length > 0 && text.All(c => c >= '\uE000' && c <= '\uF8FF') ? Name(element) ?? "icon" : text;
 
         static string Name(Element element) => names.TryGetValue(element, out var name) ? name : null;
+
+        // The label just before a view in its layout, as a cell's title beside its field.
+        static string Beside(View view) => view.Parent is Layout<View> layout && layout.Children.IndexOf(view) is int i && i > 0 && layout.Children[i - 1] is Label label ? label.Text : null;
 
         static void RenderCell(Cell cell, List<string> lines, Action tap)
         {
