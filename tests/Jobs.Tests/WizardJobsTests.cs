@@ -99,6 +99,23 @@ namespace Jobs.Tests
             Assert.Contains("<Mario>", reread);
         }
 
+        [Fact] // G11, G13: a SIA-IP receiver typed by the labels beside its fields, sent, then read again
+        public void SiaIpReceiverIsSentThenReadBack()
+        {
+            using var run = new AppRun();
+            string[] toPhones = { "type tbPassword 9999", "tap Successiva", "tap No", "tap No", "tap No", "tap No", "tap No", "tap No", "tap No", "tap Si" };
+            var output = run.App(Script(ToPanel, toPhones, new[]
+            {
+                "tap lbButtonLeft", "answer Siaip", "tap lbDettaglioa", "type Etichetta Centrale", "type Ip 10.20.30.40",
+                "type \"Siaip port lan\" 9000", "tap Tipologia chiamata", "tap Evento allarmi", "tap Conferma", "tap Conferma",
+                "tap Successiva", "tap No", "tap Invia", "answer Continua", "tap Nuova programmazione",
+            }, ToPanel.Skip(2).ToArray(), toPhones, new[] { "tap lbDettaglioa" }));
+            Assert.Contains("Prog completata", After(output, "tap Invia"));
+            var reread = After(output, "tap lbDettaglioa");
+            Assert.Contains("Ip | : \"10.20.30.40\"", reread);
+            Assert.Contains("Siaip port lan | : \"9000\"", reread);
+        }
+
         [Fact] // G12, G13: a wireless sensor typed as its code, enrolled by the send, then read again
         public void WirelessSensorIsEnrolledThenReadBack()
         {
