@@ -1,7 +1,6 @@
 namespace TelleVia
 {
-    // Types named only by the TalmenexPrimeProtocol interface, which nothing implements yet: they carry no members
-    // because no code reads or writes any.
+    // Types only the TalmenexPrimeProtocol interface names (nothing implements it), so they are empty.
     internal class OperationResult { }
     internal interface ICOMPort { }
     internal class u_alimentatori { }
