@@ -130,36 +130,29 @@ namespace Xamarin.Essentials
 
     public class Location
     {
-        public Location() { }
-        public Location(double latitude, double longitude) { Latitude = latitude; Longitude = longitude; Timestamp = DateTimeOffset.UtcNow; }
+        public Location(double latitude, double longitude) { Latitude = latitude; Longitude = longitude; }
         public double Latitude { get; set; }
         public double Longitude { get; set; }
-        public double? Accuracy { get; set; }
-        public DateTimeOffset Timestamp { get; set; }
     }
 
-    public enum GeolocationAccuracy { Default, Lowest, Low, Medium, High, Best }
+    public enum GeolocationAccuracy { Medium, High }
 
     public class GeolocationRequest
     {
-        public GeolocationRequest() { }
-        public GeolocationRequest(GeolocationAccuracy accuracy) { DesiredAccuracy = accuracy; }
-        public GeolocationRequest(GeolocationAccuracy accuracy, TimeSpan timeout) { DesiredAccuracy = accuracy; Timeout = timeout; }
-        public GeolocationAccuracy DesiredAccuracy { get; set; }
-        public TimeSpan Timeout { get; set; }
+        public GeolocationRequest(GeolocationAccuracy accuracy, TimeSpan timeout) { }
     }
 
     public static class Geolocation
     {
         // The device's position: PRILAZA_LOCATION="lat,lon"; none when unset.
-        public static Task<Location> GetLocationAsync() => GetLocationAsync(new GeolocationRequest());
+        public static Task<Location> GetLocationAsync() => GetLocationAsync(null);
         public static Task<Location> GetLocationAsync(GeolocationRequest request)
         {
             var s = Environment.GetEnvironmentVariable("PRILAZA_LOCATION")?.Split(',');
             if (s == null || s.Length != 2)
                 return Task.FromResult<Location>(null);
             var c = System.Globalization.CultureInfo.InvariantCulture;
-            return Task.FromResult(new Location(double.Parse(s[0], c), double.Parse(s[1], c)) { Accuracy = 10 });
+            return Task.FromResult(new Location(double.Parse(s[0], c), double.Parse(s[1], c)));
         }
     }
 
@@ -180,12 +173,10 @@ namespace Xamarin.Essentials
         public Task<Stream> OpenReadAsync() => Task.FromResult<Stream>(File.OpenRead(FullPath));
     }
 
-    public class MediaPickerOptions { public string Title { get; set; } }
-
     public static class MediaPicker
     {
         // The camera's picture is the file named by PRILAZA_PHOTO; with none set the user cancels.
-        public static Task<FileResult> CapturePhotoAsync(MediaPickerOptions options = null)
+        public static Task<FileResult> CapturePhotoAsync()
         {
             var f = Environment.GetEnvironmentVariable("PRILAZA_PHOTO");
             Console.WriteLine("[camera] " + (File.Exists(f) ? f : "no picture (set PRILAZA_PHOTO)"));
