@@ -37,15 +37,13 @@ namespace Rg.Plugins.Popup.Animations
         public double ScaleIn { get; set; } = 0.8;
         public double ScaleOut { get; set; } = 0.8;
         public uint DurationIn { get; set; } = 200;
-        public uint DurationOut { get; set; } = 200;
         public Easing EasingIn { get; set; } = Easing.Linear;
-        public Easing EasingOut { get; set; } = Easing.Linear;
         public string PositionIn { get; set; }
         public string PositionOut { get; set; }
         public void Preparing(View content, PopupPage page) { if (content != null) content.Scale = ScaleIn; }
         public void Disposing(View content, PopupPage page) { }
         public Task Appearing(View content, PopupPage page) => content?.ScaleTo(1, DurationIn, EasingIn) ?? Task.CompletedTask;
-        public Task Disappearing(View content, PopupPage page) => content?.ScaleTo(ScaleOut, DurationOut, EasingOut) ?? Task.CompletedTask;
+        public Task Disappearing(View content, PopupPage page) => content?.ScaleTo(ScaleOut, 200, Easing.Linear) ?? Task.CompletedTask;
     }
 }
 
@@ -54,11 +52,10 @@ namespace Rg.Plugins.Popup.Pages
     public class PopupPage : ContentPage
     {
         public IPopupAnimation Animation { get; set; }
-        public bool CloseWhenBackgroundIsClicked { get; set; } = true;
 
         protected virtual Task OnAppearingAnimationEndAsync() => Task.CompletedTask;
         protected virtual Task OnDisappearingAnimationBeginAsync() => Task.CompletedTask;
-        protected virtual bool OnBackgroundClicked() => CloseWhenBackgroundIsClicked;
+        protected virtual bool OnBackgroundClicked() => true;
 
         internal Task AppearedAsync() => OnAppearingAnimationEndAsync();
         internal Task DisappearingAsync() => OnDisappearingAnimationBeginAsync();
