@@ -19,9 +19,8 @@ namespace Xamanimation
 
     public class TranslateToAnimation : AnimationBase
     {
-        public double TranslateX { get; set; }
         public double TranslateY { get; set; }
-        protected override Task Run(VisualElement target) => target.TranslateTo(TranslateX, TranslateY, Duration, Easing);
+        protected override Task Run(VisualElement target) => target.TranslateTo(0, TranslateY, Duration, Easing);
     }
 
     public class HeartAnimation : AnimationBase
