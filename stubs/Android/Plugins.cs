@@ -33,29 +33,24 @@ namespace Firebase
 {
     public sealed class FirebaseOptions
     {
-        public string ApplicationId { get; private set; }
-        public string GcmSenderId { get; private set; }
-
         public sealed class Builder
         {
-            readonly FirebaseOptions options = new FirebaseOptions();
-            public Builder SetApplicationId(string id) { options.ApplicationId = id; return this; }
-            public Builder SetGcmSenderId(string id) { options.GcmSenderId = id; return this; }
-            public FirebaseOptions Build() => options;
+            public Builder SetApplicationId(string id) => this;
+            public Builder SetGcmSenderId(string id) => this;
+            public FirebaseOptions Build() => new FirebaseOptions();
         }
     }
 
     public sealed class FirebaseApp
     {
         public static FirebaseApp Instance { get; private set; }
-        public FirebaseOptions Options { get; private set; }
 
         // Like Firebase, hands the app's messaging service a registration token the first time.
         public static FirebaseApp InitializeApp(Android.Content.Context context, FirebaseOptions options)
         {
             if (Instance != null)
                 throw new InvalidOperationException("FirebaseApp name [DEFAULT] already exists!");
-            Instance = new FirebaseApp { Options = options };
+            Instance = new FirebaseApp();
             var file = Path.Combine(Environment.GetEnvironmentVariable("PRILAZA_DATA")
                 ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PrilaZa"), "firebase-token");
             if (!File.Exists(file))
