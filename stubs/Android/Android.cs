@@ -22,47 +22,34 @@ namespace Android.OS
 
 namespace Android.Util
 {
-    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }
+    public enum ComplexUnitType { Dip = 1 }
 
     public class DisplayMetrics
     {
         // A 1080 x 2340 phone at 420 dpi.
         public int DensityDpi { get; set; } = 420;
         public float Density { get; set; } = 2.625f;
-        public float ScaledDensity { get; set; } = 2.625f;
         public int WidthPixels { get; set; } = 1080;
         public int HeightPixels { get; set; } = 2340;
-        public float Xdpi { get; set; } = 420;
     }
 
     public static class TypedValue
     {
-        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics)
-        {
-            switch (unit)
-            {
-                case ComplexUnitType.Dip: return value * metrics.Density;
-                case ComplexUnitType.Sp: return value * metrics.ScaledDensity;
-                case ComplexUnitType.Pt: return value * metrics.Xdpi / 72f;
-                case ComplexUnitType.In: return value * metrics.Xdpi;
-                case ComplexUnitType.Mm: return value * metrics.Xdpi / 25.4f;
-                default: return value;
-            }
-        }
+        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => value * metrics.Density;
     }
 }
 
 namespace Android.Content.PM
 {
     [Flags]
-    public enum ConfigChanges { Orientation = 0x80, KeyboardHidden = 0x20, ScreenSize = 0x400, UiMode = 0x200, ScreenLayout = 0x100, SmallestScreenSize = 0x800 }
-    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, Sensor = 4, SensorLandscape = 6, SensorPortrait = 7 }
+    public enum ConfigChanges { Orientation = 0x80, ScreenSize = 0x400 }
+    public enum ScreenOrientation { Landscape = 0, Portrait = 1, SensorLandscape = 6, SensorPortrait = 7 }
     public enum Permission { Denied = -1, Granted = 0 }
 }
 
 namespace Android.Content.Res
 {
-    public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2 }
+    public enum Orientation { Portrait = 1, Landscape = 2 }
 
     public class Configuration
     {
