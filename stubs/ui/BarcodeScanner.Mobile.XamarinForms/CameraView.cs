@@ -12,7 +12,6 @@ namespace BarcodeScanner.Mobile.Core
     public class BarcodeResult
     {
         public string DisplayValue { get; set; }
-        public string RawValue { get; set; }
     }
 
     public class OnDetectedEventArg : EventArgs
@@ -44,7 +43,7 @@ namespace BarcodeScanner.Mobile.XamarinForms
             {
                 if (!IsScanning || string.IsNullOrEmpty(code.Text))
                     return;
-                var arg = new OnDetectedEventArg { BarcodeResults = new List<BarcodeResult> { new BarcodeResult { DisplayValue = code.Text, RawValue = code.Text } } };
+                var arg = new OnDetectedEventArg { BarcodeResults = new List<BarcodeResult> { new BarcodeResult { DisplayValue = code.Text } } };
                 code.Text = "";
                 OnDetected?.Invoke(this, arg);
                 if (OnDetectedCommand?.CanExecute(arg) == true)
