@@ -115,14 +115,12 @@ namespace Xamarin.Forms.GoogleMaps
         public ObservableCollection<Pin> Pins { get; } = new ObservableCollection<Pin>();
         public bool MyLocationEnabled { get => (bool)GetValue(MyLocationEnabledProperty); set => SetValue(MyLocationEnabledProperty, value); }
         public MapType MapType { get => (MapType)GetValue(MapTypeProperty); set => SetValue(MapTypeProperty, value); }
-        public MapSpan VisibleRegion { get; private set; }
 
         public event EventHandler<InfoWindowClickedEventArgs> InfoWindowClicked;
         public event EventHandler<MapLongClickedEventArgs> MapLongClicked;
 
         public void MoveToRegion(MapSpan region, bool animate = true)
         {
-            VisibleRegion = region;
             this.region.Text = "Map: " + region.Center + " r " + region.Radius.Meters + " m";
         }
     }
