@@ -43,7 +43,7 @@ namespace Xamarin.Essentials
         public static void Set(string key, int value) => SetValue(key, value);
     }
 
-    public enum NetworkAccess { Unknown, None, Local, ConstrainedInternet, Internet }
+    public enum NetworkAccess { None, Internet }
 
     public static class Connectivity
     {
@@ -65,7 +65,7 @@ namespace Xamarin.Essentials
         public static DisplayInfo MainDisplayInfo => new DisplayInfo(1080, 2340, 2.75);
     }
 
-    public enum DeviceType { Unknown, Physical, Virtual }
+    public enum DeviceType { Virtual }
 
     public readonly struct DevicePlatform : IEquatable<DevicePlatform>
     {
@@ -108,7 +108,7 @@ namespace Xamarin.Essentials
         public static Task SetTextAsync(string value) { Console.WriteLine("[clipboard] " + value); return Task.CompletedTask; }
     }
 
-    public enum BrowserLaunchMode { SystemPreferred, External }
+    public enum BrowserLaunchMode { SystemPreferred }
 
     public static class Browser
     {
@@ -183,7 +183,7 @@ namespace Xamarin.Essentials
         }
     }
 
-    public enum PermissionStatus { Unknown, Denied, Disabled, Granted, Restricted }
+    public enum PermissionStatus { Granted }
 
     public static class Permissions
     {

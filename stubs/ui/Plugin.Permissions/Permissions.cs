@@ -7,8 +7,8 @@ using Plugin.Permissions.Abstractions;
 
 namespace Plugin.Permissions.Abstractions
 {
-    public enum Permission { Unknown, Calendar, Camera, Contacts, Location, Microphone, Phone, Photos, Reminders, Sensors, Sms, Storage, Speech, LocationAlways, LocationWhenInUse, MediaLibrary }
-    public enum PermissionStatus { Denied, Disabled, Granted, Restricted, Unknown }
+    public enum Permission { Camera, Location }
+    public enum PermissionStatus { Denied, Granted, Unknown }
 
     public interface IPermissions
     {

@@ -41,8 +41,8 @@ namespace Xamarin.Forms.GoogleMaps
         public static MapSpan FromCenterAndRadius(Position center, Distance radius) => new MapSpan(center, radius);
     }
 
-    public enum PinType { Generic, Place, SavedPin, SearchResult }
-    public enum MapType { Street, Satellite, Hybrid, None }
+    public enum PinType { Generic, Place }
+    public enum MapType { Street }
 
     public class BitmapDescriptor
     {
