@@ -17,12 +17,7 @@ namespace PrilaZa.Droid
     {
         public static void Main(string[] args)
         {
-            var type = typeof(Launcher).Assembly.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>() != null);
-            if (type == null)
-            {
-                Console.Error.WriteLine("MainActivity is not in the build yet (see the not-yet-compiling list in PrilaZaDroid.csproj).");
-                Environment.Exit(1);
-            }
+            var type = typeof(Launcher).Assembly.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>() != null);
             var activity = (FormsAppCompatActivity)Activator.CreateInstance(type);
             foreach (var arg in args.Select(a => a.Split('=', 2)).Where(a => a.Length == 2))
                 activity.Intent.PutExtra(arg[0], int.TryParse(arg[1], out var number) ? number : (object)arg[1]);
