@@ -43,7 +43,7 @@ namespace Xamarin.Essentials
         public static void Set(string key, int value) => SetValue(key, value);
     }
 
-    public enum NetworkAccess { Unknown, None, Local, ConstrainedInternet, Internet }
+    public enum NetworkAccess { None, Internet }
 
     public static class Connectivity
     {
@@ -65,7 +65,7 @@ namespace Xamarin.Essentials
         public static DisplayInfo MainDisplayInfo => new DisplayInfo(1080, 2340, 2.75);
     }
 
-    public enum DeviceType { Unknown, Physical, Virtual }
+    public enum DeviceType { Virtual }
 
     public readonly struct DevicePlatform : IEquatable<DevicePlatform>
     {
@@ -108,7 +108,7 @@ namespace Xamarin.Essentials
         public static Task SetTextAsync(string value) { Console.WriteLine("[clipboard] " + value); return Task.CompletedTask; }
     }
 
-    public enum BrowserLaunchMode { SystemPreferred, External }
+    public enum BrowserLaunchMode { SystemPreferred }
 
     public static class Browser
     {
@@ -124,42 +124,34 @@ namespace Xamarin.Essentials
 
     public static class MainThread
     {
-        public static bool IsMainThread => !Xamarin.Forms.Device.IsInvokeRequired;
         public static void BeginInvokeOnMainThread(Action action) => Xamarin.Forms.Device.BeginInvokeOnMainThread(action);
     }
 
     public class Location
     {
-        public Location() { }
-        public Location(double latitude, double longitude) { Latitude = latitude; Longitude = longitude; Timestamp = DateTimeOffset.UtcNow; }
+        public Location(double latitude, double longitude) { Latitude = latitude; Longitude = longitude; }
         public double Latitude { get; set; }
         public double Longitude { get; set; }
-        public double? Accuracy { get; set; }
-        public DateTimeOffset Timestamp { get; set; }
     }
 
-    public enum GeolocationAccuracy { Default, Lowest, Low, Medium, High, Best }
+    public enum GeolocationAccuracy { Medium, High }
 
     public class GeolocationRequest
     {
-        public GeolocationRequest() { }
-        public GeolocationRequest(GeolocationAccuracy accuracy) { DesiredAccuracy = accuracy; }
-        public GeolocationRequest(GeolocationAccuracy accuracy, TimeSpan timeout) { DesiredAccuracy = accuracy; Timeout = timeout; }
-        public GeolocationAccuracy DesiredAccuracy { get; set; }
-        public TimeSpan Timeout { get; set; }
+        public GeolocationRequest(GeolocationAccuracy accuracy, TimeSpan timeout) { }
     }
 
     public static class Geolocation
     {
         // The device's position: PRILAZA_LOCATION="lat,lon"; none when unset.
-        public static Task<Location> GetLocationAsync() => GetLocationAsync(new GeolocationRequest());
+        public static Task<Location> GetLocationAsync() => GetLocationAsync(null);
         public static Task<Location> GetLocationAsync(GeolocationRequest request)
         {
             var s = Environment.GetEnvironmentVariable("PRILAZA_LOCATION")?.Split(',');
             if (s == null || s.Length != 2)
                 return Task.FromResult<Location>(null);
             var c = System.Globalization.CultureInfo.InvariantCulture;
-            return Task.FromResult(new Location(double.Parse(s[0], c), double.Parse(s[1], c)) { Accuracy = 10 });
+            return Task.FromResult(new Location(double.Parse(s[0], c), double.Parse(s[1], c)));
         }
     }
 
@@ -180,12 +172,10 @@ namespace Xamarin.Essentials
         public Task<Stream> OpenReadAsync() => Task.FromResult<Stream>(File.OpenRead(FullPath));
     }
 
-    public class MediaPickerOptions { public string Title { get; set; } }
-
     public static class MediaPicker
     {
         // The camera's picture is the file named by PRILAZA_PHOTO; with none set the user cancels.
-        public static Task<FileResult> CapturePhotoAsync(MediaPickerOptions options = null)
+        public static Task<FileResult> CapturePhotoAsync()
         {
             var f = Environment.GetEnvironmentVariable("PRILAZA_PHOTO");
             Console.WriteLine("[camera] " + (File.Exists(f) ? f : "no picture (set PRILAZA_PHOTO)"));
@@ -193,7 +183,7 @@ namespace Xamarin.Essentials
         }
     }
 
-    public enum PermissionStatus { Unknown, Denied, Disabled, Granted, Restricted }
+    public enum PermissionStatus { Granted }
 
     public static class Permissions
     {
