@@ -128,7 +128,7 @@ namespace Jobs.Tests
             }, ToPanel.Skip(2).ToArray(), toSensors));
             Assert.Contains("<Finestra> | <123456>", After(output, "back"));
             Assert.Contains("Prog completata", After(output, "tap Invia"));
-            Assert.Contains("<123456>", After(output, "tap Nuova programmazione"));
+            Assert.Contains("<Finestra> | <123456>", After(output, "tap Nuova programmazione"));
         }
     }
 }

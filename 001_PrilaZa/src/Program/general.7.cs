@@ -706,9 +706,9 @@ namespace PrilaZa.Program
 
         /// <summary>
         /// Maps a flat input index to a device, its ordinal and the terminal on it. IPER has 20
-        /// expansions and 10 keypads; PRO has 40 expansions and 15 keypads. With five terminals per
-        /// expansion and two per keypad, PRO offset 203 from SIZE_DATAMESS gives expansion 40,
-        /// terminal 3, both zero-based.
+        /// expansions and 10 keypads; PRO and the Sol types (SP4, MARVIN) have 40 expansions and 15
+        /// keypads. With five terminals per expansion and two per keypad, PRO offset 203 from
+        /// SIZE_DATAMESS gives expansion 40, terminal 3, both zero-based.
         /// </summary>
         public static void TrovaDeviceCorrispondente(byte Modello, Int16 Indice, ref Int16 Device, ref Int16 OrdDevice, ref Int16 Terminale)
         {
@@ -742,6 +742,8 @@ namespace PrilaZa.Program
                     }
                     break;
                 case (byte)TIPO_CENTRALE.PRO:
+                case (byte)Costanti_versioni.VER_1_3_0_SP4:
+                case (byte)Costanti_versioni.VER_1_3_0_MARVIN:
                     if (Indice >= 0 & Indice < SIZE_DATAMESS)
                     {
                         Device = APP.utility.GESTIONE_RAM_TERMINALE;
