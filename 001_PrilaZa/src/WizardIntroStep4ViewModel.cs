@@ -386,7 +386,6 @@ namespace PrilaZa
                                     item.TipoCentrale = ModelloCentraleType.Prime;
                                     break;
                                 case "SO":
-                                case "SOL":
                                     item.TipoCentrale = ModelloCentraleType.Sol;
                                     break;
                                 default:

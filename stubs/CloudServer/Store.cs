@@ -49,9 +49,9 @@ public class Store
                 Customer(103, "Giulia", "Neri", "Corso Italia 2", "Parma", "giulia.neri@example.com")),
             ["Devices"] = new JsonArray(
                 Device(36, 7, 101, "Casa Rossi", "PR", "240", "1", "05", 4, "Via Emilia 10, Bologna", 44.4949, 11.3426, Ago(300)),
-                Device(37, 7, 102, "Ufficio Bianchi", "SOL", "60", "2", "01", 2, "Via Roma 5, Modena", 44.6471, 10.9252, Ago(200)),
+                Device(37, 7, 102, "Ufficio Bianchi", "SO", "60", "2", "01", 2, "Via Roma 5, Modena", 44.6471, 10.9252, Ago(200)),
                 Device(38, 7, 0, "Magazzino", "PR", "60", "1", "05", 4, "Via Mazzini 8, Bologna", 44.4900, 11.3600, Ago(20)),
-                Device(39, 7, 0, "Negozio", "SOL", "30", "2", "04", 4, "Via Garibaldi 3, Ferrara", 44.8381, 11.6198, Ago(3), code: null),
+                Device(39, 7, 0, "Negozio", "SO", "30", "2", "04", 4, "Via Garibaldi 3, Ferrara", 44.8381, 11.6198, Ago(3), code: null),
                 Device(40, 0, 0, "", "PR", "120", "1", "05", 4, "", 0, 0, Ago(1))),
             ["Events"] = new JsonArray(
                 Event(501, 36, 1, "Allarme", "ALARM", "Allarme zona Ingresso", 0, Ago(2), 1),

@@ -142,7 +142,7 @@ namespace Jobs.Tests
         public void C8_OfflinePanelOpensItsCustomer()
         {
             using var run = new AppRun();
-            var customer = After(run.App(Signed("tap Allarmi", "tap Offline", "tap Ufficio Bianchi (SOL60)")), "tap Ufficio Bianchi (SOL60)");
+            var customer = After(run.App(Signed("tap Allarmi", "tap Offline", "tap Ufficio Bianchi (SO60)")), "tap Ufficio Bianchi (SO60)");
             Assert.Contains("(back: to Panel status)", customer);
             Assert.Contains("Bianchi Luca", customer);
         }
