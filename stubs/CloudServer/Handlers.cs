@@ -163,7 +163,7 @@ public class Handlers
         if (!panels.TryGetValue(I(d, "Id").Value, out var p))
         {
             panels[I(d, "Id").Value] = p = new Panel(S(d, "SerialNumber"), $"{S(d, "FirmwareVersionMajor")}.{S(d, "FirmwareVersionMinor")}",
-                S(d, "ModelFamily")[..2] + I(d, "ModelNumber").Value.ToString("000"), S(d, "_Code") ?? "9999");
+                S(d, "ModelFamily") + I(d, "ModelNumber").Value.ToString("000"), S(d, "_Code") ?? "9999", S(d, "_Sec"));
             p.Write(Panel.Enabled, new byte[] { 1 });
         }
         return p;

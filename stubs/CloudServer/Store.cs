@@ -1,5 +1,6 @@
 // Stands in for the alarm cloud's database: the state (installer accounts, sessions, push registrations, customers,
 // panels, events, SIMs, broadcast notifications, avatars) kept in one JSON data file, seeded on first start.
+using System.Security.Cryptography;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -103,6 +104,7 @@ public class Store
         return new JsonObject
         {
             ["Id"] = id, ["_Owner"] = owner, ["_Users"] = new JsonArray(), ["_Code"] = owner == 0 ? null : code, ["Name"] = name,
+            ["_Sec"] = RandomNumberGenerator.GetInt32(1_000_000).ToString("000000"), // its own unlock code, as a licence server keeps it
             ["SerialNumber"] = "10000000000000" + id, ["ModelFamily"] = family, ["ModelNumber"] = model,
             ["FirmwareVersionMajor"] = fwMajor, ["FirmwareVersionMinor"] = fwMinor, ["Language"] = "it", ["Enabled"] = true,
             ["ControlledBy"] = owner == 0 ? 0 : 2, ["EnrollDate"] = enrolled, ["LastCommunicationDate"] = enrolled,

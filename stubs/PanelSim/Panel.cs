@@ -34,13 +34,13 @@ public class Panel
 
     readonly Dictionary<ulong, byte[]> pages = new();
 
-    public Panel(string serial, string firmware = "2.04", string model = "SO030", string installerPin = "9999", string sec = "123456")
+    public Panel(string serial, string firmware = "2.04", string model = "SO030", string installerPin = "9999", string sec = null)
     {
         Write(SerialNumber, Encoding.ASCII.GetBytes(serial.PadRight(16).Substring(0, 16)));
         Write(Revision, Encoding.ASCII.GetBytes($"{firmware} {model}  "));
         for (int i = 0; i < 6 * (UserCodes + 1); i++) Write(PinCodes + (ulong)i, new byte[] { 0xFF });
         Write(PinCodes + 6 * UserCodes, Digits(installerPin));
-        Write(Sec, Encoding.ASCII.GetBytes(sec));
+        Write(Sec, Encoding.ASCII.GetBytes(sec ?? System.Security.Cryptography.RandomNumberGenerator.GetInt32(1_000_000).ToString("000000")));
         Write(RadioReaders + 1, new byte[] { 0x08 });
         for (int t = 2; t < 240; t++) Write(Terminals + 12 * (ulong)t + 11, new byte[] { 4 }); // past the board's two inputs
         Write(WlsKeys, Enumerable.Repeat((byte)0xFF, 3300 * 16).ToArray()); // no key enrolled: erased records (serial FFFFFF)
