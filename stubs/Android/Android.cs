@@ -2,6 +2,7 @@
 // intents and their extras, resources and display metrics, configuration, and the enums.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Android.Runtime
 {
@@ -15,6 +16,7 @@ namespace Android.OS
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public void Put(string key, object value) => values[key] = value;
+        public override string ToString() => string.Join(" ", values.Select(v => v.Key + "=" + v.Value));
         public string GetString(string key, string defaultValue = null) => values.TryGetValue(key, out var v) && v != null ? v.ToString() : defaultValue;
         public int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && int.TryParse(v?.ToString(), out var i) ? i : defaultValue;
     }
@@ -70,7 +72,7 @@ namespace Android.Content
         public virtual Android.Content.Res.Resources Resources { get; } = new Android.Content.Res.Resources();
 
         // What would start another activity is printed, as the host has no other apps.
-        public virtual void StartActivity(Intent intent) => Console.WriteLine("[start] " + intent.Action + " " + intent.Data);
+        public virtual void StartActivity(Intent intent) => Console.WriteLine("[start] " + intent.Action + " " + intent.Data + (intent.Extras == null ? "" : " " + intent.Extras));
     }
 
     public class Intent
