@@ -26,6 +26,9 @@ namespace Jobs.Tests
 
         readonly (string name, string value)[] env;
 
+        /// <summary>The program App runs: the head, or tests/PageLauncher (the head, with pages pushed past the licence check).</summary>
+        public string Program = "002_PrilaZaDroid/bin/Debug/net10.0/PrilaZaDroid.dll";
+
         /// <summary>env: variables for the cloud and the app, e.g. ("CLOUD_TOKEN_TTL", "4"), ("PRILAZA_PHOTO", path).</summary>
         public AppRun(params (string name, string value)[] env)
         {
@@ -47,7 +50,7 @@ namespace Jobs.Tests
         /// <summary>As App, the app started with these Intent extras ("key=value ...", as README's start takes them).</summary>
         public string AppWithExtras(string extras, params string[] commands)
         {
-            using var app = Start(Path.Combine(Root, "002_PrilaZaDroid/bin/Debug/net10.0/PrilaZaDroid.dll"), extras);
+            using var app = Start(Path.Combine(Root, Program), extras);
             var output = app.StandardOutput.ReadToEndAsync();
             foreach (var c in commands.Append("quit"))
                 app.StandardInput.WriteLine(c);
