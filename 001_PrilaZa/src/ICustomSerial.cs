@@ -1,0 +1,10 @@
+namespace PrilaZa
+{
+    /// <summary>
+    /// Sets the RTS line of the serial link to the panel.
+    /// </summary>
+    public interface ICustomSerial
+    {
+        void SetRTS(bool value);
+    }
+}
