@@ -90,6 +90,12 @@ namespace PrilaZa
         public bool? IsAggiornaDescrizione { get; set; }
         public string PinAttuale { get; set; }
         public string PinAggiornato { get; set; }
+        /// <summary>
+        /// The installer code part: the code as typed at the PIN step (the new PIN when it is
+        /// changed, else the current one) and whether it is the one already on the panel.
+        /// </summary>
+        public (string NewCodeRaw, bool SameCodeOnPanel) ProgGestioneInstallatore =>
+            IsAggiornaPIN == true ? (PinAggiornato, PinAggiornato.Trim() == PinAttuale.Trim()) : (PinAttuale, true);
         public string NomeCentrale { get; set; }
         public ProgrammazioneAree ProgAree { get; set; }
         public ProgrammazioneTerminaliCablati ProgTerminaliCablati { get; set; }

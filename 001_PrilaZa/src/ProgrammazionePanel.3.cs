@@ -568,12 +568,14 @@ namespace PrilaZa
             res.Status = -1;
             try
             {
+                // ScriviConfigurazionePanel writes with the checks of the read that the send was given.
+                _checkList = checkList;
               
 
                 MessagingCenter.Send(AppResources.ProgLeggiGestioneSirene_Text, "AggiornaMessaggioSenderMessage", "");
 
                 // The panel configuration and the common configuration are read before anything is
-                // written. A failure at either step returns before any write.
+                // written. A failure at either step returns before the code change or any write.
                 checkList.readOkNonWireless = await LeggiConfigurazionePanel();
                 if (checkList.readOkNonWireless)
                 {
@@ -608,10 +610,60 @@ namespace PrilaZa
                     return res;
                 }
 
+                DependencyService.Get<ICustomDiag>().CloseDial();
+
+                string newCodeRaw = programmazione.ProgGestioneInstallatore.NewCodeRaw;
+                // Right-aligns the code in an 8-character field padded with spaces, so "1234"
+                // becomes "    1234". A code longer than 8 makes the space count negative and the
+                // string constructor throws. A null code throws as well, and both end in the
+                // catch.
+                string newCode = new string(' ', 8 - newCodeRaw.Length) + newCodeRaw;
+
+                // The new code is sent only when it differs from the one on the panel. It is
+                // recorded as last saved only after the configuration write has succeeded.
+                if (!programmazione.ProgGestioneInstallatore.SameCodeOnPanel)
+                {
+                    newCode = SendNewCode(newCode);
+                }
+
+                // RTS is raised before the writes that follow.
+                DependencyService.Get<ICustomSerial>().SetRTS(true);
+
+                var sb = new byte[2];
+                sb[0] = 255;
+                sb[1] = 255;
+
+                // Writes two 0xFF bytes to exf_screen. This result and the wireless result are
+                // checked together below.
+                checkList.readOkNonWireless = await write_d_d(sb, 2, (byte)mappaRam.exf_screen, 2, 255, 0);
+                checkList.readWirelessOk = await ScriviWireless();
+                // scr_status is written whatever the two previous writes returned.
+                rs232_w_d_d(general_init.scr_status, 4, 0, 4, 255, 255, PortaSeriale);
+
+                if (!checkList.readOkNonWireless || !checkList.readWirelessOk)
+                {
+                    res.Status = -1;
+                    if (string.IsNullOrEmpty(err_mess))
+                    {
+                        res.ErrMsg = AppResources.ProgErrScritturaGestioneSirene_Text + " #1";
+                    }
+                    else
+                    {
+                        res.ErrMsg = err_mess;
+                        err_mess = string.Empty;
+                    }
+                    return res;
+                }
+
+               
                 MessagingCenter.Send(AppResources.ProgScritturaDatiAll_Text, "AggiornaMessaggioSenderMessage", "");
-                // ProgPanel writes every section (PIN, name, Wi-Fi, language, areas, scenarios,
-                // terminals, phones, events, wireless) on the image that the read left in _ram.
-                checkList.readOkNonWireless = await ScriviConfigurazionePanel(programmazione, checkList);
+                // Replaces the local reference only, so the caller's checklist keeps the results
+                // from the steps above.
+                checkList = new ChecksContainer();
+                // This result is overwritten on the next line, so only the panel configuration
+                // write decides the failure branch.
+                checkList.readOkNonWireless = await ScriviConfigurazioneTermoregolatori(0xFFFF);
+                checkList.readOkNonWireless = await ScriviConfigurazionePanel();
 
                 if (!checkList.readOkNonWireless)
                 {
@@ -626,6 +678,11 @@ namespace PrilaZa
                         err_mess = string.Empty;
                     }
                     return res;
+                }
+
+                if (!programmazione.ProgGestioneInstallatore.SameCodeOnPanel)
+                {
+                    UpdateLastSavedCode(newCode);
                 }
                 res.Status = 0;
             }
@@ -653,11 +710,55 @@ namespace PrilaZa
 
         private async Task<bool> LeggiConfigurazioneComuni() => (await LeggiPinCodici(general.MAX_NUM_CODICI)).Trim() == _programmazione.PinAttuale.Trim();
 
-        private async Task<bool> ScriviConfigurazionePanel(ProgrammazioneContainer programmazione, ChecksContainer checkList)
+        private ChecksContainer _checkList;
+
+        // ProgPanel writes every section (PIN, name, Wi-Fi, language, areas, scenarios, terminals,
+        // phones, events, wireless) on the image that the read left in _ram.
+        private async Task<bool> ScriviConfigurazionePanel()
         {
-            RespBase resp = await ProgPanel(programmazione, checkList);
+            RespBase resp = await ProgPanel(_programmazione, _checkList);
             if (resp.Status != 0) err_mess = resp.ErrMsg;
             return resp.Status == 0;
+        }
+
+        // write_d_d on the open port; true when the panel took the write.
+        private async Task<bool> write_d_d(byte[] Punt, int len, int AddrStart, int Num, byte Device, byte num_dev) => await write_d_d(Punt, len, AddrStart, Num, Device, num_dev, PortaSeriale) == 0;
+
+        // Writes len bytes of the value dato at AddrStart, on the same link as write_d_d.
+        private Task<byte> rs232_w_d_d(int AddrStart, int len, byte dato, int Num, byte Device, byte num_dev, byte seriale) => write_d_d(Enumerable.Repeat(dato, len).ToArray(), len, AddrStart, Num, Device, num_dev, seriale);
+
+        // The write of the new installer code that SendNewCode starts and UpdateLastSavedCode waits for.
+        private Task<bool> scritturaNuovoCodice;
+
+        /// <summary>
+        /// Starts writing the new installer code (right-aligned in 8 characters) to the installer's
+        /// PIN slot, as ModificaPinUtente does, and returns the code.
+        /// </summary>
+        private string SendNewCode(string newCode)
+        {
+            scritturaNuovoCodice = ModificaPinUtente(general.MAX_NUM_CODICI, newCode.Trim());
+            return newCode;
+        }
+
+        // Once the panel took the new code, it is the panel's current installer code.
+        private async Task UpdateLastSavedCode(string newCode)
+        {
+            if (await scritturaNuovoCodice) _programmazione.PinAttuale = newCode.Trim();
+        }
+
+        /// <summary>
+        /// Writes the keypad thermostats' hysteresis (VettoreIsteresi, one byte a keypad) from _ram
+        /// at eep_isteresi_temp, for each thermostat whose bit is set in quale; false at the first
+        /// write the panel refuses.
+        /// </summary>
+        private async Task<bool> ScriviConfigurazioneTermoregolatori(int quale)
+        {
+            for (int i = 0; i < _ram.VettoreIsteresi.Length; i++)
+            {
+                if (((quale >> i) & 1) == 1 && await write_d_d(new[] { _ram.VettoreIsteresi[i] }, 1, mappaRam.eep_isteresi_temp + i, 1, 255, 0, PortaSeriale) != 0)
+                    return false;
+            }
+            return true;
         }
 
         /// <summary>

@@ -35,6 +35,7 @@ namespace PrilaZa.Program
 		public int exf_internet_verify;
 		public int eep_opt_per_ev;
 		public int exf_peppe_data;
+		public int exf_screen = maps_100.spring_exf_screen;
 		public int eep_options;
 		public int exf_bus_baudrate;
 		public int exf_delay_fault_ac;

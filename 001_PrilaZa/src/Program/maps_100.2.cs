@@ -27,5 +27,18 @@ namespace PrilaZa.Program
         public const int e__i4div = 64172;
         public const int e__i4mulU = 64304;
         public const int e_sys1 = 1186;
+        /// <summary>
+        /// Neither map holds the screen word the send writes (Map.exf_screen, both panels): it
+        /// follows the end of the exf_ region, exf_porta_nexus_sia_ip's 2 bytes a phone.
+        /// </summary>
+        public const int spring_exf_screen = 336137872;
+    }
+
+    /// <summary>
+    /// The panel's screen status in RAM, which neither map holds: it follows the RAM addresses above.
+    /// </summary>
+    static class general_init
+    {
+        public const int scr_status = 269000724;
     }
 }

@@ -20,6 +20,7 @@ namespace PrilaZa.Models.Programmazione
         public bool readOkTelefoni;
         public bool readOkWireless;
         public bool readOkNonWireless;
+        public bool readWirelessOk;
         public bool readOkRadioChiavi;
         public bool readOkKeyserial;
         public bool readOkIcone;
