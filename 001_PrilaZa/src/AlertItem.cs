@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Input;
 
+using Rg.Plugins.Popup.Services;
 
 using Xamarin.Forms;
 

@@ -1,8 +1,12 @@
 using System;
 using System.IO;
+using System.Net.Http;
+using System.Runtime.CompilerServices;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using PrilaZa.ViewModel;
+using Xamarin.Essentials;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Microsoft.AppCenter;
@@ -10,7 +14,9 @@ using Newtonsoft.Json;
 using PrilaZa.Data;
 using PrilaZa.Models;
 using PrilaZa.Resx;
+using ImageCircle.Forms.Plugin.Abstractions;
 
+using CarouselView.FormsPlugin.Abstractions;
 
 namespace PrilaZa
 {

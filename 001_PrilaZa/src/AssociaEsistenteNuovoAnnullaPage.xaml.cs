@@ -1,3 +1,5 @@
+using Rg.Plugins.Popup.Animations;
+using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using PrilaZa.Views;

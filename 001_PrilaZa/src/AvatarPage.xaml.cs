@@ -1,4 +1,5 @@
 using System;
+using ImageCircle.Forms.Plugin.Abstractions;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

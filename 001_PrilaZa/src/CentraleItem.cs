@@ -7,6 +7,8 @@ using Xamarin.Forms.GoogleMaps;
 using PrilaZa;
 using MvvmHelpers;
 using PrilaZa.Resx;
+using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter.Crashes;
 
 
 namespace PrilaZa

@@ -3,10 +3,12 @@ using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using ImageCircle.Forms.Plugin.Abstractions;
 
 using PrilaZa.Helpers;
 using MvvmHelpers;
 
+using ImageCircle.Forms.Plugin;
 using PrilaZa.Resx;
 using PrilaZa.Views;
 

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using BarcodeScanner.Mobile;
 using PrilaZa.Resx;
 using PrilaZa.Views;
 

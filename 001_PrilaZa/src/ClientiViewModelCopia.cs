@@ -4,6 +4,7 @@ using MvvmHelpers;
 using Xamarin.Forms;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
+using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using System.Linq;
 using PrilaZa.ViewModel;

@@ -1,3 +1,4 @@
+using Acr.UserDialogs;
 using PrilaZa.Helpers;
 using PrilaZa.Resx;
 using System;

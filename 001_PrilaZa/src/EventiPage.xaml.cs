@@ -3,6 +3,8 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using PrilaZa.Resx;
 using Microsoft.AppCenter.Crashes;
+using Rg.Plugins.Popup.Extensions;
+using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -4,6 +4,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using PrilaZa.ViewModel;
+using Microsoft.AppCenter.Crashes;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

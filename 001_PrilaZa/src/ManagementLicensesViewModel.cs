@@ -8,6 +8,8 @@ using PrilaZa.ViewModel;
 using MvvmHelpers;
 using MvvmHelpers.Commands;
 using MvvmHelpers.Interfaces;
+using Rg.Plugins.Popup.Animations;
+using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

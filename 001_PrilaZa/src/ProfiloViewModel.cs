@@ -7,6 +7,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
+using Microsoft.AppCenter;
 using Microsoft.AppCenter.Crashes;
 
 namespace PrilaZa

@@ -10,6 +10,7 @@ using SkiaSharp;
 using Xamarin.Essentials;
 using System.Net.Http;
 using Newtonsoft.Json;
+using Microsoft.AppCenter.Crashes;
 
 namespace PrilaZa
 {

@@ -4,6 +4,9 @@ using System.Text;
 using System.Threading.Tasks;
 using PrilaZa.Program;
 using PrilaZa.Resx;
+using Plugin.Permissions;
+using Plugin.Permissions.Abstractions;
+using Rg.Plugins.Popup.Contracts;
 using System.Linq;
 using static PrilaZa.ProgrammazioneContainer;
 

@@ -9,6 +9,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using static PrilaZa.Program.general;
+using Plugin.Permissions.Abstractions;
+using Plugin.Permissions;
 
 namespace PrilaZa
 {

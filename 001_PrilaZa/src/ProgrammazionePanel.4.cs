@@ -6,6 +6,10 @@ using MvvmHelpers.Commands;
 using Xamarin.Forms;
 using System.Runtime.CompilerServices;
 using MvvmHelpers.Interfaces;
+using Acr.UserDialogs;
+using BarcodeScanner.Mobile;
+using Rg.Plugins.Popup.Extensions;
+using Rg.Plugins.Popup.Services;
 using PrilaZa.Program;
 
 namespace PrilaZa

@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using MvvmHelpers;
 using MvvmHelpers.Commands;
+using Acr.UserDialogs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Text;

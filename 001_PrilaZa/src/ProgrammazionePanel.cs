@@ -1,3 +1,4 @@
+using Acr.UserDialogs;
 using PrilaZa.Program;
 using Microsoft.AppCenter.Crashes;
 using MvvmHelpers;

@@ -4,6 +4,7 @@ using MvvmHelpers;
 using Xamarin.Forms;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
+using CarouselView.FormsPlugin.Abstractions;
 using Xamarin.Essentials;
 using System.Net.NetworkInformation;
 using System.Net.Http;

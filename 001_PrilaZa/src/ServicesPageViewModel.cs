@@ -4,6 +4,7 @@ namespace PrilaZa
     using static PrilaZa.Models.Services.ManagementLicenseItem;
     using License = PrilaZa.Models.Services.ManagementLicenseItem.License;
     using PrilaZa.ViewModel;
+    using Microsoft.AppCenter.Crashes;
     using MvvmHelpers;
     using System;
     using System.Collections.Generic;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using Acr.UserDialogs;
 using Microsoft.AppCenter.Crashes;
 using MvvmHelpers;
 using Xamarin.Essentials;

@@ -2,6 +2,7 @@ using System;
 
 
 using Xamarin.Forms;
+using CarouselView.FormsPlugin.Abstractions;
 
 
 using PrilaZa.Resx;

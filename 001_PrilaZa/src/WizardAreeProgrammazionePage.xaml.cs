@@ -1,3 +1,4 @@
+using AiForms.Renderers;
 using System;
 using Xamarin.Forms;
 

@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using PrilaZa.Resx;
+using Microsoft.AppCenter.Crashes;
 using Xamarin.Forms;
 
 namespace PrilaZa

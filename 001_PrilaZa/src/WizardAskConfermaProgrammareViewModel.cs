@@ -1,3 +1,4 @@
+using Acr.UserDialogs;
 using MvvmHelpers;
 using MvvmHelpers.Commands;
 using Xamarin.Forms;

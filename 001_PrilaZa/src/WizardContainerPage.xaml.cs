@@ -1,5 +1,6 @@
 using PrilaZa.Resx;
 using PrilaZa.Views;
+using CarouselView.FormsPlugin.Abstractions;
 using Microsoft.AppCenter.Crashes;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;

@@ -1,5 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using ImageCircle.Forms.Plugin.Abstractions;
 
 namespace PrilaZa
 {

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using PrilaZa.Resx;
+using Xamanimation;
 using MvvmHelpers;
 
 namespace PrilaZa

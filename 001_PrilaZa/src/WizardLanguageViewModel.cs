@@ -1,5 +1,6 @@
 using PrilaZa.ViewModel;
 using MvvmHelpers;
+using MvvmHelpers.Commands;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,6 +10,9 @@ using Xamarin.Forms.Internals;
 
 namespace PrilaZa
 {
+    // Command<T> in this file is Xamarin.Forms' (MvvmHelpers.Commands has one of the same name).
+    using Xamarin.Forms;
+
     /// <summary>
     /// WIZARD PAGINA 1
     /// VIEW MODEL DELLA IMPOSTAZIONE DELLA LINGUA E LA CENTRALE

@@ -1,3 +1,4 @@
+using AiForms.Renderers;
 using PrilaZa.Resx;
 using PrilaZa.Views;
 using System;

@@ -1,4 +1,6 @@
+using AiForms.Renderers;
 using System;
+using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PrilaZa.Resx;

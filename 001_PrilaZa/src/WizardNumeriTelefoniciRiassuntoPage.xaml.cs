@@ -1,4 +1,6 @@
+using ImageCircle.Forms.Plugin.Abstractions;
 using PrilaZa.Resx;
+using Rg.Plugins.Popup.Services;
 using System;
 using Xamarin.Forms;
 

@@ -2,6 +2,7 @@ using System;
 using PrilaZa.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using ImageCircle.Forms.Plugin.Abstractions;
 
 namespace PrilaZa
 {

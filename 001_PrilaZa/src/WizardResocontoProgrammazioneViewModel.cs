@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
+using Acr.UserDialogs;
 using PrilaZa.Models;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;

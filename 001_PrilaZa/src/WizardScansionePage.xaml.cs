@@ -1,5 +1,6 @@
 using System;
 using PrilaZa.Resx;
+using Rg.Plugins.Popup.Extensions;
 using Acr.UserDialogs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

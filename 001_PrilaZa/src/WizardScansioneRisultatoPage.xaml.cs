@@ -1,3 +1,4 @@
+using ImageCircle.Forms.Plugin.Abstractions;
 using Xamarin.Forms;
 
 namespace PrilaZa

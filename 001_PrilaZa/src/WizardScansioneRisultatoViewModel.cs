@@ -1,3 +1,4 @@
+using BarcodeScanner.Mobile;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
 using System;

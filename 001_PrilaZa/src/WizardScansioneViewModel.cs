@@ -1,5 +1,6 @@
 using Xamarin.Forms;
 using PrilaZa.ViewModel;
+using BarcodeScanner.Mobile;
 
 namespace PrilaZa
 {

@@ -1,6 +1,8 @@
 using PrilaZa.Views;
+using Microsoft.AppCenter.Crashes;
 using System;
 using Xamarin.Forms;
+using Xamanimation;
 
 namespace PrilaZa {
     public partial class WizardScenariRiassuntoPage : ContentView {

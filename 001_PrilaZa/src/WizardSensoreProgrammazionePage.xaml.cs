@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using AiForms.Renderers;
+using Acr.UserDialogs;
 using PrilaZa.Resx;
 using Xamarin.Forms.Xaml;
 using EntryCell = AiForms.Renderers.EntryCell;

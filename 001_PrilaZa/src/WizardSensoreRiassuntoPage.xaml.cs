@@ -1,5 +1,6 @@
 using PrilaZa.Resx;
 using PrilaZa.Views;
+using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;

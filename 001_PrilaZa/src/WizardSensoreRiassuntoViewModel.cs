@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.ConstrainedExecution;
 using System.Threading.Tasks;
+using Acr.UserDialogs;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
 using PrilaZa.Views;

@@ -1,6 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
+using ImageCircle.Forms.Plugin.Abstractions;
 using System.Runtime.CompilerServices;
 
 namespace PrilaZa

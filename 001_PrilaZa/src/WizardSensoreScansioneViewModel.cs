@@ -1,7 +1,9 @@
 using System.Runtime.ConstrainedExecution;
+using Acr.UserDialogs;
 using PrilaZa.Resx;
 using PrilaZa.ViewModel;
 using PrilaZa.Views;
+using Microsoft.AppCenter.Crashes;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

@@ -1,6 +1,8 @@
 using PrilaZa.Resx;
 using PrilaZa.Views;
 using static PrilaZa.ProgrammazioneSensori;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -7,7 +7,11 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
+using Acr.UserDialogs;
 using Xamarin.Forms;
+using CarouselView.FormsPlugin.Abstractions;
+using Rg.Plugins.Popup.Services;
+using BarcodeScanner.Mobile;
 using PrilaZa.Views;
 
 namespace PrilaZa

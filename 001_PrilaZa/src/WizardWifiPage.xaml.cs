@@ -1,5 +1,6 @@
 namespace PrilaZa{
     using SkiaSharp;
+    using Rg.Plugins.Popup.Pages;
     using Xamarin.Forms.Xaml;
     using System.Timers;
     using Xamarin.Forms;

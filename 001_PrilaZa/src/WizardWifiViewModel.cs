@@ -1,5 +1,7 @@
 using System.Net.Http;
 using Xamarin.Forms;
+using Microsoft.AppCenter.Crashes;
+using Xamanimation;
 using MvvmHelpers;
 using PrilaZa.Resx;
 

@@ -1,5 +1,6 @@
 using System;
 using Acr.UserDialogs;
+using BarcodeScanner.Mobile;
 using PrilaZa.Data.RemoteType.Response;
 using PrilaZa.Resx;
 using Xamarin.Essentials;

@@ -1,7 +1,9 @@
+using Acr.UserDialogs;
 using PrilaZa.Data;
 using PrilaZa.Resx;
 using PrilaZa.Views.MasterDetail.Communication;
 using MvvmHelpers;
+using Rg.Plugins.Popup.Services;
 using System;
 using System.Threading.Tasks;
 using Xamarin.CommunityToolkit.Extensions;

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using static PrilaZa.Models.Services.InstallLicenseItem;
 using PrilaZa.Resx;
+using Xamanimation;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -5,6 +5,7 @@ using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using Xamarin.CommunityToolkit.Converters;
 using Xamarin.CommunityToolkit.Effects;
+using Acr.UserDialogs;
 using PrilaZa.Helpers.Converters;
 
 namespace PrilaZa.Views

@@ -1,4 +1,5 @@
 #pragma warning disable CA1416 // Validar la compatibilidad de la plataforma
+using Acr.UserDialogs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

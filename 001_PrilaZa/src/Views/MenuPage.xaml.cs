@@ -1,6 +1,7 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Rg.Plugins.Popup.Services;
 using Rg.Plugins.Popup.Pages;
 using PrilaZa.Helpers;
 using PrilaZa.Resx;

@@ -6,6 +6,7 @@ using Microsoft.AppCenter.Crashes;
 using MvvmHelpers;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
+using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 
 namespace PrilaZa.Views

@@ -2,6 +2,8 @@ using static PrilaZa.Models.BroadcastNotificationModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter;
 using System.Windows.Input;
 using Xamarin.Forms;
 using System.Threading.Tasks;

@@ -2,6 +2,8 @@ using PrilaZa.Data.RemoteType.Response;
 using PrilaZa.Resx;
 using PrilaZa.Views;
 using PrilaZa.Views.MasterDetail.Services;
+using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter.Crashes;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

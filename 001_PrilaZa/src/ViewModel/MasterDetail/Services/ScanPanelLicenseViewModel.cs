@@ -1,4 +1,5 @@
 using BarcodeScanner.Mobile.Core;
+using BarcodeScanner.Mobile.XamarinForms;
 using PrilaZa.Resx;
 using MvvmHelpers;
 using SkiaSharp;
@@ -9,6 +10,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.GoogleMaps;
 using Command = Xamarin.Forms.Command;
 
 

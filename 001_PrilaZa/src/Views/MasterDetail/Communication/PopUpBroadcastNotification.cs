@@ -1,5 +1,6 @@
 using PrilaZa.Models;
 using static PrilaZa.Models.BroadcastNotificationModel;
+using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Threading.Tasks;
 using Xamarin.CommunityToolkit.UI.Views;

@@ -1,5 +1,6 @@
 using static PrilaZa.Models.Services.InstallLicenseItem;
 using PrilaZa.ViewModel.MasterDetail.Services;
+using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -10,6 +10,8 @@ using PrilaZa.Resx;
 using PrilaZa.ViewModel;
 using PrilaZa.ViewModel.MasterDetail.Services;
 using MvvmHelpers;
+using Rg.Plugins.Popup.Services;
+using Xamarin.CommunityToolkit.Effects;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;

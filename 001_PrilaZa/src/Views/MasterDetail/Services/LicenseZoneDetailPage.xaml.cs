@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Input;
 using static PrilaZa.Models.Services.InstallLicenseItem;
 using PrilaZa.ViewModel.MasterDetail.Services;
+using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static PrilaZa.Models.Services.ManagementLicenseItem;
