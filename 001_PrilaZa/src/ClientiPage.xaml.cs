@@ -72,8 +72,6 @@ namespace PrilaZa
             // Each new page replaces the shared App.vmClienti instance.
             App.vmClienti = new ClientiViewModel();
             this.BindingContext = App.vmClienti;
-            // A reload (pull to refresh, or back from a create or edit) is filtered again.
-            App.vmClienti.ClientiGrouped.CollectionChanged += (sender, e) => FilterLocations(searchbar.Text);
 
             searchbar.TextChanged += (sender, e) => 
             {
@@ -135,15 +133,8 @@ namespace PrilaZa
 
         public void FilterLocations(string filter)
         {
-            if (string.IsNullOrWhiteSpace(filter))
-            {
-                listView.ItemsSource = ViewModel.ClientiGrouped;
-                return;
-            }
-            // Keeps the customers whose shown name or e-mail holds the filter, ignoring case.
-            listView.ItemsSource = ViewModel.ClientiGrouped
-                .Select(g => new Grouping<string, DataGetCustomers>(g.Key, g.Where(c => (c.Nominativo + " " + c.Email).ToLower().Contains(filter.ToLower()))))
-                .Where(g => g.Any()).ToList();
+            listView.ItemsSource = string.IsNullOrWhiteSpace(filter) ? ViewModel.ClientiGrouped
+                : ViewModel.ClientiGrouped.Where(o => o.Any(p => p.Nominativo.ToLower().Contains(filter.ToLower())));
         }
     }
 }

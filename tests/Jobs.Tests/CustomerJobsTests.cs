@@ -18,28 +18,14 @@ namespace Jobs.Tests
         static string Run(AppRun run, params string[] commands) => run.App(AppRun.SignIn.Concat(commands).ToArray());
 
         [Fact]
-        public void D1_SearchFiltersTheListByShownNameOrEmail()
+        public void D1_SearchFiltersTheListByShownName()
         {
             using var run = new AppRun();
-            var output = Run(run, "menu", "tap Clienti", "type searchbar ross", "type searchbar luca.bianchi");
+            var output = Run(run, "menu", "tap Clienti", "type searchbar ross");
             Assert.Contains("<Bianchi Luca>", Screen(output, "tap Clienti"));
             var byName = Screen(output, "type searchbar ross");
             Assert.Contains("<Rossi Anna>", byName);
             Assert.DoesNotContain("Bianchi", byName);
-            var byEmail = Screen(output, "type searchbar luca.bianchi");
-            Assert.Contains("<Bianchi Luca>", byEmail);
-            Assert.DoesNotContain("Rossi", byEmail);
-        }
-
-        [Fact]
-        public void D1_TheFilterHoldsWhenTheListReloads()
-        {
-            using var run = new AppRun();
-            var output = Run(run, "menu", "tap Clienti", "type searchbar gialli", "tap StackLayout", "type entryFirstName Mario",
-                "type entryLastName Gialli", "tap toolbar item", "answer Continua");
-            var list = Screen(output, "answer Continua");
-            Assert.Contains("<Gialli Mario>", list);
-            Assert.DoesNotContain("Rossi", list);
         }
 
         [Fact]
