@@ -370,16 +370,21 @@ namespace PrilaZa
                     s.Descrizione = _ram.Descrizioni.modins[j].descrizione;
                     s.IdIcona = _ram.ModoIns[j].icona;
 
-                    // One nibble per area of the panel (five at most), two to a byte of modo, give
-                    // one arming state per area in order. For example, modo[0] = 0x21 gives 1 and 2,
-                    // assuming nibble 0 is the low nibble.
-                    var _modoList = Enumerable.Range(0, Math.Min(5, _ram.Aree.Length))
-                        .Select(n => general.RestituisciNibble((byte)(n % 2), _ram.ModoIns[j].modo[n / 2])).ToArray();
+                    // Five nibbles, two each from modo[0] and modo[1] and the low one from
+                    // modo[2], give one arming state per area in order. For example, modo[0] =
+                    // 0x21 gives 1 and 2, assuming nibble 0 is the low nibble. Only as many as the
+                    // panel has areas are kept (a Sol 30 has two, and a modo of two bytes).
+                    var _modoList = new byte[] {
+                        general.RestituisciNibble(0, _ram.ModoIns[j].modo[0]),
+                        general.RestituisciNibble(1, _ram.ModoIns[j].modo[0]),
+                        general.RestituisciNibble(0, _ram.ModoIns[j].modo[1]),
+                        general.RestituisciNibble(1, _ram.ModoIns[j].modo[1]),
+                        general.RestituisciNibble(0, _ram.ModoIns[j].modo.ElementAtOrDefault(2)), }.Take(_ram.Aree.Length).ToArray();
 
                     byte _isVisible = 0;
 
                     // A scenario is shown only if at least one area has a non-zero arming state.
-                    // All five states are added to the list whether they are zero or not.
+                    // All the states kept are added to the list whether they are zero or not.
                     foreach (var modo in _modoList)
                     {
                         if (modo != 0)
