@@ -49,8 +49,7 @@ namespace PrilaZa
         public ProfiloViewModel() : base()
         {
             Title = AppResources.ProfiloTitleText;
-            // ShowLoading is the RefreshView's IsRefreshing, which runs this command when it turns
-            // true; a load or logout under way (button off) sets it itself and is not repeated.
+            // Loads the profile, unless a load or logout is under way (ShowButton off).
             RefreshCommand = new Command(async () =>
             {
                 if (ShowButton)

@@ -148,7 +148,7 @@ namespace PrilaZa
                 return;
             }
 
-            // Several requests refused at once send the message several times: one reset is enough.
+            // One reset at a time: a call while one is under way returns at once.
             if (IsBusy)
                 return;
             IsBusy = true;
