@@ -72,22 +72,14 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void D6_PhotoIsUploadedAndShownFromTheCacheAfterRestart()
-        {
-            using var run = new AppRun(("PRILAZA_PHOTO", Photo(300)));
-            Run(run, "menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
-            var output = run.App("menu", "tap Clienti", "tap Rossi Anna");
-            Assert.Contains("<image imgUser 101_full.jpg>", Screen(output, "tap Rossi Anna"));
-        }
-
-        [Fact]
-        public void D6_ASmallerPhotoReplacesTheCachedFilesWhole()
+        public void D6_PhotoIsShownFromTheCacheAfterRestartAndASmallerOneReplacesItWhole()
         {
             var photo = Photo(300);
             using var run = new AppRun(("PRILAZA_PHOTO", photo));
             Run(run, "menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
             File.WriteAllBytes(photo, new byte[40]);
-            run.App("menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
+            var output = run.App("menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
+            Assert.Contains("<image imgUser 101_full.jpg>", Screen(output, "tap Rossi Anna"));
             foreach (var kind in new[] { "full", "thumb" })
                 Assert.Equal(40, new FileInfo(Directory.GetFiles(run.Dir, $"101_{kind}.jpg", SearchOption.AllDirectories).Single()).Length);
         }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Jobs A2–A5, K1–K3, L1, L2, L4, L6, L7: sign-in rules, debug page, menu, Back, profile, logout, push and session.</summary>
+    /// <summary>Jobs A1–A5, K1–K3, L1, L2, L4, L6, L7: intro, sign-in rules, debug page, menu, Back, profile, logout, push and session.</summary>
     public class SessionJobsTests
     {
         static JsonNode Json(AppRun run, string file) => JsonNode.Parse(File.ReadAllText(Path.Combine(run.Dir, file)));
@@ -26,10 +26,12 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void RestartAfterSignInOpensTheRootPageFromStoredSettings()
+        public void FirstStartShowsTheIntroAndARestartAfterSignInOpensTheRootPage()
         {
             using var run = new AppRun();
-            run.App(AppRun.SignIn);
+            var first = run.App(AppRun.SignIn);
+            Assert.Contains("==== StarterCarouselPage ====", first);
+            Assert.Contains("==== Login ====", first);
             var output = run.App("menu");
             Assert.DoesNotContain("StarterCarouselPage", output);
             Assert.Contains("INS-0007", output);
