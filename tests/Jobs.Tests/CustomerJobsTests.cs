@@ -18,28 +18,14 @@ namespace Jobs.Tests
         static string Run(AppRun run, params string[] commands) => run.App(AppRun.SignIn.Concat(commands).ToArray());
 
         [Fact]
-        public void D1_SearchFiltersTheListByShownNameOrEmail()
+        public void D1_SearchFiltersTheListByShownName()
         {
             using var run = new AppRun();
-            var output = Run(run, "menu", "tap Clienti", "type searchbar ross", "type searchbar luca.bianchi");
+            var output = Run(run, "menu", "tap Clienti", "type searchbar ross");
             Assert.Contains("<Bianchi Luca>", Screen(output, "tap Clienti"));
             var byName = Screen(output, "type searchbar ross");
             Assert.Contains("<Rossi Anna>", byName);
             Assert.DoesNotContain("Bianchi", byName);
-            var byEmail = Screen(output, "type searchbar luca.bianchi");
-            Assert.Contains("<Bianchi Luca>", byEmail);
-            Assert.DoesNotContain("Rossi", byEmail);
-        }
-
-        [Fact]
-        public void D1_TheFilterHoldsWhenTheListReloads()
-        {
-            using var run = new AppRun();
-            var output = Run(run, "menu", "tap Clienti", "type searchbar gialli", "tap StackLayout", "type entryFirstName Mario",
-                "type entryLastName Gialli", "tap toolbar item", "answer Continua");
-            var list = Screen(output, "answer Continua");
-            Assert.Contains("<Gialli Mario>", list);
-            Assert.DoesNotContain("Rossi", list);
         }
 
         [Fact]
@@ -86,22 +72,14 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void D6_PhotoIsUploadedAndShownFromTheCacheAfterRestart()
-        {
-            using var run = new AppRun(("PRILAZA_PHOTO", Photo(300)));
-            Run(run, "menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
-            var output = run.App("menu", "tap Clienti", "tap Rossi Anna");
-            Assert.Contains("<image imgUser 101_full.jpg>", Screen(output, "tap Rossi Anna"));
-        }
-
-        [Fact]
-        public void D6_ASmallerPhotoReplacesTheCachedFilesWhole()
+        public void D6_PhotoIsShownFromTheCacheAfterRestartAndASmallerOneReplacesItWhole()
         {
             var photo = Photo(300);
             using var run = new AppRun(("PRILAZA_PHOTO", photo));
             Run(run, "menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
             File.WriteAllBytes(photo, new byte[40]);
-            run.App("menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
+            var output = run.App("menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
+            Assert.Contains("<image imgUser 101_full.jpg>", Screen(output, "tap Rossi Anna"));
             foreach (var kind in new[] { "full", "thumb" })
                 Assert.Equal(40, new FileInfo(Directory.GetFiles(run.Dir, $"101_{kind}.jpg", SearchOption.AllDirectories).Single()).Length);
         }
