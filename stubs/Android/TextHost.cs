@@ -1,6 +1,6 @@
 // Stands in for Xamarin.Forms' Android renderers: the host's main loop and a text renderer. After each
 // command read from standard input it prints the page on screen (title, toolbar, labels, entries,
-// buttons, switches, pickers, list items, an open alert / action sheet / prompt). Commands:
+// buttons, switches, sliders, pickers, list items, an open alert / action sheet / prompt). Commands:
 // show, tap <text>, type <field> <text>, enter <field>, pick <field> <item>, answer <button or text>,
 // back, menu, refresh, more, swipe <left|right>, sleep (the app to the background), resume (back from it, or
 // to the background and back), notification <key=value ...>, wait <seconds>, quit. End of input quits.
@@ -243,12 +243,13 @@ namespace Xamarin.Forms.Platform.Android
                     return "";
                 case "type":
                     var (field, text) = SplitField(rest);
-                    switch (Find(field, t => t.element is InputView || t.element is EntryCell).element)
+                    switch (Find(field, t => t.element is InputView || t.element is EntryCell || t.element is Slider).element)
                     {
                         case Entry entry: entry.Text = text; return "";
                         case Editor editor: editor.Text = text; return "";
                         case SearchBar search: search.Text = text; return "";
                         case EntryCell cell: cell.Text = text; return "";
+                        case Slider slider: slider.Value = double.Parse(text, System.Globalization.CultureInfo.InvariantCulture); return "";
                     }
                     return $"(no field: {field})\n";
                 case "enter":
@@ -373,7 +374,7 @@ namespace Xamarin.Forms.Platform.Android
             if (dialogs.Count == 0)
                 return "(no dialog is open)\n";
             var dialog = dialogs[dialogs.Count - 1];
-            bool Is(string button) => button != null && string.Equals(button, text, StringComparison.OrdinalIgnoreCase);
+            bool Is(string button) => button != null && string.Equals(button.Trim(), text?.Trim('"').Trim(), StringComparison.OrdinalIgnoreCase);
             switch (dialog)
             {
                 case AlertArguments alert:
@@ -391,7 +392,7 @@ namespace Xamarin.Forms.Platform.Android
                     break;
                 case PromptArguments prompt:
                     dialogs.Remove(dialog);
-                    prompt.SetResult(back || Is(prompt.Cancel) ? null : Is(prompt.Accept) ? prompt.InitialValue ?? "" : text);
+                    prompt.SetResult(back || Is(prompt.Cancel) ? null : Is(prompt.Accept) ? prompt.InitialValue ?? "" : prompt.MaxLength >= 0 && text.Length > prompt.MaxLength ? text.Substring(0, prompt.MaxLength) : text);
                     break;
             }
             return "";
@@ -488,7 +489,8 @@ namespace Xamarin.Forms.Platform.Android
         {
             for (var e = element; e != null && !(e is ItemsView) && !(e is ListView) && !(e is TableView) && !(e is Page); e = e.Parent)
             {
-                if (e is Button button) return button.IsEnabled ? button.SendClicked : (Action)null;
+                if (e is VisualElement off && !off.IsEnabled) return null;
+                if (e is Button button) return button.SendClicked;
                 if (e is ImageButton imageButton) return imageButton.SendClicked;
                 if (e is Switch sw) return () => sw.IsToggled = !sw.IsToggled;
                 if (e is CheckBox box) return () => box.IsChecked = !box.IsChecked;
@@ -532,7 +534,7 @@ namespace Xamarin.Forms.Platform.Android
                     lines.Add(Show($"[{Readable(button.Text, button)}]", Readable(button.Text, button)));
                     return;
                 case ImageButton imageButton:
-                    lines.Add(Show($"[{Name(imageButton) ?? imageButton.Source?.ToString()}]"));
+                    lines.Add(Show($"[{Name(imageButton) ?? Icon(imageButton.Source)}]"));
                     return;
                 case Image image:
                     if (image.GestureRecognizers.Count > 0)
@@ -557,6 +559,9 @@ namespace Xamarin.Forms.Platform.Android
                     return;
                 case RadioButton radio:
                     lines.Add(Show($"({(radio.IsChecked ? "*" : " ")}) {radio.Content}", radio.Content?.ToString()));
+                    return;
+                case Slider slider:
+                    lines.Add(Show($"slider {Name(slider)}: {slider.Value}", Beside(slider)));
                     return;
                 case Picker picker:
                     lines.Add(Show($"pick {Name(picker) ?? picker.Title}: {picker.SelectedItem ?? "-"}  ({string.Join(" | ", picker.Items)})", picker.Title));
@@ -614,6 +619,8 @@ namespace Xamarin.Forms.Platform.Android
                     return;
                 }
                 lines.Add($"(slide {position + 1} of {source.Cast<object>().Count()}: swipe left / right)");
+                lines.Add(Item(children[0], itemTap));
+                return;
             }
             var before = lines.Count;
             foreach (var child in children)

@@ -69,14 +69,14 @@ namespace Jobs.Tests
             Assert.Contains("lbSsid: \"Casa\"", reread);
         }
 
-        [Fact] // G8–G11, G13: an area, a scenario with its icon, two terminals and a phone number sent, then read again
+        [Fact] // G8–G11, G13: an area with its entry time, a scenario with its icon, two terminals and a phone number sent, then read again
         public void AreasScenariosTerminalsAndPhonesAreSentThenReadBack()
         {
             using var run = new AppRun();
             var output = run.App(Script(ToPanel, new[]
             {
                 "type tbPassword 9999", "tap Successiva", "tap No", "tap No", "tap No", "tap No",
-                "tap Si", "tap lbDettaglioa", "type Etichetta Vetrina", "tap Conferma", "tap Successiva",
+                "tap Si", "tap lbDettaglioa", "type Etichetta Vetrina", "type slIngresso 30", "tap Conferma", "tap Successiva",
                 "tap Si", "tap lbButtonLeft", "tap lbDettaglioa", "type Etichetta Notte", "tap Wiz scenario tipo inserimento",
                 "answer Wiz scenario area inserita", "tap grdDisplay", "tap IconaView #5", "tap Conferma", "tap Successiva",
                 "tap Si", "tap Frame", "type Etichetta Porta", "tap Aree", "answer Vetrina", "tap Conferma",
@@ -87,8 +87,9 @@ namespace Jobs.Tests
             }, ToPanel.Skip(2).ToArray(), new[]
             {
                 "type tbPassword 9999", "tap Successiva", "tap No", "tap No", "tap No", "tap No",
-                "tap Si", "tap Successiva", "tap Si", "tap Successiva", "tap Si", "tap Successiva", "tap Si",
+                "tap Si", "tap Vetrina", "tap Conferma", "tap Successiva", "tap Si", "tap Successiva", "tap Si", "tap Successiva", "tap Si",
             }));
+            Assert.Contains("slider slIngresso: 30", After(output, "tap Vetrina"));
             var sent = After(output, "tap Invia");
             Assert.Contains("Prog completata", sent);
             Assert.Contains("Prog num tel", sent);
