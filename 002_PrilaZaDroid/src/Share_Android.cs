@@ -15,7 +15,8 @@ namespace PrilaZa.Droid
     {
         public async void Share(string subject, string message, ImageSource[] imageSource)
         {
-            var folder = Path.Combine(Path.GetTempPath(), "PrilaZa-share");
+            // The app's cache folder, in the app's own folder (the host runs in it), as Android gives each app its own.
+            var folder = Path.GetFullPath("cache");
             Directory.CreateDirectory(folder);
             var files = new string[imageSource.Length];
             for (int i = 0; i < imageSource.Length; i++)
