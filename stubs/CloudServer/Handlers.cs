@@ -508,9 +508,11 @@ public class Handlers
             {
                 var user = form("username");
                 var s = st.Find("Sessions", x => S(x, "ClientId") == user && S(x, "Token") == form("password"));
-                if (!string.IsNullOrEmpty(user) && s == null) return Err(19, "Invalid token");
+                // A signed-out client's setprefs unties its push entry (found by the token and its ClientId).
+                var signedOut = kind == "setprefs" && S(p, "ClientId") == user && st.Find("Sessions", x => S(x, "ClientId") == user) == null;
+                if (!string.IsNullOrEmpty(user) && s == null && !signedOut) return Err(19, "Invalid token");
                 if (s != null && Expired(s)) return Err(27, "Token expired");
-                p["ClientId"] = string.IsNullOrEmpty(user) ? null : user;
+                p["ClientId"] = string.IsNullOrEmpty(user) || signedOut ? null : user;
             }
             else if (kind != "subscribe") return Err(0x32, "Unknown push request");
             st.Save();

@@ -131,7 +131,8 @@ public class Store
         ["ImeiOk"] = 1, ["State"] = "ACTIVATED", ["ContractState"] = contract, ["Installer_Id"] = installer,
         ["Device_Id"] = device, ["StartDate"] = start, ["LastRenewalDate"] = start, ["ExpirationDate"] = expires,
         ["Signatory_Id"] = signatory, ["SignatoryName"] = signatory == null ? null : "Marco Verdi",
-        ["Owner_Id"] = signatory, ["Operator_Id"] = 1, ["OperatorName"] = "Operatore", ["BypassCheck"] = 0,
+        ["Owner_Id"] = signatory, ["Owner_Firstname"] = signatory == null ? null : "Marco", ["Owner_Lastname"] = signatory == null ? null : "Verdi",
+        ["Operator_Id"] = 1, ["OperatorName"] = "Operatore", ["BypassCheck"] = 0,
         ["PendingRenewal"] = 0, ["Reactivable"] = 0,
     };
 

@@ -99,6 +99,7 @@ namespace Jobs.Tests
             Assert.DoesNotContain("Token client id errore", output);
             Assert.Equal("==== StarterCarouselPage ====", LastPage(output));
             Assert.Empty(Json(run, "cloud.json")["Sessions"].AsArray());
+            Assert.Null((string)Json(run, "cloud.json")["Push"][0]["ClientId"]);
             Assert.Equal("", Pref(run, "token_key"));
         }
 
