@@ -14,6 +14,7 @@ public class Panel
     public const ulong PinCodes = 0x14069818;         // spring_exf_pin_codici: 6 digit bytes per code, installer after the users
     public const ulong WifiSettings = 0x14090D8C;     // spring_exf_prg_wifi: ssid 100, password 50, ..., power u16 at +216
     public const ulong WlsKeys = 335761468;           // spring_exf_wls_keys: 33-byte key records, 100 per receiver address
+    public const ulong WlsDeviceRecords = 335860468;  // spring_exf_wls_devices: 65-byte device records, 50 per receiver address
     public const ulong RadioReaders = 269000488;      // spring_lettori_via_radio: one bit per radio interface (11 = internal receiver)
     public const ulong Terminals = 335958832;         // spring_exf_prg_terminals: 12-byte records, type at +11 (4 = free)
     public const ulong PanelStatus = 269000580;       // spring_stato_centrale: the 54-byte answer of command 13
@@ -44,6 +45,7 @@ public class Panel
         Write(RadioReaders + 1, new byte[] { 0x08 });
         for (int t = 2; t < 240; t++) Write(Terminals + 12 * (ulong)t + 11, new byte[] { 4 }); // past the board's two inputs
         Write(WlsKeys, Enumerable.Repeat((byte)0xFF, 3300 * 16).ToArray()); // no key enrolled: erased records (serial FFFFFF)
+        Write(WlsDeviceRecords, Enumerable.Repeat((byte)0xFF, 3250 * 16).ToArray()); // nor any device (progressive 255)
         for (int i = 0; i < 19; i++) Write(Revision + 20 + 4 * (ulong)i, BitConverter.GetBytes((uint)(Strings + 0x10000 * (ulong)i)));
         Write(Languages, new byte[] { 0, 1, 0xFF, 0xFF, 0xFF, 0 });
         Write(PanelStatus + 11, new byte[] { 0x08 });
@@ -122,9 +124,18 @@ public class Panel
             case 37: // CHECK_DEVICE_ENROLLING: result of the last enrolment
                 a[0] = Read(EnrollResult, 1)[0];
                 break;
-            case 38: // DELETE_WLS_DEVICE: [1] device number; 0 ok, 1 not enrolled
-                a[0] = (byte)(Read(WlsDevices + q[1], 1)[0] == 1 ? 0 : 1);
-                Write(WlsDevices + q[1], new byte[] { 0 });
+            case 38: // DELETE_WLS_DEVICE: [0] receiver address (0xFF any), [1] device number, [2] keypad, [3] siren: erases the
+                     // record of a sensor whose zone, 10 + 5 * address + T1..T3 (+56), is that number, or of a keypad or siren
+                     // (+58 marks 252..254) whose object (+57) is; answer 0 ok, 1 not enrolled
+                a[0] = 1;
+                for (int i = 0; i < 16 * 50 && a[0] == 1; i++)
+                {
+                    ulong at = WlsDeviceRecords + 3250 * (ulong)(i / 50) + 65 * (ulong)(i % 50);
+                    var rec = Read(at, 65);
+                    bool module = rec[58] >= 252 && rec[58] <= 254;
+                    bool match = q[2] != 0 || q[3] != 0 ? module && rec[57] == q[1] : !module && rec.Skip(56).Take(3).Any(t => t != 0xFF && 10 + 5 * (i / 50) + t == q[1]);
+                    if ((q[0] == 0xFF || q[0] == i / 50) && rec[64] != 0xFF && match) { Write(at, Enumerable.Repeat((byte)0xFF, 65).ToArray()); a[0] = 0; }
+                }
                 break;
             case 80: // KEY_ENROLL: [1] reader, [2..3] key index, [4..7] key serial; answer presence bitmap + key data at 126
                 {
