@@ -925,16 +925,19 @@ public const byte TYPE_PIR_CURTAIN_500 = (byte)25;
         /// </summary>
         public enum TIPO_DEVICE { Wireless = 2 }
         /// <summary>
-        /// Type byte of a receiver's device record (P_TIPO); a *_SLINK_WIRELESS type is the *_RADIO
-        /// one with the flag 16 that the QR enrollment sets (type 3 is always stored as 19).
+        /// Type byte of a receiver's device record (P_TIPO): the product code that opens the device's
+        /// code, which the enrollment writes there (GetProdottoWireless: 10 MC200, 3 MC300, 6 keypad,
+        /// 5 and 7 sirens); each case of LeggiDispositiviRicevitore reads what AggiornaDispositivoInConf
+        /// writes for its code. A *_SLINK_WIRELESS type is the *_RADIO one with the flag 16 that the QR
+        /// enrollment sets (type 3 is always stored as 19; TAG_2T is 13 with it).
         /// </summary>
         public enum TERMINALI_TIPO : byte
         {
-            SENSORE_RADIO = 1, MC200_RADIO = 2, TASTIERA_RADIO = 6, ROLLER_SHUTTER_RADIO = 7, SIRENA_RADIO = 8,
-            PIR_RADIO = 9, SIRENA_ESTERNA_RADIO = 10, MC100_RADIO = 12, IR_CAM_RADIO = 13, TELECOMANDO_4T = 14, TAG_2T = 15,
-            SENSORE_SLINK_WIRELESS = 17, MC200_SLINK_WIRELESS = 18, MC300_MICRO_SLINK_WIRELESS = 19, TASTIERA_SLINK_WIRELESS = 22,
-            ROLLER_SHUTTER_SLINK_WIRELESS = 23, SIRENA_SLINK_WIRELESS = 24, PIR_SLINK_WIRELESS = 25, SIRENA_ESTERNA_SLINK_WIRELESS = 26,
-            MC100_SLINK_WIRELESS = 28, IR_CAM_SLINK_WIRELESS = 29
+            SENSORE_RADIO = 2, SIRENA_RADIO = 5, TASTIERA_RADIO = 6, SIRENA_ESTERNA_RADIO = 7, PIR_RADIO = 8, MC100_RADIO = 9,
+            MC200_RADIO = 10, IR_CAM_RADIO = 11, ROLLER_SHUTTER_RADIO = 12, TELECOMANDO_4T = 13,
+            SENSORE_SLINK_WIRELESS = 18, MC300_MICRO_SLINK_WIRELESS = 19, SIRENA_SLINK_WIRELESS = 21, TASTIERA_SLINK_WIRELESS = 22,
+            SIRENA_ESTERNA_SLINK_WIRELESS = 23, PIR_SLINK_WIRELESS = 24, MC100_SLINK_WIRELESS = 25, MC200_SLINK_WIRELESS = 26,
+            IR_CAM_SLINK_WIRELESS = 27, ROLLER_SHUTTER_SLINK_WIRELESS = 28, TAG_2T = 29
         }
 
     }
