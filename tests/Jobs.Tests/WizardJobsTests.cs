@@ -116,19 +116,24 @@ namespace Jobs.Tests
             Assert.Contains("Siaip port lan | : \"9000\"", reread);
         }
 
-        [Fact] // G12, G13: a wireless sensor typed as its code, enrolled by the send, then read again
-        public void WirelessSensorIsEnrolledThenReadBack()
+        [Fact] // G12, G13: two new sensors of two kinds sent together and one already on the panel removed, then read again
+        public void WirelessSensorsAreEnrolledAndRemovedThenReadBack()
         {
             using var run = new AppRun();
             string[] toSensors = { "type tbPassword 9999", "tap Successiva", "tap No", "tap No", "tap No", "tap No", "tap No", "tap No", "tap No", "tap No", "tap Si" };
-            var output = run.App(Script(ToPanel, toSensors, new[]
-            {
-                "tap lbButtonLeft", "type barcode 02123456010000", "answer Finestra", "back", "tap Successiva", "answer Si",
-                "tap Invia", "answer Continua", "tap Nuova programmazione",
-            }, ToPanel.Skip(2).ToArray(), toSensors));
-            Assert.Contains("<Finestra> | <123456>", After(output, "back"));
+            string[] send = { "tap Successiva", "answer Si", "tap Invia", "answer Continua", "tap Nuova programmazione" };
+            var output = run.App(Script(ToPanel, toSensors, new[] { "tap lbButtonLeft", "type barcode 02123456010000", "answer Finestra", "back" }, send,
+                ToPanel.Skip(2).ToArray(), toSensors, new[]
+                {
+                    "tap lbButtonLeft", "type barcode 10654321010000", "answer Porta", "back",
+                    "tap lbButtonLeft", "type barcode 09111111010000", "answer Corridoio", "back", "tap DELETE", "answer Si",
+                }, send, ToPanel.Skip(2).ToArray(), toSensors));
+            Assert.Contains("'Finestra'", After(output, "tap DELETE"));
             Assert.Contains("Prog completata", After(output, "tap Invia"));
-            Assert.Contains("<Finestra> | <123456>", After(output, "tap Nuova programmazione"));
+            var reread = After(output, "tap Si");
+            Assert.Contains("<Porta> | <654321>", reread);
+            Assert.Contains("<Corridoio> | <111111>", reread);
+            Assert.DoesNotContain("Finestra", reread);
         }
     }
 }
