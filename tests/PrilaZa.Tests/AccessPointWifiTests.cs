@@ -5,7 +5,7 @@ using PanelSim;
 using PrilaZa;
 using Xunit;
 
-/// <summary>The panel-direct rules the access-point wizard rests on (job G15), against the panel stand-in.</summary>
+/// <summary>The panel-direct rules the access-point wizard rests on (job G15), through TelleVia against the panel stand-in.</summary>
 public class AccessPointWifiTests
 {
     [Fact]
@@ -23,5 +23,20 @@ public class AccessPointWifiTests
         listener.Stop();
         Assert.NotEqual(0, resp.Status);
         Assert.Equal(new byte[4], panel.Read(Panel.WifiSettings, 4));
+    }
+
+    [Fact]
+    public async Task AWrongAccessPointPasswordIsRefusedBeforeThePin()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        _ = PanelServer.Listen(new Panel("SO030A0000012345"), "pass", listener);
+        var live = new StatoCentraleLive(false)
+        {
+            centraleP2P = new Centrale { Host = "127.0.0.1", Porta = ((IPEndPoint)listener.LocalEndpoint).Port.ToString(), Password = "wrong", TipoLan = TipoLanType.PrimeOnBoard, Modello = ModelloCentraleTypeP2P.Sol },
+        };
+        var resp = await live.CheckInstallerPin("9999", true);
+        listener.Stop();
+        Assert.NotEqual(0, resp.Status);
     }
 }
