@@ -17,13 +17,13 @@ namespace PrilaZa
         public bool? IsProgrammata { get; set; }
 
         /// <summary>
-        /// Sensore.CodiceInterno of each wireless device kind (3 MC300, 4 key, 5/7 sirens, 6 keypad,
-        /// 9 PIR, 10 MC200, as the writer and the wizard test them).
+        /// Sensore.CodiceInterno of each wireless device kind: its product code, which the enrolment
+        /// writes as its record's type (general.TERMINALI_TIPO; a key's 4 in the key records) and the send switches on.
         /// </summary>
         public enum DescrizioneDispositivi
         {
-            ContattoMagnetico = 1, MC100 = 2, MC300TerminaleMicro = 3, Chiave = 4, SirenaRadio = 5, TastieraRadio = 6,
-            SirenaEsternaRadio = 7, TelecameraRadio = 8, Pir = 9, MC200 = 10, RollerShutterRadio = 11, Telecomando = 12
+            ContattoMagnetico = 2, MC300TerminaleMicro = 3, Chiave = 4, SirenaRadio = 5, TastieraRadio = 6, SirenaEsternaRadio = 7,
+            Pir = 8, MC100 = 9, MC200 = 10, TelecameraRadio = 11, RollerShutterRadio = 12, Telecomando = 13
         }
 
         /// <summary>

@@ -117,7 +117,7 @@ namespace Jobs.Tests
             Assert.Contains("Siaip port lan | : \"9000\"", reread);
         }
 
-        [Fact] // G12, G13: two new sensors of two kinds sent together and one already on the panel removed, then read again
+        [Fact] // G12, G13: two new sensors of two kinds sent together and one already on the panel removed, then read again; one read back edited and sent
         public void WirelessSensorsAreEnrolledAndRemovedThenReadBack()
         {
             using var run = new AppRun();
@@ -127,9 +127,11 @@ namespace Jobs.Tests
                 ToPanel.Skip(2).ToArray(), toSensors, new[]
                 {
                     "tap lbButtonLeft", "type barcode 10654321010000", "answer Porta", "back",
-                    "tap lbButtonLeft", "type barcode 09111111010000", "answer Corridoio", "back", "tap DELETE", "answer Si",
-                }, send, ToPanel.Skip(2).ToArray(), toSensors));
+                    "tap lbButtonLeft", "type barcode 11111111010000", "answer Corridoio", "back", "tap DELETE", "answer Si",
+                }, send, ToPanel.Skip(2).ToArray(), toSensors, new[] { "tap Corridoio", "tap Tipo zona", "answer Ritardata", "tap Conferma" },
+                send, ToPanel.Skip(2).ToArray(), toSensors, new[] { "tap Corridoio" }));
             Assert.Contains("'Finestra'", After(output, "tap DELETE"));
+            Assert.Contains("<Tipo zona> | <Ritardata>", After(output, "tap Corridoio"));
             Assert.Contains("Prog completata", After(output, "tap Invia"));
             var reread = After(output, "tap Si");
             Assert.Contains("<Porta> | <654321>", reread);
