@@ -146,11 +146,12 @@ namespace PrilaZa
     }
 
     /// <summary>
-    /// The same CodiceInterno codes as the sensor page names them.
+    /// The product codes (CodiceInterno) as the sensor page names them: each kind gets the sections
+    /// for what GetProdottoWireless defaults and AggiornaDispositivoInConf writes for its code.
     /// </summary>
     public enum CodiciEspansioni
     {
-        SensoriWirelessMagnetic = 1, SensoriWirelessAxion = 2, SensoriWirelessMagn300 = 3, SensoriWirelessKeyb = 6, SensoriWirelessIRIS = 8,
-        SensoriWirelessPir = 9, SensoriWirelessDual = 10, SensoriWirelessCtrlPrivocy = 12, SensoriWirelessBeam = 13, SensoriWirelessOpzAuxSens = 14
+        SensoriWirelessMagnetic = 3, SensoriWirelessAxion = 13, SensoriWirelessMagn300 = 5, SensoriWirelessKeyb = 6, SensoriWirelessIRIS = 7,
+        SensoriWirelessPir = 8, SensoriWirelessDual = 10, SensoriWirelessCtrlPrivocy = 4, SensoriWirelessBeam = 9, SensoriWirelessOpzAuxSens = 11
     }
 }

@@ -132,6 +132,7 @@ namespace Jobs.Tests
                 send, ToPanel.Skip(2).ToArray(), toSensors, new[] { "tap Corridoio" }));
             Assert.Contains("'Finestra'", After(output, "tap DELETE"));
             Assert.Contains("<Tipo zona> | <Ritardata>", After(output, "tap Corridoio"));
+            Assert.Contains("-- Prog wireless microwave sens", After(output, "tap Corridoio")); // the read-back XDT200W's own page
             Assert.Contains("Prog completata", After(output, "tap Invia"));
             var reread = After(output, "tap Si");
             Assert.Contains("<Porta> | <654321>", reread);
