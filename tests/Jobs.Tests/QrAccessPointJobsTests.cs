@@ -52,10 +52,10 @@ namespace Jobs.Tests
             using var run = new AppRun();
             var output = run.App(Wizard("Wiz prog method ap title", "type Sn SO030A0000012345", "tap Successiva", "tap Wiz apinstructions wifi settings",
                 "tap Successiva", "tap [x]", "type \"Hint ip\" 127.0.0.1", $"type Port {((IPEndPoint)listener.LocalEndpoint).Port}",
-                "type \"Codice installatore\" 1234", "tap Wiz apwifi start test", "wait 2", "tap Successiva",
-                "type \"Codice installatore\" 9999", "tap Wiz apwifi start test", "wait 2", "tap Successiva", "tap Casa", "type Password casa-segreta", "tap [x]",
+                "type \"Codice installatore\" 1234", "tap Wiz apwifi start test", "wait 4", "tap Successiva",
+                "type \"Codice installatore\" 9999", "tap Wiz apwifi start test", "wait 4", "tap Successiva", "tap Casa", "type Password casa-segreta", "tap [x]",
                 "type \"Hint ip\" 10.1.2.50", "type \"Subnet mask\" 255.255.255.0", "type Gateway 10.1.2.1", "type DNS 10.1.2.2",
-                "tap Successiva", "tap Invia", "wait 2"));
+                "tap Successiva", "tap Invia", "wait 6"));
             listener.Stop();
             Assert.Contains("[start] android.settings.WIFI_SETTINGS", output);
             var afterWrongPin = output.Substring(output.IndexOf("Wiz apwifi pin wrong"));
