@@ -10,7 +10,7 @@ namespace PrilaZa.Droid
     /// <summary>
     /// Starts the head on the Android host stand-in, as Android starts the app: it creates the
     /// activity declared with [Activity] (MainActivity), gives it an Intent whose extras come from
-    /// the command line (key=value; a whole number is put as an int), runs its lifecycle and then
+    /// the command line (key=value), runs its lifecycle and then
     /// the text loop that reads commands from standard input.
     /// </summary>
     public static class Launcher
@@ -20,7 +20,7 @@ namespace PrilaZa.Droid
             var type = typeof(Launcher).Assembly.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>() != null);
             var activity = (FormsAppCompatActivity)Activator.CreateInstance(type);
             foreach (var arg in args.Select(a => a.Split('=', 2)).Where(a => a.Length == 2))
-                activity.Intent.PutExtra(arg[0], int.TryParse(arg[1], out var number) ? number : (object)arg[1]);
+                activity.Intent.PutExtra(arg[0], arg[1]);
             activity.Run();
         }
     }
