@@ -1,9 +1,4 @@
-using System;
 using System.Linq;
-using System.Reflection;
-using Android.App;
-using Android.Content;
-using Xamarin.Forms.Platform.Android;
 
 namespace PrilaZa.Droid
 {
@@ -17,8 +12,7 @@ namespace PrilaZa.Droid
     {
         public static void Main(string[] args)
         {
-            var type = typeof(Launcher).Assembly.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>() != null);
-            var activity = (FormsAppCompatActivity)Activator.CreateInstance(type);
+            var activity = new MainActivity();
             foreach (var arg in args.Select(a => a.Split('=', 2)).Where(a => a.Length == 2))
                 activity.Intent.PutExtra(arg[0], arg[1]);
             activity.Run();
