@@ -44,10 +44,9 @@ namespace Acr.UserDialogs
     {
         public ToastConfig(string message) { Message = message; }
         public string Message { get; }
-        public TimeSpan Duration { get; private set; } = TimeSpan.FromSeconds(3);
-        public System.Drawing.Color? BackgroundColor { get; private set; }
-        public ToastConfig SetDuration(int millis) { Duration = TimeSpan.FromMilliseconds(millis); return this; }
-        public ToastConfig SetBackgroundColor(System.Drawing.Color color) { BackgroundColor = color; return this; }
+        // A printed toast has no duration or colour.
+        public ToastConfig SetDuration(int millis) => this;
+        public ToastConfig SetBackgroundColor(System.Drawing.Color color) => this;
     }
 
     public interface IUserDialogs
