@@ -1,7 +1,6 @@
 // Stands in for CarouselView.FormsPlugin: CarouselViewControl shows the item at Position (a view, a
-// template, or built from ItemTemplate with the item as binding context); a new position raises
-// PositionSelected and runs PositionSelectedCommand.
-using System;
+// template, or built from ItemTemplate with the item as binding context); a new position runs
+// PositionSelectedCommand.
 using System.Collections;
 using System.Linq;
 using System.Windows.Input;
@@ -9,12 +8,7 @@ using Xamarin.Forms;
 
 namespace CarouselView.FormsPlugin.Abstractions
 {
-    public enum CarouselViewOrientation { Horizontal, Vertical }
-
-    public class PositionSelectedEventArgs : EventArgs
-    {
-        public int NewValue { get; set; }
-    }
+    public enum CarouselViewOrientation { Horizontal }
 
     public class CarouselViewControl : ContentView
     {
@@ -34,12 +28,9 @@ namespace CarouselView.FormsPlugin.Abstractions
         public bool ShowArrows { get; set; }
         public Color CurrentPageIndicatorTintColor { get; set; }
 
-        public event EventHandler<PositionSelectedEventArgs> PositionSelected;
-
         void Selected()
         {
             Show();
-            PositionSelected?.Invoke(this, new PositionSelectedEventArgs { NewValue = Position });
             if (PositionSelectedCommand?.CanExecute(null) == true)
                 PositionSelectedCommand.Execute(null);
         }
@@ -51,7 +42,7 @@ namespace CarouselView.FormsPlugin.Abstractions
             var view = item as View ?? (View)(item as DataTemplate)?.CreateContent();
             if (view == null && item != null && ItemTemplate != null)
             {
-                view = (View)(ItemTemplate is DataTemplateSelector s ? s.SelectTemplate(item, this) : ItemTemplate).CreateContent();
+                view = (View)ItemTemplate.CreateContent();
                 view.BindingContext = item;
             }
             Content = view;
