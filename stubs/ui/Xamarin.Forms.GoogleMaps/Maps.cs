@@ -44,14 +44,12 @@ namespace Xamarin.Forms.GoogleMaps
     public enum PinType { Generic, Place }
     public enum MapType { Street }
 
-    public class BitmapDescriptor
-    {
-        public Color Color { get; internal set; }
-    }
+    // The text map draws no markers.
+    public class BitmapDescriptor { }
 
     public static class BitmapDescriptorFactory
     {
-        public static BitmapDescriptor DefaultMarker(Color color) => new BitmapDescriptor { Color = color };
+        public static BitmapDescriptor DefaultMarker(Color color) => new BitmapDescriptor();
     }
 
     public class Pin
@@ -79,9 +77,6 @@ namespace Xamarin.Forms.GoogleMaps
 
     public class Map : StackLayout
     {
-        public static readonly BindableProperty MyLocationEnabledProperty = BindableProperty.Create(nameof(MyLocationEnabled), typeof(bool), typeof(Map), false);
-        public static readonly BindableProperty MapTypeProperty = BindableProperty.Create(nameof(MapType), typeof(MapType), typeof(Map), MapType.Street);
-
         readonly Label region = new Label();
         readonly StackLayout pins = new StackLayout();
 
@@ -113,8 +108,8 @@ namespace Xamarin.Forms.GoogleMaps
         }
 
         public ObservableCollection<Pin> Pins { get; } = new ObservableCollection<Pin>();
-        public bool MyLocationEnabled { get => (bool)GetValue(MyLocationEnabledProperty); set => SetValue(MyLocationEnabledProperty, value); }
-        public MapType MapType { get => (MapType)GetValue(MapTypeProperty); set => SetValue(MapTypeProperty, value); }
+        public bool MyLocationEnabled { get; set; }
+        public MapType MapType { get; set; }
 
         public event EventHandler<InfoWindowClickedEventArgs> InfoWindowClicked;
         public event EventHandler<MapLongClickedEventArgs> MapLongClicked;
