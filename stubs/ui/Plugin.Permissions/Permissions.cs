@@ -9,22 +9,16 @@ namespace Plugin.Permissions.Abstractions
 {
     public enum Permission { Camera, Location }
     public enum PermissionStatus { Denied, Granted, Unknown }
-
-    public interface IPermissions
-    {
-        Task<PermissionStatus> CheckPermissionStatusAsync(Permission permission);
-        Task<Dictionary<Permission, PermissionStatus>> RequestPermissionsAsync(params Permission[] permissions);
-    }
 }
 
 namespace Plugin.Permissions
 {
     public static class CrossPermissions
     {
-        public static IPermissions Current => PermissionsImplementation.Current;
+        public static PermissionsImplementation Current => PermissionsImplementation.Current;
     }
 
-    public class PermissionsImplementation : IPermissions
+    public class PermissionsImplementation
     {
         public static PermissionsImplementation Current { get; } = new PermissionsImplementation();
         readonly HashSet<Permission> granted = new HashSet<Permission>();
