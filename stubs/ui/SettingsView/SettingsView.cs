@@ -105,12 +105,10 @@ namespace AiForms.Renderers
     public class CommandCell : LabelCell
     {
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(CommandCell));
-        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(CommandCell));
 
         public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
-        public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
 
-        public CommandCell() => OnTap(() => { if (Command?.CanExecute(CommandParameter) == true) Command.Execute(CommandParameter); });
+        public CommandCell() => OnTap(() => { if (Command?.CanExecute(null) == true) Command.Execute(null); });
     }
 
     public class EntryCell : CellBase
@@ -158,7 +156,6 @@ namespace AiForms.Renderers
             propertyChanged: (b, o, n) => { foreach (var r in ((IEnumerable)b).OfType<RadioCell>()) r.Mark(); });
 
         public static object GetSelectedValue(BindableObject view) => view.GetValue(SelectedValueProperty);
-        public static void SetSelectedValue(BindableObject view, object value) => view.SetValue(SelectedValueProperty, value);
 
         readonly Label mark;
         internal Section Section;

@@ -21,11 +21,8 @@ namespace Xamarin.CommunityToolkit.Effects
         public static readonly BindableProperty NativeAnimationProperty = BindableProperty.CreateAttached("NativeAnimation", typeof(bool), typeof(TouchEffect), false);
 
         public static ICommand GetCommand(BindableObject view) => (ICommand)view.GetValue(CommandProperty);
-        public static void SetCommand(BindableObject view, ICommand value) => view.SetValue(CommandProperty, value);
         public static object GetCommandParameter(BindableObject view) => view.GetValue(CommandParameterProperty);
-        public static void SetCommandParameter(BindableObject view, object value) => view.SetValue(CommandParameterProperty, value);
         public static bool GetNativeAnimation(BindableObject view) => (bool)view.GetValue(NativeAnimationProperty);
-        public static void SetNativeAnimation(BindableObject view, bool value) => view.SetValue(NativeAnimationProperty, value);
 
         // A tap on the view runs the command with the parameter as they are at the time of the tap.
         static readonly Command Tap = new Command<View>(view =>
@@ -48,7 +45,6 @@ namespace Xamarin.CommunityToolkit.Effects
     {
         public static readonly BindableProperty SafeAreaProperty = BindableProperty.CreateAttached("SafeArea", typeof(bool), typeof(SafeAreaEffect), false);
         public static bool GetSafeArea(BindableObject view) => (bool)view.GetValue(SafeAreaProperty);
-        public static void SetSafeArea(BindableObject view, bool value) => view.SetValue(SafeAreaProperty, value);
     }
 }
 
