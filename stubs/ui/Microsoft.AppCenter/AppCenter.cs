@@ -1,6 +1,6 @@
 // Stands in for Microsoft.AppCenter, .Analytics and .Crashes: events and errors are written to the
-// console; an unhandled exception is kept in a file (in PRILAZA_DATA, else the temp folder) so the
-// next session can report it.
+// console; an unhandled exception is kept in a file (in the app's own folder, the host's working
+// directory) so the next session can report it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -60,7 +60,7 @@ namespace Microsoft.AppCenter.Crashes
     {
         static bool enabled = true;
         static string lastCrash;
-        static readonly string crashFile = Path.Combine(Environment.GetEnvironmentVariable("PRILAZA_DATA") ?? Path.GetTempPath(), "PrilaZa.crash.txt");
+        const string crashFile = "PrilaZa.crash.txt";
 
         internal static void Start()
         {
@@ -72,10 +72,7 @@ namespace Microsoft.AppCenter.Crashes
             AppDomain.CurrentDomain.UnhandledException += (s, e) =>
             {
                 if (enabled)
-                {
-                    Directory.CreateDirectory(Path.GetDirectoryName(crashFile));
                     File.WriteAllText(crashFile, e.ExceptionObject.ToString());
-                }
             };
         }
 
