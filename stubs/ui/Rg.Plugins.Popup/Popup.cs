@@ -69,7 +69,6 @@ namespace Rg.Plugins.Popup.Contracts
         Task PushAsync(PopupPage page, bool animate = true);
         Task PopAsync(bool animate = true);
         Task PopAllAsync(bool animate = true);
-        Task RemovePageAsync(PopupPage page, bool animate = true);
     }
 }
 
