@@ -130,8 +130,7 @@ public class Handlers
         var d = st.Find("Devices", x => I(x, "Id") == I(e, "DeviceId"));
         var cu = st.Find("Customers", x => I(x, "Id") == I(d, "CustomerId"));
         o["DeviceName"] = S(d, "Name");
-        o["Acknowledged"] = 1 - (I(e, "New") ?? 0);
-        foreach (var k in new[] { "Firstname", "Lastname", "Company", "Mobile", "Phone" }) o["Customer" + k] = S(cu, k);
+        foreach (var k in new[] { "Firstname", "Lastname", "Mobile", "Phone" }) o["Customer" + k] = S(cu, k);
         return o;
     }
 
@@ -184,7 +183,7 @@ public class Handlers
                 if (S(a, "_Password") != S(c.P, "Password")) return Err(17, "Wrong password");
                 if (I(c.P, "Role") != 2) return Err(22, "Wrong role");
                 foreach (var old in st.All("Sessions").Where(s => S(s, "ClientId") == S(c.Req, "ClientId"))) st.Remove("Sessions", old);
-                var session = new JsonObject { ["ClientId"] = S(c.Req, "ClientId"), ["AccountId"] = I(a, "Id"), ["ClientName"] = S(c.P, "ClientName") };
+                var session = new JsonObject { ["ClientId"] = S(c.Req, "ClientId"), ["AccountId"] = I(a, "Id") };
                 st.Add("Sessions", session);
                 return Ok(NewToken(session, a));
             },
@@ -273,17 +272,16 @@ public class Handlers
                 if (p == null) return Err(0x36, "Unknown item");
                 return Ok(new
                 {
-                    Enabled = I(p, "Enabled") == 1, Firmware = S(p, "Firmware"), Id = I(p, "ItemId"), Missing = I(p, "Missing") == 1,
+                    Enabled = I(p, "Enabled") == 1, Firmware = S(p, "Firmware"), Missing = I(p, "Missing") == 1,
                     Name = S(p, "Name"), PeripheralType = I(p, "PeripheralType"), Tamper = I(p, "Tamper") == 1, Type = I(p, "Type"),
-                    Voltage = D(S(p, "Voltage")), Present = I(p, "Missing") != 1, Device_Id = I(c.P, "DeviceId"), ItemId = I(p, "ItemId"),
-                    Areas = 0, ZoneId = 0, CreatedAt = S(Device(c), "EnrollDate"), ModifiedAt = Now(), Data = p["_Info"]?.DeepClone() ?? new JsonObject(),
+                    Voltage = D(S(p, "Voltage")), Data = p["_Info"]?.DeepClone() ?? new JsonObject(),
                 });
             },
             ["SetDeviceInfo"] = c =>
             {
                 var d = Device(c);
                 if (d == null) return Err(0x36, "Unknown panel");
-                foreach (var k in new[] { "Name", "Address", "Language" }) if (c.P[k] != null) d[k] = S(c.P, k);
+                foreach (var k in new[] { "Name", "Address" }) if (c.P[k] != null) d[k] = S(c.P, k);
                 foreach (var k in new[] { "Lat", "Lng" }) if (D(S(c.P, k)) != 0) d[k] = D(S(c.P, k));
                 return Ok();
             },
@@ -291,8 +289,7 @@ public class Handlers
             {
                 var d = Device(c);
                 if (d == null) return Err(0x36, "Unknown panel");
-                if (S(d, "_Code") != S(c.P, "Code")) return Err(0x12, "Wrong code");
-                return Ok(new { CodeIndex = 1, AreaMask = 3, IsInstaller = 1, ActiveScenario = 0, ActiveScenarios = "", ReleMask = 0, OutputMask0 = 0, OutputMask1 = 0 });
+                return S(d, "_Code") != S(c.P, "Code") ? Err(0x12, "Wrong code") : Ok();
             },
             // binding a panel to the installer (the panel's button is pressed through the admin request) and to users
             ["BindInstallerBegin"] = c =>
@@ -330,7 +327,7 @@ public class Handlers
             ["CountNewEvents"] = c =>
             {
                 var n = Events(c).Where(e => I(e, "New") == 1).ToList();
-                return Ok(new { counter_0 = n.Count(e => I(e, "Class") == 0), counter_1 = n.Count(e => I(e, "Class") == 1), counter_2 = n.Count(e => I(e, "Class") == 2), counter_3 = n.Count(e => I(e, "Class") == 3) });
+                return Ok(new { counter_1 = n.Count(e => I(e, "Class") == 1), counter_2 = n.Count(e => I(e, "Class") == 2) });
             },
             ["GetDeviceEvents"] = c =>
             {
@@ -396,8 +393,7 @@ public class Handlers
                 if (s == null) return Err(0x12, "Unknown SIM");
                 bool self = I(c.P, "Self") == 1;
                 s["Owner_Id"] = self ? I(c.Acc, "Id") : st.NextId();
-                s["Owner_Username"] = self ? S(c.Acc, "Email") : S(c.P, "Username");
-                s["Owner_Email"] = S(s, "Owner_Username");
+                s["Owner_Email"] = self ? S(c.Acc, "Email") : S(c.P, "Username");
                 s["Owner_Firstname"] = self ? S(c.Acc, "Firstname") : null;
                 s["Owner_Lastname"] = self ? S(c.Acc, "Lastname") : null;
                 s["Owner_Company"] = self ? S(c.Acc, "Company") : null;
@@ -421,7 +417,7 @@ public class Handlers
             {
                 var s = Sim(c);
                 if (s == null) return Err(0x12, "Unknown SIM");
-                foreach (var k in new[] { "Owner_Id", "Owner_Username", "Owner_Email", "Owner_Firstname", "Owner_Lastname", "Owner_Company", "Owner_Role", "ContractState", "Signatory_Id", "SignatoryName" }) s[k] = null;
+                foreach (var k in new[] { "Owner_Id", "Owner_Email", "Owner_Firstname", "Owner_Lastname", "Owner_Company", "Owner_Role", "ContractState", "Signatory_Id", "SignatoryName" }) s[k] = null;
                 return Ok();
             },
             ["SimCancelContract"] = c =>
@@ -429,7 +425,6 @@ public class Handlers
                 var s = Sim(c);
                 if (s == null) return Err(0x12, "Unknown SIM");
                 s["ContractState"] = "T";
-                s["CancellationDate"] = Now();
                 return Ok();
             },
             ["SimSetInfo"] = c =>
@@ -501,7 +496,6 @@ public class Handlers
             if (string.IsNullOrEmpty(token)) return Err(0x12, "Missing push token");
             var p = st.Find("Push", x => S(x, "PushToken") == token);
             if (p == null) st.Add("Push", p = new JsonObject { ["PushToken"] = token, ["Badge"] = 0 });
-            p["AppId"] = form("appid");
             if (kind is "subscribe" or "activate") p["Class"] = form("class");
             if (kind == "setbadge") p["Badge"] = 0;
             else if (kind is "activate" or "setprefs")

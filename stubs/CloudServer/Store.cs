@@ -106,7 +106,7 @@ public class Store
             ["Id"] = id, ["_Owner"] = owner, ["_Users"] = new JsonArray(), ["_Code"] = owner == 0 ? null : code, ["Name"] = name,
             ["_Sec"] = RandomNumberGenerator.GetInt32(1_000_000).ToString("000000"), // its own unlock code, as a licence server keeps it
             ["SerialNumber"] = "10000000000000" + id, ["ModelFamily"] = family, ["ModelNumber"] = model,
-            ["FirmwareVersionMajor"] = fwMajor, ["FirmwareVersionMinor"] = fwMinor, ["Language"] = "it", ["Enabled"] = true,
+            ["FirmwareVersionMajor"] = fwMajor, ["FirmwareVersionMinor"] = fwMinor, ["Enabled"] = true,
             ["ControlledBy"] = owner == 0 ? 0 : 2, ["EnrollDate"] = enrolled, ["LastCommunicationDate"] = enrolled,
             ["Address"] = address, ["Lat"] = lat == 0 ? null : lat, ["Lng"] = lng == 0 ? null : lng, ["CustomerId"] = customer, ["NetworkStatus"] = network,
             ["FaultList"] = network == 4 ? new JsonArray() : new JsonArray("Centrale non raggiungibile"), ["CanBindUsers"] = 1,
@@ -114,7 +114,7 @@ public class Store
                 new JsonObject { ["AreaId"] = 1, ["Name"] = "Casa", ["Armed"] = 0, ["Alarm"] = 0 },
                 new JsonObject { ["AreaId"] = 2, ["Name"] = "Garage", ["Armed"] = 1, ["Alarm"] = 0 }),
             ["Zones"] = zones, ["Peripherals"] = peripherals,
-            ["Blinds"] = new JsonArray(new JsonObject { ["ItemId"] = 1, ["Name"] = "Tapparella", ["Action"] = 0, ["Running"] = 0, ["Position"] = 100 }),
+            ["Blinds"] = new JsonArray(new JsonObject { ["ItemId"] = 1, ["Name"] = "Tapparella", ["Action"] = 0, ["Position"] = 100 }),
         };
     }
 
@@ -134,8 +134,7 @@ public class Store
         ["Device_Id"] = device, ["StartDate"] = start, ["LastRenewalDate"] = start, ["ExpirationDate"] = expires,
         ["Signatory_Id"] = signatory, ["SignatoryName"] = signatory == null ? null : "Marco Verdi",
         ["Owner_Id"] = signatory, ["Owner_Firstname"] = signatory == null ? null : "Marco", ["Owner_Lastname"] = signatory == null ? null : "Verdi",
-        ["Operator_Id"] = 1, ["OperatorName"] = "Operatore", ["BypassCheck"] = 0,
-        ["PendingRenewal"] = 0, ["Reactivable"] = 0,
+        ["Operator_Id"] = 1, ["OperatorName"] = "Operatore",
     };
 
     public static JsonObject Notification(int id, string created, string title, string type, string content, bool image) => new()
