@@ -268,7 +268,7 @@ public class Handlers
             },
             ["ReadItem"] = c =>
             {
-                var p = Device(c)?["Peripherals"].AsArray().Select(n => n.AsObject()).FirstOrDefault(x => I(x, "ItemId") == I(c.P, "ItemId") && (c.P["Type"] == null || I(x, "Type") == I(c.P, "Type")));
+                var p = Device(c)?["Peripherals"].AsArray().Select(n => n.AsObject()).FirstOrDefault(x => I(x, "ItemId") == I(c.P, "ItemId") && I(x, "Type") == I(c.P, "Type"));
                 if (p == null) return Err(0x36, "Unknown item");
                 return Ok(new
                 {
@@ -333,14 +333,12 @@ public class Handlers
             {
                 var q = Events(c);
                 int? dev = I(c.P, "DeviceId"), cls = I(c.P, "Class"), start = I(c.P, "StartId");
-                bool reverse = I(c.P, "Reverse") != 0;
                 if (dev != null) q = q.Where(e => I(e, "DeviceId") == dev);
-                if (cls != null && cls != -1) q = q.Where(e => I(e, "Class") == cls);
+                if (cls != -1) q = q.Where(e => I(e, "Class") == cls);
                 if (I(c.P, "New") == 1) q = q.Where(e => I(e, "New") == 1);
                 if (I(c.P, "Acknowledgeable") == 1) q = q.Where(e => I(e, "Class") is 1 or 2);
-                if (start > 0) q = q.Where(e => reverse ? I(e, "Id") <= start : I(e, "Id") >= start);
-                q = reverse ? q.OrderByDescending(e => I(e, "Id")) : q.OrderBy(e => I(e, "Id"));
-                return Ok(q.Take(I(c.P, "Limit") ?? 20).Select(EventOut).ToList());
+                if (start > 0) q = q.Where(e => I(e, "Id") <= start);
+                return Ok(q.OrderByDescending(e => I(e, "Id")).Take(I(c.P, "Limit") ?? 20).Select(EventOut).ToList());
             },
             ["ReadLogEntries"] = c =>
             {
@@ -358,16 +356,13 @@ public class Handlers
             ["SetEventFlags"] = c =>
             {
                 int? start = I(c.P, "StartId"), end = I(c.P, "EndId") ?? start, dev = I(c.P, "DeviceId");
-                foreach (var e in Events(c).Where(e => (dev == null || I(e, "DeviceId") == dev) && I(e, "Id") >= start && I(e, "Id") <= end))
-                {
-                    if (c.P["ArchivedStatus"] != null) e["ArchivedStatus"] = I(c.P, "ArchivedStatus");
-                    if (c.P["Acknowledged"] != null) e["New"] = 1 - I(c.P, "Acknowledged");
-                }
+                foreach (var e in Events(c).Where(e => I(e, "DeviceId") == dev && I(e, "Id") >= start && I(e, "Id") <= end))
+                    e["ArchivedStatus"] = I(c.P, "ArchivedStatus");
                 return Ok();
             },
             ["AcknowledgeAllAlerts"] = c =>
             {
-                foreach (var e in Events(c).Where(e => I(e, "New") == 1 && (c.P["Class"] == null || I(e, "Class") == I(c.P, "Class")))) e["New"] = 0;
+                foreach (var e in Events(c).Where(e => I(e, "New") == 1 && I(e, "Class") == I(c.P, "Class"))) e["New"] = 0;
                 return Ok();
             },
             // licences and unlocking: a licence server's answers, always refused
@@ -465,8 +460,7 @@ public class Handlers
             ["GetUserNotifications"] = c =>
             {
                 int? start = I(c.P, "StartId");
-                var q = st.All("Notifications").Where(n => (start == null || I(n, "Id") <= start) && (I(c.P, "Read") != 0 || !ReadBy(n, I(c.Acc, "Id"))));
-                q = I(c.P, "Reverse") == 0 ? q.OrderBy(n => I(n, "Id")) : q.OrderByDescending(n => I(n, "Id"));
+                var q = st.All("Notifications").Where(n => start == null || I(n, "Id") <= start).OrderByDescending(n => I(n, "Id"));
                 return Ok(q.Take(I(c.P, "Limit") ?? 15).Select(n => NotificationOut(c, n)).ToList());
             },
             ["SetUserNotificationRead"] = c =>
@@ -486,7 +480,7 @@ public class Handlers
         foreach (var m in new[] { "PrimeRead", "PrimeWrite", "PrimeCommand" }) h["Direct" + m] = h[m];
     }
 
-    /// <summary>The push form posts: subscribe, activate, setprefs (username = ClientId, password = session token;
+    /// <summary>The push form posts: activate, setprefs (username = ClientId, password = session token;
     /// empty ones unlink the push token) and setbadge.</summary>
     public Reply Push(string kind, Func<string, string> form)
     {
@@ -496,7 +490,7 @@ public class Handlers
             if (string.IsNullOrEmpty(token)) return Err(0x12, "Missing push token");
             var p = st.Find("Push", x => S(x, "PushToken") == token);
             if (p == null) st.Add("Push", p = new JsonObject { ["PushToken"] = token, ["Badge"] = 0 });
-            if (kind is "subscribe" or "activate") p["Class"] = form("class");
+            if (kind == "activate") p["Class"] = form("class");
             if (kind == "setbadge") p["Badge"] = 0;
             else if (kind is "activate" or "setprefs")
             {
@@ -508,7 +502,7 @@ public class Handlers
                 if (s != null && Expired(s)) return Err(27, "Token expired");
                 p["ClientId"] = string.IsNullOrEmpty(user) || signedOut ? null : user;
             }
-            else if (kind != "subscribe") return Err(0x32, "Unknown push request");
+            else return Err(0x32, "Unknown push request");
             st.Save();
             return Ok();
         }

@@ -1,6 +1,6 @@
 // Stands in for the alarm cloud that the app's RestService, WebSocketAsyncClient and push calls talk to: it takes the
 // JSON envelope (GET <base>/api?req=<json>, POST form field req to <base>/api and <base>/data, SetAvatar's multipart
-// POST), the push form posts (<base>/push/subscribe|activate|setprefs|setbadge) and the WebSocket (<base>/ws?req=<json>),
+// POST), the push form posts (<base>/push/activate|setprefs|setbadge) and the WebSocket (<base>/ws?req=<json>),
 // and answers {Status, ErrMsg, ts, Data} from the state in Store. Admin requests: POST <base>/admin/press?device=<id>
 // and POST <base>/admin/event?device=<id>&class=<n>&description=<text>, POST <base>/admin/notify?title=<t>&content=<c>&type=<text|url>,
 // POST <base>/admin/lock?device=<id> (see the README). WebSocket connections, keep-alives and disconnections are printed.
