@@ -22,13 +22,11 @@ public class Panel
     // Panel state kept outside the programming map, at addresses of this stand-in.
     public const ulong Sec = 0x7F000000;              // 6 ASCII bytes: the code that unlocks the panel (command 33)
     public const ulong Enabled = Sec + 8;             // 1 = unlocked
-    public const ulong ProgSession = Sec + 9;         // 1 = programming session open (command 19)
     public const ulong Languages = Sec + 16;          // 5 language codes (0xFF empty) then the selected index
     public const ulong EnrollResult = Sec + 24;       // result of the last wireless enrolment (command 37)
     public const ulong WifiScan = Sec + 0x100;        // 800 ASCII bytes of "+CWLAP:(...)" records the radio sees
     public const ulong WlsDevices = Sec + 0x500;      // 1 byte per wireless device: 1 = enrolled
     public const ulong Keys = Sec + 0x600;            // key presence bitmap (126 bytes) then 4 bytes per key
-    public const ulong WlsAutoEnroll = Sec + 0x2000;  // the last auto-enrolment confirmation (26 bytes)
     public const ulong Strings = Sec + 0x100000;      // the description tables, 64 KB each, that the firmware's
                                                       // pointers at Revision + 20, + 24, ... + 92 name (k_sw_str_*)
     const int Page = 4096;
@@ -97,8 +95,7 @@ public class Panel
             case 13: // GET_STATUS
                 Put(a, 0, Read(PanelStatus, 54));
                 break;
-            case 19: // PROGRAMMING_SESSION: 0 opens, 1 closes
-                Write(ProgSession, new byte[] { (byte)(q[0] == 0 ? 1 : 0) });
+            case 19: // PROGRAMMING_SESSION (0 opens, 1 closes): the app reads the status only
                 break;
             case 23: // INFO_CENTRALE: serial[16], "fw model" padded with spaces[16], brand u16 (0)
                 Put(a, 0, Read(SerialNumber, 16));
@@ -151,8 +148,7 @@ public class Panel
                     Put(a, 126, Read(Keys + 126 + 4 * (ulong)key, 4));
                 }
                 break;
-            case 81: // WLS_CONFIRM_AUTO_ENROLL
-                Write(WlsAutoEnroll, q.Take(26).ToArray());
+            case 81: // WLS_CONFIRM_AUTO_ENROLL: the app reads the status only
                 break;
             case 85: // change PIN: [0..1] index (0xFFFF any), [2..7] old, [8..13] new, [14] installer; answer [0..1] index, [2] 0 ok
                 {
