@@ -261,7 +261,6 @@ public class Handlers
                     o["DeviceId"] = I(d, "Id");
                     o["ModelNumber"] = I(d, "ModelNumber");
                     o["FirmwareVersionMajor"] = I(d, "FirmwareVersionMajor");
-                    o["Enabled"] = 1;
                     o["AlarmedAreas"] = Alarmed(d);
                     return o;
                 }));
@@ -309,7 +308,6 @@ public class Handlers
                 if (S(c.P, "Code") == "9999") return Err(76, "The panel has confirmed");
                 d["_Owner"] = I(c.Acc, "Id");
                 d["_Code"] = S(c.P, "Code");
-                d["ControlledBy"] = I(c.P, "ControlledBy") ?? 1;
                 d["EnrollDate"] = Now();
                 d.Remove("_Bind");
                 return Ok(new { HasUsers = d["_Users"].AsArray().Count > 0 ? 1 : 0 });

@@ -106,8 +106,8 @@ public class Store
             ["Id"] = id, ["_Owner"] = owner, ["_Users"] = new JsonArray(), ["_Code"] = owner == 0 ? null : code, ["Name"] = name,
             ["_Sec"] = RandomNumberGenerator.GetInt32(1_000_000).ToString("000000"), // its own unlock code, as a licence server keeps it
             ["SerialNumber"] = "10000000000000" + id, ["ModelFamily"] = family, ["ModelNumber"] = model,
-            ["FirmwareVersionMajor"] = fwMajor, ["FirmwareVersionMinor"] = fwMinor, ["Enabled"] = true,
-            ["ControlledBy"] = owner == 0 ? 0 : 2, ["EnrollDate"] = enrolled, ["LastCommunicationDate"] = enrolled,
+            ["FirmwareVersionMajor"] = fwMajor, ["FirmwareVersionMinor"] = fwMinor,
+            ["EnrollDate"] = enrolled, ["LastCommunicationDate"] = enrolled,
             ["Address"] = address, ["Lat"] = lat == 0 ? null : lat, ["Lng"] = lng == 0 ? null : lng, ["CustomerId"] = customer, ["NetworkStatus"] = network,
             ["FaultList"] = network == 4 ? new JsonArray() : new JsonArray("Centrale non raggiungibile"), ["CanBindUsers"] = 1,
             ["Areas"] = new JsonArray(
