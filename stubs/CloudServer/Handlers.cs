@@ -130,8 +130,7 @@ public class Handlers
         var d = st.Find("Devices", x => I(x, "Id") == I(e, "DeviceId"));
         var cu = st.Find("Customers", x => I(x, "Id") == I(d, "CustomerId"));
         o["DeviceName"] = S(d, "Name");
-        o["Acknowledged"] = 1 - (I(e, "New") ?? 0);
-        foreach (var k in new[] { "Firstname", "Lastname", "Company", "Mobile", "Phone" }) o["Customer" + k] = S(cu, k);
+        foreach (var k in new[] { "Firstname", "Lastname", "Mobile", "Phone" }) o["Customer" + k] = S(cu, k);
         return o;
     }
 
@@ -184,7 +183,7 @@ public class Handlers
                 if (S(a, "_Password") != S(c.P, "Password")) return Err(17, "Wrong password");
                 if (I(c.P, "Role") != 2) return Err(22, "Wrong role");
                 foreach (var old in st.All("Sessions").Where(s => S(s, "ClientId") == S(c.Req, "ClientId"))) st.Remove("Sessions", old);
-                var session = new JsonObject { ["ClientId"] = S(c.Req, "ClientId"), ["AccountId"] = I(a, "Id"), ["ClientName"] = S(c.P, "ClientName") };
+                var session = new JsonObject { ["ClientId"] = S(c.Req, "ClientId"), ["AccountId"] = I(a, "Id") };
                 st.Add("Sessions", session);
                 return Ok(NewToken(session, a));
             },
@@ -262,28 +261,26 @@ public class Handlers
                     o["DeviceId"] = I(d, "Id");
                     o["ModelNumber"] = I(d, "ModelNumber");
                     o["FirmwareVersionMajor"] = I(d, "FirmwareVersionMajor");
-                    o["Enabled"] = 1;
                     o["AlarmedAreas"] = Alarmed(d);
                     return o;
                 }));
             },
             ["ReadItem"] = c =>
             {
-                var p = Device(c)?["Peripherals"].AsArray().Select(n => n.AsObject()).FirstOrDefault(x => I(x, "ItemId") == I(c.P, "ItemId") && (c.P["Type"] == null || I(x, "Type") == I(c.P, "Type")));
+                var p = Device(c)?["Peripherals"].AsArray().Select(n => n.AsObject()).FirstOrDefault(x => I(x, "ItemId") == I(c.P, "ItemId") && I(x, "Type") == I(c.P, "Type"));
                 if (p == null) return Err(0x36, "Unknown item");
                 return Ok(new
                 {
-                    Enabled = I(p, "Enabled") == 1, Firmware = S(p, "Firmware"), Id = I(p, "ItemId"), Missing = I(p, "Missing") == 1,
+                    Enabled = I(p, "Enabled") == 1, Firmware = S(p, "Firmware"), Missing = I(p, "Missing") == 1,
                     Name = S(p, "Name"), PeripheralType = I(p, "PeripheralType"), Tamper = I(p, "Tamper") == 1, Type = I(p, "Type"),
-                    Voltage = D(S(p, "Voltage")), Present = I(p, "Missing") != 1, Device_Id = I(c.P, "DeviceId"), ItemId = I(p, "ItemId"),
-                    Areas = 0, ZoneId = 0, CreatedAt = S(Device(c), "EnrollDate"), ModifiedAt = Now(), Data = p["_Info"]?.DeepClone() ?? new JsonObject(),
+                    Voltage = D(S(p, "Voltage")), Data = p["_Info"]?.DeepClone() ?? new JsonObject(),
                 });
             },
             ["SetDeviceInfo"] = c =>
             {
                 var d = Device(c);
                 if (d == null) return Err(0x36, "Unknown panel");
-                foreach (var k in new[] { "Name", "Address", "Language" }) if (c.P[k] != null) d[k] = S(c.P, k);
+                foreach (var k in new[] { "Name", "Address" }) if (c.P[k] != null) d[k] = S(c.P, k);
                 foreach (var k in new[] { "Lat", "Lng" }) if (D(S(c.P, k)) != 0) d[k] = D(S(c.P, k));
                 return Ok();
             },
@@ -291,8 +288,7 @@ public class Handlers
             {
                 var d = Device(c);
                 if (d == null) return Err(0x36, "Unknown panel");
-                if (S(d, "_Code") != S(c.P, "Code")) return Err(0x12, "Wrong code");
-                return Ok(new { CodeIndex = 1, AreaMask = 3, IsInstaller = 1, ActiveScenario = 0, ActiveScenarios = "", ReleMask = 0, OutputMask0 = 0, OutputMask1 = 0 });
+                return S(d, "_Code") != S(c.P, "Code") ? Err(0x12, "Wrong code") : Ok();
             },
             // binding a panel to the installer (the panel's button is pressed through the admin request) and to users
             ["BindInstallerBegin"] = c =>
@@ -312,7 +308,6 @@ public class Handlers
                 if (S(c.P, "Code") == "9999") return Err(76, "The panel has confirmed");
                 d["_Owner"] = I(c.Acc, "Id");
                 d["_Code"] = S(c.P, "Code");
-                d["ControlledBy"] = I(c.P, "ControlledBy") ?? 1;
                 d["EnrollDate"] = Now();
                 d.Remove("_Bind");
                 return Ok(new { HasUsers = d["_Users"].AsArray().Count > 0 ? 1 : 0 });
@@ -330,20 +325,18 @@ public class Handlers
             ["CountNewEvents"] = c =>
             {
                 var n = Events(c).Where(e => I(e, "New") == 1).ToList();
-                return Ok(new { counter_0 = n.Count(e => I(e, "Class") == 0), counter_1 = n.Count(e => I(e, "Class") == 1), counter_2 = n.Count(e => I(e, "Class") == 2), counter_3 = n.Count(e => I(e, "Class") == 3) });
+                return Ok(new { counter_1 = n.Count(e => I(e, "Class") == 1), counter_2 = n.Count(e => I(e, "Class") == 2) });
             },
             ["GetDeviceEvents"] = c =>
             {
                 var q = Events(c);
                 int? dev = I(c.P, "DeviceId"), cls = I(c.P, "Class"), start = I(c.P, "StartId");
-                bool reverse = I(c.P, "Reverse") != 0;
                 if (dev != null) q = q.Where(e => I(e, "DeviceId") == dev);
-                if (cls != null && cls != -1) q = q.Where(e => I(e, "Class") == cls);
+                if (cls != -1) q = q.Where(e => I(e, "Class") == cls);
                 if (I(c.P, "New") == 1) q = q.Where(e => I(e, "New") == 1);
                 if (I(c.P, "Acknowledgeable") == 1) q = q.Where(e => I(e, "Class") is 1 or 2);
-                if (start > 0) q = q.Where(e => reverse ? I(e, "Id") <= start : I(e, "Id") >= start);
-                q = reverse ? q.OrderByDescending(e => I(e, "Id")) : q.OrderBy(e => I(e, "Id"));
-                return Ok(q.Take(I(c.P, "Limit") ?? 20).Select(EventOut).ToList());
+                if (start > 0) q = q.Where(e => I(e, "Id") <= start);
+                return Ok(q.OrderByDescending(e => I(e, "Id")).Take(I(c.P, "Limit") ?? 20).Select(EventOut).ToList());
             },
             ["ReadLogEntries"] = c =>
             {
@@ -361,16 +354,13 @@ public class Handlers
             ["SetEventFlags"] = c =>
             {
                 int? start = I(c.P, "StartId"), end = I(c.P, "EndId") ?? start, dev = I(c.P, "DeviceId");
-                foreach (var e in Events(c).Where(e => (dev == null || I(e, "DeviceId") == dev) && I(e, "Id") >= start && I(e, "Id") <= end))
-                {
-                    if (c.P["ArchivedStatus"] != null) e["ArchivedStatus"] = I(c.P, "ArchivedStatus");
-                    if (c.P["Acknowledged"] != null) e["New"] = 1 - I(c.P, "Acknowledged");
-                }
+                foreach (var e in Events(c).Where(e => I(e, "DeviceId") == dev && I(e, "Id") >= start && I(e, "Id") <= end))
+                    e["ArchivedStatus"] = I(c.P, "ArchivedStatus");
                 return Ok();
             },
             ["AcknowledgeAllAlerts"] = c =>
             {
-                foreach (var e in Events(c).Where(e => I(e, "New") == 1 && (c.P["Class"] == null || I(e, "Class") == I(c.P, "Class")))) e["New"] = 0;
+                foreach (var e in Events(c).Where(e => I(e, "New") == 1 && I(e, "Class") == I(c.P, "Class"))) e["New"] = 0;
                 return Ok();
             },
             // licences and unlocking: a licence server's answers, always refused
@@ -396,8 +386,7 @@ public class Handlers
                 if (s == null) return Err(0x12, "Unknown SIM");
                 bool self = I(c.P, "Self") == 1;
                 s["Owner_Id"] = self ? I(c.Acc, "Id") : st.NextId();
-                s["Owner_Username"] = self ? S(c.Acc, "Email") : S(c.P, "Username");
-                s["Owner_Email"] = S(s, "Owner_Username");
+                s["Owner_Email"] = self ? S(c.Acc, "Email") : S(c.P, "Username");
                 s["Owner_Firstname"] = self ? S(c.Acc, "Firstname") : null;
                 s["Owner_Lastname"] = self ? S(c.Acc, "Lastname") : null;
                 s["Owner_Company"] = self ? S(c.Acc, "Company") : null;
@@ -421,7 +410,7 @@ public class Handlers
             {
                 var s = Sim(c);
                 if (s == null) return Err(0x12, "Unknown SIM");
-                foreach (var k in new[] { "Owner_Id", "Owner_Username", "Owner_Email", "Owner_Firstname", "Owner_Lastname", "Owner_Company", "Owner_Role", "ContractState", "Signatory_Id", "SignatoryName" }) s[k] = null;
+                foreach (var k in new[] { "Owner_Id", "Owner_Email", "Owner_Firstname", "Owner_Lastname", "Owner_Company", "Owner_Role", "ContractState", "Signatory_Id", "SignatoryName" }) s[k] = null;
                 return Ok();
             },
             ["SimCancelContract"] = c =>
@@ -429,7 +418,6 @@ public class Handlers
                 var s = Sim(c);
                 if (s == null) return Err(0x12, "Unknown SIM");
                 s["ContractState"] = "T";
-                s["CancellationDate"] = Now();
                 return Ok();
             },
             ["SimSetInfo"] = c =>
@@ -470,8 +458,7 @@ public class Handlers
             ["GetUserNotifications"] = c =>
             {
                 int? start = I(c.P, "StartId");
-                var q = st.All("Notifications").Where(n => (start == null || I(n, "Id") <= start) && (I(c.P, "Read") != 0 || !ReadBy(n, I(c.Acc, "Id"))));
-                q = I(c.P, "Reverse") == 0 ? q.OrderBy(n => I(n, "Id")) : q.OrderByDescending(n => I(n, "Id"));
+                var q = st.All("Notifications").Where(n => start == null || I(n, "Id") <= start).OrderByDescending(n => I(n, "Id"));
                 return Ok(q.Take(I(c.P, "Limit") ?? 15).Select(n => NotificationOut(c, n)).ToList());
             },
             ["SetUserNotificationRead"] = c =>
@@ -491,7 +478,7 @@ public class Handlers
         foreach (var m in new[] { "PrimeRead", "PrimeWrite", "PrimeCommand" }) h["Direct" + m] = h[m];
     }
 
-    /// <summary>The push form posts: subscribe, activate, setprefs (username = ClientId, password = session token;
+    /// <summary>The push form posts: activate, setprefs (username = ClientId, password = session token;
     /// empty ones unlink the push token) and setbadge.</summary>
     public Reply Push(string kind, Func<string, string> form)
     {
@@ -501,8 +488,7 @@ public class Handlers
             if (string.IsNullOrEmpty(token)) return Err(0x12, "Missing push token");
             var p = st.Find("Push", x => S(x, "PushToken") == token);
             if (p == null) st.Add("Push", p = new JsonObject { ["PushToken"] = token, ["Badge"] = 0 });
-            p["AppId"] = form("appid");
-            if (kind is "subscribe" or "activate") p["Class"] = form("class");
+            if (kind == "activate") p["Class"] = form("class");
             if (kind == "setbadge") p["Badge"] = 0;
             else if (kind is "activate" or "setprefs")
             {
@@ -514,7 +500,7 @@ public class Handlers
                 if (s != null && Expired(s)) return Err(27, "Token expired");
                 p["ClientId"] = string.IsNullOrEmpty(user) || signedOut ? null : user;
             }
-            else if (kind != "subscribe") return Err(0x32, "Unknown push request");
+            else return Err(0x32, "Unknown push request");
             st.Save();
             return Ok();
         }
