@@ -19,6 +19,12 @@ namespace Jobs.Tests
         public static readonly string[] SignIn =
             { "tap Skip", "type loginText installer@example.com", "type Password Prilaza-2026", "tap Login" };
 
+        /// <summary>A script: sign in, then these commands.</summary>
+        public static string[] SignedIn(params string[] commands) => SignIn.Concat(commands).ToArray();
+
+        /// <summary>A script: sign in, open this entry of the side menu, then these commands.</summary>
+        public static string[] FromMenu(string entry, params string[] commands) => SignedIn(new[] { "menu", "tap " + entry }.Concat(commands).ToArray());
+
         public readonly string Dir = Directory.CreateTempSubdirectory("prilaza-job-").FullName;
         public readonly string Server;
         readonly Process cloud;

@@ -13,8 +13,6 @@ namespace Jobs.Tests
     {
         const string Launcher = "tests/PageLauncher/bin/Debug/net10.0/PageLauncher.dll";
 
-        static string[] Scan(params string[] commands) => AppRun.SignIn.Concat(new[] { "menu", "tap Scan" }).Concat(commands).ToArray();
-
         static JsonObject Device(AppRun run, int id) =>
             JsonNode.Parse(File.ReadAllText(Path.Combine(run.Dir, "cloud.json")))["Devices"].AsArray().Select(n => n.AsObject()).First(d => (int)d["Id"] == id);
 
@@ -22,7 +20,7 @@ namespace Jobs.Tests
         public void F4_Panel40IsBoundToTheInstallerWhoInvitesItsOwner()
         {
             using var run = new AppRun { Program = Launcher };
-            var app = Task.Run(() => run.App(Scan("push bind 1000000000000040", "wait 3", "tap Bind next step",
+            var app = Task.Run(() => run.App(AppRun.FromMenu("Scan", "push bind 1000000000000040", "wait 3", "tap Bind next step",
                 "type \"Bind nuovo codice 1\" 4321", "type \"Bind nuovo codice 2\" 4321", "tap Bind send", "answer Si",
                 "type \"Bind invite email utente\" owner@example.com", "tap Bind join")));
             while (!app.IsCompleted && !File.ReadAllText(Path.Combine(run.Dir, "cloud.json")).Contains("\"_Bind\""))
@@ -40,7 +38,7 @@ namespace Jobs.Tests
             run.Admin("admin/lock?device=39");
             var sec = (string)Device(run, 39)["_Sec"];
             var wrong = (char)('0' + (sec[0] - '0' + 1) % 10) + sec[1..];
-            var output = run.App(Scan($"push sec {wrong} 39 Sol", "tap imgSblocco", "answer Continua", "back",
+            var output = run.App(AppRun.FromMenu("Scan", $"push sec {wrong} 39 Sol", "tap imgSblocco", "answer Continua", "back",
                 $"push sec {sec} 39 Sol", "tap toolbar item", "tap imgSblocco", "answer Continua"));
             var parts = output.Split("> push sec " + sec);
             Assert.Contains("+-- alert: Risposta negativa\n| Unlock ko", parts[0]);

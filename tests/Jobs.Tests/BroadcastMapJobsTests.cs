@@ -8,8 +8,6 @@ namespace Jobs.Tests
     /// <summary>Jobs I1, J1, L3, L5: broadcast messages, the map, the app opened from a notification, the WebSocket (issue 17).</summary>
     public class BroadcastMapJobsTests
     {
-        static string[] SignedIn(params string[] commands) => AppRun.SignIn.Concat(commands).ToArray();
-
         // The installer's (account 7) read marks on the cloud's broadcast notifications, by id.
         static int[] ReadByInstaller(AppRun run) => JsonNode.Parse(File.ReadAllText(Path.Combine(run.Dir, "cloud.json")))["Notifications"].AsArray()
             .Where(n => n["_ReadBy"].AsArray().Any(a => (int)a == 7)).Select(n => (int)n["Id"]).ToArray();
@@ -20,7 +18,7 @@ namespace Jobs.Tests
             using var run = new AppRun();
             for (int i = 1; i <= 15; i++)
                 run.Admin($"admin/notify?title=Avviso%20{i}&content=Testo");
-            var output = run.App(SignedIn("menu", "tap Broadcast", "more", "tap Corso di formazione", "back", "more", "tap Manuale installatore"));
+            var output = run.App(AppRun.SignedIn("menu", "tap Broadcast", "more", "tap Corso di formazione", "back", "more", "tap Manuale installatore"));
             Assert.Contains($"Corso di formazione\nimage {run.Server}/img/703\n<Iscrizioni aperte", output);
             Assert.Contains("[browser] http://127.0.0.1/manuale", output);
             Assert.Equal(new[] { 702, 703 }, ReadByInstaller(run));
@@ -30,7 +28,7 @@ namespace Jobs.Tests
         public void MapPinsFollowTheFilterThroughARefreshAndAPinGivesDirections()
         {
             using var run = new AppRun();
-            var output = run.App(SignedIn("menu", "tap Mappa", "tap Manutenzioni", "tap Aggiorna", "tap Negozio", "answer Ok"));
+            var output = run.App(AppRun.SignedIn("menu", "tap Mappa", "tap Manutenzioni", "tap Aggiorna", "tap Negozio", "answer Ok"));
             var refreshed = output.Substring(output.IndexOf("> tap Aggiorna"));
             Assert.Contains("<Negozio (Manutenzione annuale) - Via Garibaldi 3, Ferrara (44.8381,11.6198)>", refreshed);
             Assert.DoesNotContain("Casa Rossi", refreshed);
@@ -55,7 +53,7 @@ namespace Jobs.Tests
         public void WebSocketSendsItsKeepAliveStopsOnSleepAndReconnectsOnResume()
         {
             using var run = new AppRun();
-            run.App(SignedIn("wait 64", "sleep", "wait 3", "resume", "wait 4"));
+            run.App(AppRun.SignedIn("wait 64", "sleep", "wait 3", "resume", "wait 4"));
             var log = run.CloudLog.Split('\n').Where(l => l.StartsWith("[ws]")).Select(l => l.Trim()).Take(4);
             Assert.Equal(new[] { "[ws] account 7 connected", "[ws] keep-alive from account 7", "[ws] account 7 disconnected", "[ws] account 7 connected" }, log);
         }

@@ -15,13 +15,11 @@ namespace Jobs.Tests
             return next < 0 ? s : s[..next];
         }
 
-        static string Run(AppRun run, params string[] commands) => run.App(AppRun.SignIn.Concat(commands).ToArray());
-
         [Fact]
         public void D1_SearchFiltersTheListByShownName()
         {
             using var run = new AppRun();
-            var output = Run(run, "menu", "tap Clienti", "type searchbar ross");
+            var output = run.App(AppRun.FromMenu("Clienti", "type searchbar ross"));
             Assert.Contains("<Bianchi Luca>", Screen(output, "tap Clienti"));
             var byName = Screen(output, "type searchbar ross");
             Assert.Contains("<Rossi Anna>", byName);
@@ -32,8 +30,8 @@ namespace Jobs.Tests
         public void D2_QuickCardCallsMailsTakesAndRemovesThePhotoAndOpensEdit()
         {
             using var run = new AppRun(("PRILAZA_PHOTO", Photo(300)));
-            var output = Run(run, "menu", "tap Clienti", "tap ciInfo #3", "tap CallButton", "tap EmailButton",
-                "tap OctocatImage", "wait 1", "tap CloseImage", "answer Si", "wait 1", "tap ModificaButton");
+            var output = run.App(AppRun.FromMenu("Clienti", "tap ciInfo #3", "tap CallButton", "tap EmailButton",
+                "tap OctocatImage", "wait 1", "tap CloseImage", "answer Si", "wait 1", "tap ModificaButton"));
             Assert.Contains("[start] android.intent.action.CALL tel:333 1010000", output);
             Assert.Contains("[open] mailto:anna.rossi@example.com", output);
             Assert.Contains("| Rimuovi immagine", Screen(output, "tap CloseImage"));
@@ -45,8 +43,8 @@ namespace Jobs.Tests
         public void D3_CreateChecksRequiredFieldsThenListAndHomeCounterFollow()
         {
             using var run = new AppRun();
-            var output = Run(run, "menu", "tap Clienti", "tap StackLayout", "type entryFirstName Mario", "tap toolbar item",
-                "answer Continua", "type entryLastName Gialli", "tap toolbar item", "answer Continua", "menu", "tap Home");
+            var output = run.App(AppRun.FromMenu("Clienti", "tap StackLayout", "type entryFirstName Mario", "tap toolbar item",
+                "answer Continua", "type entryLastName Gialli", "tap toolbar item", "answer Continua", "menu", "tap Home"));
             Assert.Contains("| Verifica valori", output);
             Assert.Contains("| Crea utente conferma", Screen(output, "tap toolbar item"));
             Assert.Contains("<Gialli Mario>", Screen(output, "answer Continua"));
@@ -57,7 +55,7 @@ namespace Jobs.Tests
         public void D4_DetailShowsTheCustomerAndTheirPanels()
         {
             using var run = new AppRun();
-            var detail = Screen(Run(run, "menu", "tap Clienti", "tap Rossi Anna"), "tap Rossi Anna");
+            var detail = Screen(run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna")), "tap Rossi Anna");
             Assert.Contains("Rossi Anna", detail);
             Assert.Contains("| Casa Rossi | Prime 240 (1000000000000036) |", detail);
         }
@@ -66,7 +64,7 @@ namespace Jobs.Tests
         public void D5_CallAndEmailGoToTheHost()
         {
             using var run = new AppRun();
-            var output = Run(run, "menu", "tap Clienti", "tap Rossi Anna", "tap Chiama ora", "tap Manda email");
+            var output = run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna", "tap Chiama ora", "tap Manda email"));
             Assert.StartsWith("[start] android.intent.action.CALL tel:333 1010000", Screen(output, "tap Chiama ora"));
             Assert.StartsWith("[open] mailto:anna.rossi@example.com", Screen(output, "tap Manda email"));
         }
@@ -76,7 +74,7 @@ namespace Jobs.Tests
         {
             var photo = Photo(300);
             using var run = new AppRun(("PRILAZA_PHOTO", photo));
-            Run(run, "menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
+            run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna", "tap imgUser", "wait 1"));
             File.WriteAllBytes(photo, new byte[40]);
             var output = run.App("menu", "tap Clienti", "tap Rossi Anna", "tap imgUser", "wait 1");
             Assert.Contains("<image imgUser 101_full.jpg>", Screen(output, "tap Rossi Anna"));
@@ -88,9 +86,9 @@ namespace Jobs.Tests
         public void D7_EditIsSavedAndDeleteRemovesTheCustomerFromListAndCounter()
         {
             using var run = new AppRun();
-            var output = Run(run, "menu", "tap Clienti", "tap Neri Giulia", "tap Modifica cliente", "type entryCity Modena",
+            var output = run.App(AppRun.FromMenu("Clienti", "tap Neri Giulia", "tap Modifica cliente", "type entryCity Modena",
                 "tap toolbar item", "answer Continua", "back", "tap Neri Giulia", "tap Modifica cliente",
-                "tap Elimina cliente", "answer Si", "answer Continua", "menu", "tap Home");
+                "tap Elimina cliente", "answer Si", "answer Continua", "menu", "tap Home"));
             Assert.Contains("entryCity: \"Modena\"", Screen(output, "tap Modifica cliente"));
             var list = Screen(output, "answer Continua");
             Assert.Contains("<Rossi Anna>", list);
@@ -102,8 +100,8 @@ namespace Jobs.Tests
         public void D8_NewInstallationIsLinkedToThisCustomer()
         {
             using var run = new AppRun();
-            var output = Run(run, "menu", "tap Clienti", "tap Neri Giulia", "tap Nuovo impianto", "tap ic_plus.png",
-                "answer Ok", "type txIndirizzo Via Po 1", "tap Ok");
+            var output = run.App(AppRun.FromMenu("Clienti", "tap Neri Giulia", "tap Nuovo impianto", "tap ic_plus.png",
+                "answer Ok", "type txIndirizzo Via Po 1", "tap Ok"));
             Assert.Contains("'Negozio'", Screen(output, "tap ic_plus.png"));
             Assert.Contains("Associazione messaggio 1\nNegozio\n", Screen(output, "answer Ok"));
             Assert.Contains("| Negozio |", Screen(output, "tap Ok"));
@@ -120,17 +118,14 @@ namespace Jobs.Tests
     /// <summary>Jobs E1–E4, E6: a customer's panel (Rossi's Casa Rossi, 36; Bianchi's panel for the unlink).</summary>
     public class CustomerPanelJobsTests
     {
-        static string Run(AppRun run, params string[] commands) =>
-            run.App(AppRun.SignIn.Concat(new[] { "menu", "tap Clienti" }).Concat(commands).ToArray());
-
         static string Screen(string output, string command) => CustomerJobsTests.Screen(output, command);
 
         [Fact]
         public void E1_NameAddressAndPinAreSaved()
         {
             using var run = new AppRun();
-            var output = Run(run, "tap Rossi Anna", "tap StackLayout", "type entryNomeImpianto Villa Rossi",
-                "type lat,lon 44.4952,11.3428", "enter lat,lon", "answer Si", "tap toolbar item", "answer Continua", "tap StackLayout");
+            var output = run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna", "tap StackLayout", "type entryNomeImpianto Villa Rossi",
+                "type lat,lon 44.4952,11.3428", "enter lat,lon", "answer Si", "tap toolbar item", "answer Continua", "tap StackLayout"));
             Assert.Contains("| Villa Rossi |", Screen(output, "answer Continua"));
             var info = Screen(output, "tap StackLayout");
             Assert.Contains("entryNomeImpianto: \"Villa Rossi\"", info);
@@ -141,7 +136,7 @@ namespace Jobs.Tests
         public void E2_UnlinkRemovesThePanelFromTheCustomer()
         {
             using var run = new AppRun();
-            var output = Run(run, "tap Bianchi Luca", "tap StackLayout", "tap Disassocia centrale", "answer Si");
+            var output = run.App(AppRun.FromMenu("Clienti", "tap Bianchi Luca", "tap StackLayout", "tap Disassocia centrale", "answer Si"));
             Assert.Contains("Nessuna centrale", Screen(output, "answer Si"));
         }
 
@@ -149,7 +144,7 @@ namespace Jobs.Tests
         public void E3_SystemStatusShowsPanelAndPeripheralsRead()
         {
             using var run = new AppRun();
-            var output = Run(run, "tap Rossi Anna", "tap ciInfo", "wait 2", "tap Comunicatore GSM");
+            var output = run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna", "tap ciInfo", "wait 2", "tap Comunicatore GSM"));
             var status = Screen(output, "tap Comunicatore GSM");
             Assert.Contains("- Prime 240", status);
             Assert.Contains("- Tastiera", status);
@@ -160,7 +155,7 @@ namespace Jobs.Tests
         public void E4_AreasListTheirZones()
         {
             using var run = new AppRun();
-            var output = Run(run, "tap Rossi Anna", "tap ciInfo", "tap Aree zone title", "wait 1", "tap Casa");
+            var output = run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna", "tap ciInfo", "tap Aree zone title", "wait 1", "tap Casa"));
             var areas = Screen(output, "tap Casa");
             Assert.Contains("- Casa | Ingresso | Aree zone inclusa | Soggiorno | Aree zone inclusa\n", areas);
             Assert.EndsWith("- Garage | Aree zone totale", areas);
@@ -170,7 +165,7 @@ namespace Jobs.Tests
         public void E6_OutputsShowTheirState()
         {
             using var run = new AppRun();
-            var outputs = Screen(Run(run, "tap Rossi Anna", "tap ciInfo", "tap Smart home title", "wait 1"), "wait 1");
+            var outputs = Screen(run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna", "tap ciInfo", "tap Smart home title", "wait 1")), "wait 1");
             Assert.Contains("- Luce giardino | On", outputs);
             Assert.Contains("- Tapparella | 100%", outputs);
         }

@@ -8,8 +8,6 @@ namespace Jobs.Tests
     /// <summary>Jobs B1–B3, C1–C9 and E5: home counters, alerts and faults, new installations, offline panels, invites, event log.</summary>
     public class HomeAlertJobsTests
     {
-        static string[] Signed(params string[] commands) => AppRun.SignIn.Concat(commands).ToArray();
-
         // What the app printed after the first such command, up to the next command.
         static string After(string output, string command)
         {
@@ -36,7 +34,7 @@ namespace Jobs.Tests
         public void B2_EachTileOpensItsList()
         {
             using var run = new AppRun();
-            var output = run.App(Signed("tap Allarmi", "back", "tap Guasti scomparse", "back", "tap Nuove installazioni", "back", "tap Clienti totali"));
+            var output = run.App(AppRun.SignedIn("tap Allarmi", "back", "tap Guasti scomparse", "back", "tap Nuove installazioni", "back", "tap Clienti totali"));
             Assert.Contains("Allarme zona Ingresso", After(output, "tap Allarmi"));
             Assert.Contains("Mancanza rete 230V", After(output, "tap Guasti scomparse"));
             Assert.Contains("- Negozio", After(output, "tap Nuove installazioni"));
@@ -47,7 +45,7 @@ namespace Jobs.Tests
         public void B3_ScanShortcutOpensTheScanPage()
         {
             using var run = new AppRun();
-            var scan = After(run.App(Signed("tap Scan")), "tap Scan");
+            var scan = After(run.App(AppRun.SignedIn("tap Scan")), "tap Scan");
             Assert.Contains("(back: to Cfbundle display name)", scan);
             Assert.Contains("barcode: \"\"", scan);
         }
@@ -58,7 +56,7 @@ namespace Jobs.Tests
             using var run = new AppRun();
             for (int i = 1; i <= 24; i++)
                 run.Admin($"admin/event?device=36&class=1&description=Allarme%20n{i}");
-            var output = run.App(Signed("tap Allarmi", "more"));
+            var output = run.App(AppRun.SignedIn("tap Allarmi", "more"));
             var page = After(output, "tap Allarmi");
             Assert.True(page.IndexOf("Allarme n24") < page.IndexOf("Allarme n5\n"));
             Assert.DoesNotContain("Allarme n4\n", page);
@@ -69,7 +67,7 @@ namespace Jobs.Tests
         public void C2_FaultsNewestFirst()
         {
             using var run = new AppRun();
-            var faults = After(run.App(Signed("tap Guasti scomparse")), "tap Guasti scomparse");
+            var faults = After(run.App(AppRun.SignedIn("tap Guasti scomparse")), "tap Guasti scomparse");
             Assert.InRange(faults.IndexOf("Batteria bassa"), 0, faults.IndexOf("Mancanza rete 230V"));
         }
 
@@ -77,7 +75,7 @@ namespace Jobs.Tests
         public void C3_AcknowledgeAllDropsAlarmsFromListAndCounter()
         {
             using var run = new AppRun();
-            var output = run.App(Signed("tap Allarmi", "tap toolbar item", "answer Si", "answer Continua", "refresh", "back"));
+            var output = run.App(AppRun.SignedIn("tap Allarmi", "tap toolbar item", "answer Si", "answer Continua", "refresh", "back"));
             Assert.Contains("Silenziare ok", After(output, "answer Si"));
             Assert.DoesNotContain("Allarme zona Ingresso", After(output, "refresh"));
             Assert.Contains("<0>\n<Allarmi>\n<2>\n<Guasti scomparse>", After(output, "back"));
@@ -87,7 +85,7 @@ namespace Jobs.Tests
         public void C4_CallTheCustomerOfAnAlert()
         {
             using var run = new AppRun();
-            var output = run.App(Signed("tap Allarmi", "tap Allarme zona Ingresso", "tap Chiama"));
+            var output = run.App(AppRun.SignedIn("tap Allarmi", "tap Allarme zona Ingresso", "tap Chiama"));
             Assert.Contains("[start] android.intent.action.CALL tel:333 1010000", After(output, "tap Chiama"));
         }
 
@@ -95,7 +93,7 @@ namespace Jobs.Tests
         public void C5_AnAlertOpensItsPanelsEventLog()
         {
             using var run = new AppRun();
-            var log = After(run.App(Signed("tap Allarmi", "tap Allarme zona Ingresso", "tap Go eventi titolo", "answer Si")), "answer Si");
+            var log = After(run.App(AppRun.SignedIn("tap Allarmi", "tap Allarme zona Ingresso", "tap Go eventi titolo", "answer Si")), "answer Si");
             Assert.Contains("(back: to Allarmi)", log);
             Assert.Contains("- Ripristino zona Ingresso", log);
         }
@@ -104,7 +102,7 @@ namespace Jobs.Tests
         public void C6_NewInstallationsAreThePanelsWithoutCustomer()
         {
             using var run = new AppRun();
-            var list = After(run.App(Signed("tap Nuove installazioni")), "tap Nuove installazioni");
+            var list = After(run.App(AppRun.SignedIn("tap Nuove installazioni")), "tap Nuove installazioni");
             Assert.Contains("- Negozio", list);
             Assert.Contains("- Magazzino", list);
             Assert.DoesNotContain("Casa Rossi", list);
@@ -114,7 +112,7 @@ namespace Jobs.Tests
         public void C7_AssignToAnExistingCustomerFoundBySearch()
         {
             using var run = new AppRun(("PRILAZA_LOCATION", "44.80,10.33"));
-            var output = run.App(Signed("tap Nuove installazioni", "tap ic_plus.png #2", "tap Cliente esistente", "type searchbar ner",
+            var output = run.App(AppRun.SignedIn("tap Nuove installazioni", "tap ic_plus.png #2", "tap Cliente esistente", "type searchbar ner",
                 "tap Neri Giulia", "answer Ok", "tap image icon E55F", "type txIndirizzo Via Verdi 1, Parma", "tap Ok",
                 "back", "tap Clienti totali", "tap giulia.neri@example.com"));
             Assert.Contains("- Neri Giulia", After(output, "type searchbar ner"));
@@ -129,7 +127,7 @@ namespace Jobs.Tests
         public void C7_AssignToANewCustomer()
         {
             using var run = new AppRun();
-            var output = run.App(Signed("tap Nuove installazioni", "tap ic_plus.png", "tap Nuovo cliente", "type entryFirstName Paolo",
+            var output = run.App(AppRun.SignedIn("tap Nuove installazioni", "tap ic_plus.png", "tap Nuovo cliente", "type entryFirstName Paolo",
                 "type entryLastName Gialli", "type entryEmail paolo.gialli@example.com", "tap toolbar item", "answer Ok",
                 "type txIndirizzo Via Nuova 2, Ferrara", "tap Ok", "back"));
             Assert.DoesNotContain("Negozio", After(output, "tap Ok"));
@@ -142,7 +140,7 @@ namespace Jobs.Tests
         public void C8_OfflinePanelOpensItsCustomer()
         {
             using var run = new AppRun();
-            var customer = After(run.App(Signed("tap Allarmi", "tap Offline", "tap Ufficio Bianchi (SO60)")), "tap Ufficio Bianchi (SO60)");
+            var customer = After(run.App(AppRun.SignedIn("tap Allarmi", "tap Offline", "tap Ufficio Bianchi (SO60)")), "tap Ufficio Bianchi (SO60)");
             Assert.Contains("(back: to Panel status)", customer);
             Assert.Contains("Bianchi Luca", customer);
         }
@@ -151,7 +149,7 @@ namespace Jobs.Tests
         public void C9_InviteAnEndUserAndAnEmptyEmailSendsNothing()
         {
             using var run = new AppRun();
-            var output = run.App(Signed("tap Allarmi", "tap Condividi", "tap imgShare #4", "answer Si", "answer mario.rossi@example.com",
+            var output = run.App(AppRun.SignedIn("tap Allarmi", "tap Condividi", "tap imgShare #4", "answer Si", "answer mario.rossi@example.com",
                 "answer Continua", "tap imgShare #3", "answer Si", "answer"));
             Assert.Contains("Operazione completata", After(output, "answer mario.rossi@example.com"));
             Assert.DoesNotContain("alert", After(output, "answer"));
@@ -166,7 +164,7 @@ namespace Jobs.Tests
             run.Admin("admin/event?device=37&class=1&description=Allarme%20ufficio&restore=1");
             for (int i = 1; i <= 10; i++)
                 run.Admin($"admin/event?device=37&class=4&description=Evento%20n{i}");
-            var output = run.App(Signed("tap Guasti scomparse", "tap Mancanza rete 230V", "tap Go eventi titolo", "answer Si",
+            var output = run.App(AppRun.SignedIn("tap Guasti scomparse", "tap Mancanza rete 230V", "tap Go eventi titolo", "answer Si",
                 "tap Sabotaggi", "tap Cloud", "tap Tutti", "tap Mancanza rete 230V", "tap Chiama",
                 "tap Centrale", "tap 10", "answer 25", "tap toolbar item", "type searchbar rete"));
             Assert.Equal(new[] { "Mancanza rete 230V" }, Rows(After(output, "answer Si")));

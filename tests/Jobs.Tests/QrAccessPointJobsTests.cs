@@ -17,9 +17,6 @@ namespace Jobs.Tests
     /// <summary>Jobs G14 and G15: programming by QR code and the panel's Wi-Fi through its access point (issue 15).</summary>
     public class QrAccessPointJobsTests
     {
-        static string[] Wizard(string method, params string[] commands) => AppRun.SignIn
-            .Concat(new[] { "menu", "tap Programmazione", "tap Sol", "tap Sol 30", "tap " + method }).Concat(commands).ToArray();
-
         static string Decode(string png)
         {
             using var bitmap = SKBitmap.Decode(png);
@@ -34,7 +31,8 @@ namespace Jobs.Tests
         public void QrBranchShowsTheSensorsAsAQrCodeAndKeepsTheirLabels()
         {
             using var run = new AppRun();
-            var output = run.App(Wizard("Wiz prog method qr title", "tap lbButtonLeft", "type barcode 00A00123456001", "answer Porta cucina",
+            var output = run.App(AppRun.FromMenu("Programmazione", "tap Sol", "tap Sol 30", "tap Wiz prog method qr title",
+                "tap lbButtonLeft", "type barcode 00A00123456001", "answer Porta cucina",
                 "back", "tap Successiva", "tap Visualizza", "tap toolbar item", "wait 1"));
             var shared = Regex.Match(output, @"\[start\] android.intent.action.SEND file://(\S+)").Groups[1].Value;
             Assert.Equal("0A1234560Porta cucina    £", Decode(shared));
@@ -50,7 +48,8 @@ namespace Jobs.Tests
             listener.Start();
             _ = PanelServer.Listen(panel, "pass", listener);
             using var run = new AppRun();
-            var output = run.App(Wizard("Wiz prog method ap title", "type Sn SO030A0000012345", "tap Successiva", "tap Wiz apinstructions wifi settings",
+            var output = run.App(AppRun.FromMenu("Programmazione", "tap Sol", "tap Sol 30", "tap Wiz prog method ap title",
+                "type Sn SO030A0000012345", "tap Successiva", "tap Wiz apinstructions wifi settings",
                 "tap Successiva", "tap [x]", "type \"Hint ip\" 127.0.0.1", $"type Port {((IPEndPoint)listener.LocalEndpoint).Port}",
                 "type \"Codice installatore\" 1234", "tap Wiz apwifi start test", "wait 4", "tap Successiva",
                 "type \"Codice installatore\" 9999", "tap Wiz apwifi start test", "wait 4", "tap Successiva", "tap Casa", "type Password casa-segreta", "tap [x]",

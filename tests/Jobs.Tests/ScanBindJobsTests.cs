@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using SQLite;
 using Xunit;
 
@@ -8,13 +7,11 @@ namespace Jobs.Tests
     /// <summary>Jobs F1–F3: the scan page, a wireless sensor's code, a panel's serial (issue 13).</summary>
     public class ScanBindJobsTests
     {
-        static string[] Scan(params string[] commands) => AppRun.SignIn.Concat(new[] { "menu", "tap Scan" }).Concat(commands).ToArray();
-
         [Fact]
         public void ScannedCodesAreDispatchedByLengthAndOtherLengthsRefused()
         {
             using var run = new AppRun();
-            var output = run.App(Scan("type barcode 0912", "answer Ok", "type barcode 09123456010200", "answer Continua"));
+            var output = run.App(AppRun.FromMenu("Scan", "type barcode 0912", "answer Ok", "type barcode 09123456010200", "answer Continua"));
             Assert.Contains("+-- alert: Attenzione\n| Errore css 1", output);
             Assert.Contains("+-- alert: Sensore identificato\n| Prog wireless descr dt 200 t", output);
         }
@@ -34,7 +31,7 @@ namespace Jobs.Tests
         public void PanelSerialShowsTheLicenceServersRefusal()
         {
             using var run = new AppRun();
-            var output = run.App(Scan("type barcode 1000000000000040", "answer Ok", "tap Scan text 2", "answer 1000000000000040"));
+            var output = run.App(AppRun.FromMenu("Scan", "type barcode 1000000000000040", "answer Ok", "tap Scan text 2", "answer 1000000000000040"));
             Assert.Equal(2, output.Split("| Alert pop up scan text 14[73]").Length - 1);
         }
     }

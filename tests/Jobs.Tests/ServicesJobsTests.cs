@@ -6,10 +6,7 @@ namespace Jobs.Tests
     /// <summary>Jobs H0–H6: the services hub, SIMs and licences, reached from the side menu (issue 16).</summary>
     public class ServicesJobsTests
     {
-        static string[] Services(params string[] commands) =>
-            AppRun.SignIn.Concat(new[] { "menu", "tap Service title" }).Concat(commands).ToArray();
-
-        static string[] Sims(params string[] commands) => Services(new[] { "tap Service text 1" }.Concat(commands).ToArray());
+        static string[] Sims(params string[] commands) => AppRun.FromMenu("Service title", new[] { "tap Service text 1" }.Concat(commands).ToArray());
 
         // The page printed after the command (up to the next command).
         static string After(string output, string command)
@@ -24,7 +21,7 @@ namespace Jobs.Tests
         public void H0_MenuOpensServicesWithNoLicencesCounted()
         {
             using var run = new AppRun();
-            var hub = After(run.App(Services()), "tap Service title");
+            var hub = After(run.App(AppRun.FromMenu("Service title")), "tap Service title");
             Assert.Contains("==== Service title ====", hub);
             Assert.Contains("License text 1\n0\nLicense text 2\n0\n", hub);
         }
@@ -108,7 +105,7 @@ namespace Jobs.Tests
         public void H6_PanelLicencesShowTheLicenceServersRefusal()
         {
             using var run = new AppRun();
-            var output = run.App(Services("tap Service text 4", "tap lbManuale", "answer 1000000000000038", "answer Si", "tap License text 10"));
+            var output = run.App(AppRun.FromMenu("Service title", "tap Service text 4", "tap lbManuale", "answer 1000000000000038", "answer Si", "tap License text 10"));
             Assert.Contains("Alert pop up scan text 8 Magazzino( 1000000000000038)", output);
             Assert.Contains("Attenzione errore status : 72", output);
             Assert.Contains("+-- alert: Attenzione\n| Alert license pop up text 3", After(output, "tap License text 10"));

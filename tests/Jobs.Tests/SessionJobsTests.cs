@@ -10,7 +10,6 @@ namespace Jobs.Tests
     {
         static JsonNode Json(AppRun run, string file) => JsonNode.Parse(File.ReadAllText(Path.Combine(run.Dir, file)));
         static string Pref(AppRun run, string key) => (string)Json(run, "preferences.json")[key];
-        static string[] Then(params string[] commands) => AppRun.SignIn.Concat(commands).ToArray();
         static string LastPage(string output) => output.Substring(output.LastIndexOf("==== ")).Split('\n')[0];
 
         [Fact]
@@ -55,7 +54,7 @@ namespace Jobs.Tests
         public void EachMenuEntryOpensItsPage()
         {
             using var run = new AppRun();
-            var output = run.App(Then("menu", "tap Alert button", "menu", "tap Broadcasts label", "menu", "tap Clienti button",
+            var output = run.App(AppRun.SignedIn("menu", "tap Alert button", "menu", "tap Broadcasts label", "menu", "tap Clienti button",
                 "menu", "tap Programmazione", "menu", "tap Mappa button", "menu", "tap Scan button", "menu", "tap Home button"));
             Assert.Contains("<Marco Verdi>", output);
             Assert.Contains("Versione: 1.0.0", output);
@@ -68,7 +67,7 @@ namespace Jobs.Tests
         public void BackOnARootPageAsksAndClosesTheApp()
         {
             using var run = new AppRun();
-            var output = run.App(Then("back", "answer No", "back", "answer Si", "show"));
+            var output = run.App(AppRun.SignedIn("back", "answer No", "back", "answer Si", "show"));
             Assert.Contains("Chiudi app", output);
             Assert.Contains("> answer Si", output);
             Assert.DoesNotContain("> show", output);
@@ -80,7 +79,7 @@ namespace Jobs.Tests
             var photo = Path.GetTempFileName();
             File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3, 0xFF, 0xD9 });
             using var run = new AppRun(("PRILAZA_PHOTO", photo));
-            var output = run.App(Then("menu", "tap Marco Verdi", "refresh", "tap ciInfo"));
+            var output = run.App(AppRun.SignedIn("menu", "tap Marco Verdi", "refresh", "tap ciInfo"));
             Assert.Contains("333 0000000", output);
             Assert.Contains("40100 Bologna (BO)", output);
             Assert.Equal(File.ReadAllBytes(photo), System.Convert.FromBase64String((string)Json(run, "cloud.json")["Avatars"]["7:0"]));
@@ -96,7 +95,7 @@ namespace Jobs.Tests
         public void LogoutUnregistersClearsSettingsAndShowsTheIntro()
         {
             using var run = new AppRun();
-            var output = run.App(Then("menu", "tap Marco Verdi", "tap Logout", "answer Continua", "answer Continua"));
+            var output = run.App(AppRun.SignedIn("menu", "tap Marco Verdi", "tap Logout", "answer Continua", "answer Continua"));
             Assert.Contains("Operazione completata", output);
             Assert.DoesNotContain("Token client id errore", output);
             Assert.Equal("==== StarterCarouselPage ====", LastPage(output));
@@ -124,7 +123,7 @@ namespace Jobs.Tests
         {
             using var run = new AppRun();
             string[] testPush = { "menu", "tap Marco Verdi", "tap toolbar item", "tap Invia notifica test" };
-            run.App(new[] { "tap Skip", "tap tap area", "answer 9977", "answer Conferma" }.Concat(Then(testPush)).ToArray());
+            run.App(new[] { "tap Skip", "tap tap area", "answer 9977", "answer Conferma" }.Concat(AppRun.SignedIn(testPush)).ToArray());
             int Badge() => (int)Json(run, "cloud.json")["Push"][0]["Badge"];
             Assert.Equal(1, Badge());
             run.App(testPush.Append("resume").ToArray());
@@ -135,7 +134,7 @@ namespace Jobs.Tests
         public void ExpiredTokenIsRenewedOnResume()
         {
             using var run = new AppRun(("CLOUD_TOKEN_TTL", "5"));
-            var output = run.App(Then("wait 6", "resume", "menu"));
+            var output = run.App(AppRun.SignedIn("wait 6", "resume", "menu"));
             Assert.DoesNotContain("Token client id errore", output);
             Assert.Equal("==== MenuPage ====", LastPage(output));
             Assert.Equal((string)Json(run, "cloud.json")["Sessions"][0]["Token"], Pref(run, "token_key"));

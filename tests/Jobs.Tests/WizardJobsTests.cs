@@ -9,7 +9,7 @@ namespace Jobs.Tests
         static readonly string[] ToPanel =
             { "menu", "tap Programmazione", "tap Sol", "tap Sol 30", "tap Wiz prog method cloud title", "tap Negozio", "tap Successiva" };
 
-        static string[] Script(params string[][] parts) => AppRun.SignIn.Concat(parts.SelectMany(p => p)).ToArray();
+        static string[] Script(params string[][] parts) => AppRun.SignedIn(parts.SelectMany(p => p).ToArray());
 
         /// <summary>What the app printed from the last time the command ran on.</summary>
         static string After(string output, string command) => output.Substring(output.LastIndexOf("> " + command));
