@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
@@ -13,9 +12,6 @@ namespace Jobs.Tests
     {
         const string Launcher = "tests/PageLauncher/bin/Debug/net10.0/PageLauncher.dll";
 
-        static JsonObject Device(AppRun run, int id) =>
-            JsonNode.Parse(File.ReadAllText(Path.Combine(run.Dir, "cloud.json")))["Devices"].AsArray().Select(n => n.AsObject()).First(d => (int)d["Id"] == id);
-
         [Fact] // the press comes as soon as the bind begins: the WebSocket's message may be dropped, "next step" asks the cloud
         public void F4_Panel40IsBoundToTheInstallerWhoInvitesItsOwner()
         {
@@ -27,7 +23,7 @@ namespace Jobs.Tests
                 Thread.Sleep(50);
             run.Admin("admin/press?device=40");
             Assert.Contains("==== Scan button", app.Result.Split("> tap Bind join").Last());
-            var panel = Device(run, 40);
+            var panel = HomeAlertJobsTests.Cloud(run, "Devices", 40);
             Assert.Equal((7, "4321", "owner@example.com"), ((int)panel["_Owner"], (string)panel["_Code"], (string)panel["_Users"][0]));
         }
 
@@ -36,7 +32,7 @@ namespace Jobs.Tests
         {
             using var run = new AppRun { Program = Launcher };
             run.Admin("admin/lock?device=39");
-            var sec = (string)Device(run, 39)["_Sec"];
+            var sec = (string)HomeAlertJobsTests.Cloud(run, "Devices", 39)["_Sec"];
             var wrong = (char)('0' + (sec[0] - '0' + 1) % 10) + sec[1..];
             var output = run.App(AppRun.FromMenu("Scan", $"push sec {wrong} 39 Sol", "tap imgSblocco", "answer Continua", "back",
                 $"push sec {sec} 39 Sol", "tap toolbar item", "tap imgSblocco", "answer Continua"));

@@ -18,7 +18,7 @@ namespace Jobs.Tests
             return end < 0 ? output[start..] : output[start..(end + 1)];
         }
 
-        static JsonObject Cloud(AppRun run, string list, int id) =>
+        internal static JsonObject Cloud(AppRun run, string list, int id) =>
             JsonNode.Parse(File.ReadAllText(Path.Combine(run.Dir, "cloud.json")))[list].AsArray().Select(n => n.AsObject()).First(o => (int)o["Id"] == id);
 
         [Fact]
