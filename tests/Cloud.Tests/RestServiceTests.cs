@@ -1,7 +1,6 @@
 // RestService against the cloud stand-in on a loopback port: its token renewal (answer 27, then
 // RenewToken and the request sent again).
 using PrilaZa;
-using PrilaZa.Data;
 using Xunit;
 
 namespace Cloud.Tests;

@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using System.Net.WebSockets;
 using System.Threading;
 using System.Threading.Tasks;
-using PrilaZa;
 using PrilaZa.Data;
 using Xunit;
 
