@@ -61,7 +61,6 @@ namespace Android.Content.Res
     public class Resources
     {
         public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
-        public Configuration Configuration { get; } = new Configuration();
     }
 }
 

@@ -1,6 +1,6 @@
 // Stands in for Xamarin.Forms' Android platform (Xamarin.Forms.Platform.Android): FormsAppCompatActivity,
 // Forms.Init / FormsMaterial.Init with the platform services Xamarin.Forms needs (main-thread queue,
-// timers, ticker, idiom Phone, runtime platform Android, named sizes, system styles), and the
+// timers, ticker, idiom Phone, runtime platform Android, named sizes, system resources), and the
 // platform's modal stack. Pages are shown by the text renderer (TextHost.cs).
 using System;
 using System.Collections.Generic;
@@ -17,15 +17,12 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        public static bool IsInitialized { get; private set; }
-
         public static void Init(Android.Content.Context activity, Android.OS.Bundle bundle)
         {
             Device.SetIdiom(TargetIdiom.Phone);
             Device.PlatformServices = new Platform.Android.HostPlatformServices();
             Device.Info = new Platform.Android.HostDeviceInfo(activity.Resources.DisplayMetrics);
             DependencyService.Register<Platform.Android.HostResourcesProvider>();
-            IsInitialized = true;
         }
     }
 
@@ -43,8 +40,6 @@ namespace Xamarin.Forms.Platform.Android
         public static int ToolbarResource { get; set; }
         Application application;
         bool paused;
-
-        protected override void OnCreate(global::Android.OS.Bundle savedInstanceState) { }
 
         protected void LoadApplication(Application application)
         {
@@ -120,22 +115,10 @@ namespace Xamarin.Forms.Platform.Android
         public override double ScalingFactor => metrics.Density;
     }
 
-    // The system styles Android's ResourcesProvider gives (Device.Styles), in Android's sizes.
+    // The system resources Xamarin.Forms' Application looks in; the app uses none of Device.Styles.
     class HostResourcesProvider : ISystemResourcesProvider
     {
-        public IResourceDictionary GetSystemResources()
-        {
-            Style LabelStyle(double size) => new Style(typeof(Label)) { Setters = { new Setter { Property = Label.FontSizeProperty, Value = size } } };
-            return new ResourceDictionary
-            {
-                [Device.Styles.TitleStyleKey] = LabelStyle(24),
-                [Device.Styles.SubtitleStyleKey] = LabelStyle(16),
-                [Device.Styles.BodyStyleKey] = LabelStyle(14),
-                [Device.Styles.CaptionStyleKey] = LabelStyle(12),
-                [Device.Styles.ListItemTextStyleKey] = LabelStyle(16),
-                [Device.Styles.ListItemDetailTextStyleKey] = LabelStyle(14),
-            };
-        }
+        public IResourceDictionary GetSystemResources() => new ResourceDictionary();
     }
 
     // Drives Xamarin.Forms animations from the host's main loop.
@@ -192,10 +175,7 @@ namespace Xamarin.Forms.Platform.Android
                 case NamedSize.Medium: return 17;
                 case NamedSize.Large: return 22;
                 case NamedSize.Body: return 16;
-                case NamedSize.Caption: return 12;
-                case NamedSize.Header: return 96;
                 case NamedSize.Title: return 24;
-                case NamedSize.Subtitle: return 16;
                 default: return 14;
             }
         }

@@ -113,8 +113,6 @@ namespace Xamarin.Essentials
     public static class Browser
     {
         public static Task OpenAsync(string uri) => OpenAsync(new Uri(uri), BrowserLaunchMode.SystemPreferred);
-        public static Task OpenAsync(string uri, BrowserLaunchMode mode) => OpenAsync(new Uri(uri), mode);
-        public static Task OpenAsync(Uri uri) => OpenAsync(uri, BrowserLaunchMode.SystemPreferred);
         public static Task<bool> OpenAsync(Uri uri, BrowserLaunchMode mode)
         {
             Console.WriteLine("[browser] " + uri);
@@ -187,15 +185,11 @@ namespace Xamarin.Essentials
 
     public static class Permissions
     {
-        public abstract class BasePermission
-        {
-            // The host has no permission prompt: what the app asks for is granted.
-            public virtual Task<PermissionStatus> CheckStatusAsync() => Task.FromResult(PermissionStatus.Granted);
-            public virtual Task<PermissionStatus> RequestAsync() => Task.FromResult(PermissionStatus.Granted);
-        }
+        public abstract class BasePermission { }
         public class Camera : BasePermission { }
-        public static Task<PermissionStatus> CheckStatusAsync<T>() where T : BasePermission, new() => new T().CheckStatusAsync();
-        public static Task<PermissionStatus> RequestAsync<T>() where T : BasePermission, new() => new T().RequestAsync();
+        // The host has no permission prompt: what the app asks for is granted.
+        public static Task<PermissionStatus> CheckStatusAsync<T>() where T : BasePermission, new() => Task.FromResult(PermissionStatus.Granted);
+        public static Task<PermissionStatus> RequestAsync<T>() where T : BasePermission, new() => Task.FromResult(PermissionStatus.Granted);
     }
 
     public static class Platform
