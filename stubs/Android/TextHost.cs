@@ -243,12 +243,11 @@ namespace Xamarin.Forms.Platform.Android
                     return "";
                 case "type":
                     var (field, text) = SplitField(rest);
-                    switch (Find(field, t => t.element is InputView || t.element is EntryCell || t.element is Slider).element)
+                    switch (Find(field, t => t.element is InputView || t.element is Slider).element)
                     {
                         case Entry entry: entry.Text = text; return "";
                         case Editor editor: editor.Text = text; return "";
                         case SearchBar search: search.Text = text; return "";
-                        case EntryCell cell: cell.Text = text; return "";
                         case Slider slider: slider.Value = double.Parse(text, System.Globalization.CultureInfo.InvariantCulture); return "";
                     }
                     return $"(no field: {field})\n";
@@ -566,9 +565,6 @@ namespace Xamarin.Forms.Platform.Android
                 case Picker picker:
                     lines.Add(Show($"pick {Name(picker) ?? picker.Title}: {picker.SelectedItem ?? "-"}  ({string.Join(" | ", picker.Items)})", picker.Title));
                     return;
-                case DatePicker date:
-                    lines.Add(Show($"date {Name(date)}: {date.Date:d}"));
-                    return;
                 case ActivityIndicator busy:
                     if (busy.IsRunning)
                         lines.Add("(loading...)");
@@ -581,8 +577,6 @@ namespace Xamarin.Forms.Platform.Android
                     return;
                 case ItemsView items:
                     RenderItems(items, ItemsOf(items), items.ItemTemplate, lines, item => (items as SelectableItemsView)?.SelectionMode == SelectionMode.None ? null : (Action)(() => ((SelectableItemsView)items).SelectedItem = item), (items as CarouselView)?.Position);
-                    if (ItemsOf(items)?.Cast<object>().Any() != true && items.EmptyView is string empty)
-                        lines.Add(empty);
                     return;
                 case TableView table:
                     foreach (var section in table.Root)
@@ -595,15 +589,15 @@ namespace Xamarin.Forms.Platform.Android
                     return;
                 case SwipeView swipe:
                     RenderElement(swipe.Content, lines, itemTap);
-                    var swipeItems = new[] { swipe.LeftItems, swipe.RightItems, swipe.TopItems, swipe.BottomItems }.Where(s => s != null).SelectMany(s => s).Where(s => s.IsVisible).ToList();
-                    string SwipeText(ISwipeItem s)
+                    var swipeItems = new[] { swipe.LeftItems, swipe.RightItems, swipe.TopItems, swipe.BottomItems }.Where(s => s != null).SelectMany(s => s).OfType<SwipeItemView>().Where(s => s.IsVisible).ToList();
+                    string SwipeText(SwipeItemView s)
                     {
                         var parts = new List<string>();
-                        if (s is SwipeItemView view) RenderElement(view.Content, parts, null);
-                        return (s as SwipeItem)?.Text ?? (parts.Count > 0 ? string.Join(" ", parts) : Name((Element)s) ?? "swipe");
+                        RenderElement(s.Content, parts, null);
+                        return parts.Count > 0 ? string.Join(" ", parts) : Name(s) ?? "swipe";
                     }
                     if (swipeItems.Count > 0)
-                        lines.Add("swipe: " + string.Join(" ", swipeItems.Select(s => Target($"[{SwipeText(s)}]", (Element)s, s is SwipeItem si ? si.OnInvoked : (Action)((SwipeItemView)s).OnInvoked, SwipeText(s)))));
+                        lines.Add("swipe: " + string.Join(" ", swipeItems.Select(s => Target($"[{SwipeText(s)}]", s, s.OnInvoked, SwipeText(s)))));
                     return;
                 case Cell cell:
                     RenderCell(cell, lines, itemTap);
@@ -643,28 +637,15 @@ namespace Xamarin.Forms.Platform.Android
             LearnNames(cell);
             if (!cell.IsEnabled)
                 tap = null;
-            var actions = cell.ContextActions.Select(m => Target($"[{m.Text}]", m, () => ((IMenuItemController)m).Activate(), m.Text)).ToList();
-            var context = actions.Count > 0 ? "  actions: " + string.Join(" ", actions) : "";
             switch (cell)
             {
                 case ViewCell viewCell:
-                    lines.Add(Item(viewCell.View, tap) + context);
+                    lines.Add(Item(viewCell.View, tap));
                     return;
                 case TextCell text:
-                    lines.Add("- " + Target(string.Join(" | ", new[] { text.Text, text.Detail }.Where(s => !string.IsNullOrEmpty(s))), cell, tap, text.Text, text.Detail) + context);
-                    return;
-                case SwitchCell sw:
-                    lines.Add("- " + Target($"{sw.Text}: {(sw.On ? "on" : "off")}", cell, () => sw.On = !sw.On, sw.Text));
-                    return;
-                case EntryCell entry:
-                    lines.Add("- " + Target($"{entry.Label}: \"{entry.Text}\"", cell, tap, entry.Label, entry.Placeholder));
+                    lines.Add("- " + Target(string.Join(" | ", new[] { text.Text, text.Detail }.Where(s => !string.IsNullOrEmpty(s))), cell, tap, text.Text, text.Detail));
                     return;
             }
-            var title = Property(cell, "Title")?.GetValue(cell) as string ?? cell.GetType().Name;
-            var more = cell.GetType().GetProperties().Where(p => p.Name != "Title" && p.PropertyType == typeof(string) && p.DeclaringType != typeof(Element) && p.DeclaringType != typeof(BindableObject))
-                .Select(p => p.GetValue(cell) as string).Where(s => !string.IsNullOrEmpty(s));
-            var command = Property(cell, "Command")?.GetValue(cell) as ICommand;
-            lines.Add("- " + Target(string.Join(" | ", new[] { title }.Concat(more)), cell, command != null ? () => command.Execute(null) : tap, title) + context);
         }
 
         // One line for a list item: its text pieces joined by " | ".
