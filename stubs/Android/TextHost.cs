@@ -584,7 +584,7 @@ namespace Xamarin.Forms.Platform.Android
                         if (!string.IsNullOrEmpty(section.Title))
                             lines.Add($"-- {section.Title}");
                         foreach (var cell in section)
-                            RenderCell(cell, lines, () => typeof(Cell).GetMethod("OnTapped", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cell, null));
+                            RenderCell(cell, lines, () => ((ITableViewController)table).Model.RowSelected(cell));
                     }
                     return;
                 case SwipeView swipe:
