@@ -51,11 +51,10 @@ namespace Firebase
             if (Instance != null)
                 throw new InvalidOperationException("FirebaseApp name [DEFAULT] already exists!");
             Instance = new FirebaseApp();
-            var file = Path.Combine(Environment.GetEnvironmentVariable("PRILAZA_DATA")
-                ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PrilaZa"), "firebase-token");
+            // Kept in the app's own folder, which the host runs the app in.
+            var file = "firebase-token";
             if (!File.Exists(file))
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, Guid.NewGuid().ToString("N"));
                 var service = System.Reflection.Assembly.GetEntryAssembly().GetTypes()
                     .FirstOrDefault(t => t.IsSubclassOf(typeof(Messaging.FirebaseMessagingService)) && !t.IsAbstract);

@@ -470,8 +470,7 @@ namespace Xamarin.Forms.Platform.Android
         // Records what a command can find and returns the text shown for it.
         static string Target(string shown, Element element, Action tap, params string[] keys)
         {
-            var name = element != null && names.TryGetValue(element, out var n) ? n : null;
-            targets.Add((keys.Concat(new[] { name, element?.AutomationId }).Where(k => !string.IsNullOrEmpty(k)).ToArray(), element, tap));
+            targets.Add((keys.Concat(new[] { element == null ? null : Name(element), element?.AutomationId }).Where(k => !string.IsNullOrEmpty(k)).ToArray(), element, tap));
             return shown;
         }
 
