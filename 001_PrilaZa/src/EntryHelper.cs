@@ -54,16 +54,9 @@ namespace PrilaZa
         }
 
         /// <summary>
-        /// Each pair of hex digits becomes one character: "4142" gives "AB". An odd last digit is
-        /// ignored.
+        /// Each pair of hex digits becomes one character, as ProgrammazionePanel.HexToAscii reads them.
         /// </summary>
-        public static string HexToAscii(string hex)
-        {
-            StringBuilder sb = new StringBuilder();
-            for (int i = 0; i + 1 < (hex ?? string.Empty).Length; i += 2)
-                sb.Append((char)Convert.ToInt32(hex.Substring(i, 2), 16));
-            return sb.ToString();
-        }
+        public static string HexToAscii(string hex) => ProgrammazionePanel.HexToAscii(hex ?? string.Empty);
 
         /// <summary>
         /// The panel's receiver number for an address and port: twelve digits for the four parts
