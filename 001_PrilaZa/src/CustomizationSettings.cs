@@ -46,8 +46,8 @@ namespace PrilaZa
 		public static string GOOGLE_GEOCODING_URL() => Server() + "/maps/api/geocode/json";
 
 		/// <summary>
-		/// The geocoding key from the environment variable PRILAZA_GEOCODING_KEY, empty when unset.
+		/// No key: that server asks for none.
 		/// </summary>
-		public static string GOOGLE_GEOCODING_KEY() => Environment.GetEnvironmentVariable("PRILAZA_GEOCODING_KEY") ?? string.Empty;
+		public static string GOOGLE_GEOCODING_KEY() => string.Empty;
 	}
 }
