@@ -6,8 +6,7 @@ using Xamarin.Forms.Xaml;
 namespace PrilaZa
 {
     /// <summary>
-    /// {local:Translate Key}: the AppResources text of Key in the current culture, or Key itself
-    /// when no text has that name.
+    /// {local:Translate Key}: the AppResources text of Key in the current culture.
     /// </summary>
     [ContentProperty("Text")]
     public class TranslateExtension : IMarkupExtension
@@ -16,9 +15,7 @@ namespace PrilaZa
 
         public object ProvideValue(IServiceProvider serviceProvider)
         {
-            if (Text == null)
-                return string.Empty;
-            return AppResources.ResourceManager.GetString(Text, AppResources.Culture) ?? Text;
+            return AppResources.ResourceManager.GetString(Text, AppResources.Culture);
         }
     }
 }
