@@ -16,7 +16,7 @@ namespace PrilaZa
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return targetType.IsEnum ? Enum.ToObject(targetType, value) : value;
+            throw new NotSupportedException();
         }
     }
 }

@@ -16,7 +16,7 @@ namespace PrilaZa
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return (LicensesSizePrimeX)(System.Convert.ToInt32(value) / 20 - 1);
+            throw new NotSupportedException();
         }
     }
 }
