@@ -207,7 +207,7 @@ namespace Xamarin.Forms.Platform.Android
     // The app's private storage, as Android gives each app.
     class HostStorage : IIsolatedStorageFile
     {
-        static readonly string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PrilaZa", "store");
+        static readonly string root = Path.GetFullPath("store"); // in the app's own folder, where the host runs it
         static string Full(string path) => Path.Combine(root, path);
         public Task CreateDirectoryAsync(string path) { Directory.CreateDirectory(Full(path)); return Task.CompletedTask; }
         public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
