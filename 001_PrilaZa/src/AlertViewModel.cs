@@ -180,6 +180,7 @@ namespace PrilaZa
                 // type returns without sending a request.
                 if (reqAck.Params.Class == -1)
                 {
+                    IsBusy = false;
                     return;
                 }
 
@@ -219,6 +220,7 @@ namespace PrilaZa
                 else if (vAck.Status == 19)
                 {
                     MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                    IsBusy = false;
                     return;
                 }
                 else
@@ -232,8 +234,8 @@ namespace PrilaZa
                 Crashes.TrackError(ex);
                 await App.dialog.ShowMessage(AppResources.EccezioneText, "AlertVM ExecuteSetAllAck: " + ex.Message, AppResources.ContinuaText);
             }
-            // Reached after success, after a negative response and after an exception, but not
-            // after the early returns for status 19 or an unmapped cell type.
+            // Reached after success, after a negative response and after an exception; the early
+            // returns for status 19 or an unmapped cell type reset IsBusy themselves.
             IsBusy = false;
         }
         private DataGetCustomers cliente = new DataGetCustomers();
@@ -441,6 +443,7 @@ namespace PrilaZa
                         else if (vGuasti.Status == 19)
                         {
                             MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                            IsBusy = false;
                             return;
                         }
                         else
@@ -532,6 +535,7 @@ namespace PrilaZa
                         else if (vAlert.Status == 19)
                         {
                             MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                            IsBusy = false;
                             return;
                         }
                         else
@@ -604,6 +608,7 @@ namespace PrilaZa
                         else if (vOff.Status == 19)
                         {
                             MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                            IsBusy = false;
                             return;
                         }
                         else
@@ -690,6 +695,7 @@ namespace PrilaZa
                         else if (vInst.Status == 19)
                         {
                             MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                            IsBusy = false;
                             return;
                         }
                         else
@@ -705,7 +711,7 @@ namespace PrilaZa
                 await App.dialog.ShowMessage(AppResources.EccezioneText, "AlertVM ExecuteLoadItemsCommand: " + ex.Message, AppResources.ContinuaText);
             }
 
-            // Cleared on every path except the status 19 returns.
+            // Cleared on every path; the status 19 returns clear it themselves.
             IsBusy = false;
         }
         private void RefreshGroupedAlert()
@@ -831,6 +837,7 @@ namespace PrilaZa
                 else if (vAssocia.Status == 19)
                 {
                     MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                    IsBusy = false;
                     return;
                 }
                 else
