@@ -115,6 +115,12 @@ namespace PrilaZa
                 ingresso.Info_AREE.UnitaMisura = UnitaMisuraType.Minuti;
             }
             SelectedUnitaMisuraIngressoItems.Add(ingresso);
+            BackupSelectedUnitaMisuraIngressoItems.Add(new ProgrammazioneCheckboxItem() {
+                Descrizione = ingresso.Descrizione,
+                Info_AREE = new ProgrammazioneCheckboxItem.Info_Aree() {
+                    UnitaMisura = ingresso.Info_AREE.UnitaMisura
+                }
+            });
 
             // Init SelectedUnitaMisuraUscitaItems
             ProgrammazioneCheckboxItem uscita = new ProgrammazioneCheckboxItem();
@@ -128,6 +134,12 @@ namespace PrilaZa
                 uscita.Info_AREE.UnitaMisura = UnitaMisuraType.Minuti;
             }
             SelectedUnitaMisuraUscitaItems.Add(uscita);
+            BackupSelectedUnitaMisuraUscitaItems.Add(new ProgrammazioneCheckboxItem() {
+                Descrizione = uscita.Descrizione,
+                Info_AREE = new ProgrammazioneCheckboxItem.Info_Aree() {
+                    UnitaMisura = uscita.Info_AREE.UnitaMisura
+                }
+            });
 
             ValueIngresso = area.TempoIngresso;
             ValueUscita = area.TempoUscita;
