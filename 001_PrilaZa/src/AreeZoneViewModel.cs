@@ -357,7 +357,7 @@ namespace PrilaZa
         /// </summary>
         public static bool BitPositionInverted = false;
         /// <summary>
-        /// Tests the bit numbered by quale in thebyte, using a one-bit mask built by SetBit.
+        /// Tests the bit numbered by quale in thebyte, using a one-bit mask built from the position.
         /// </summary>
         public static bool IsBitSet(byte thebyte, byte quale)
         {
@@ -366,7 +366,7 @@ namespace PrilaZa
                 quale = Convert.ToByte(8 - quale);
             }
             byte _sete = 0;
-            _sete = PrilaZa.Program.general.SetBit(_sete, quale, true);
+            _sete = (byte)(0x01 << quale);
             if ((_sete & thebyte) == _sete)
                 return true;
             else
@@ -465,7 +465,7 @@ namespace PrilaZa
                     Method = "AuthenticateCode",
                     Params = new Params
                     {
-                        DeviceId = 38,
+                        DeviceId = _idCentrale,
                         Role = 2,
                         Code = codInst
                     }
@@ -484,6 +484,7 @@ namespace PrilaZa
                 else if (respGetDeviceCodeInfo.Status == 19)
                 {
                     MessagingCenter.Send("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                    IsBusy = false;
                     return;
                 }
                 else
@@ -500,7 +501,7 @@ namespace PrilaZa
             }
 
             // IsBusy is reset only when the try block is left normally or through its catch. The
-            // status 19 return skips this line, so IsBusy stays true.
+            // status 19 return skips this line and resets IsBusy itself.
             IsBusy = false;
         }
     }
