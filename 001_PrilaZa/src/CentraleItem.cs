@@ -120,6 +120,11 @@ namespace PrilaZa
                 }
                 catch (Exception exc)
                 {
+                    Crashes.TrackError(exc);
+                    await UserDialogs.Instance.AlertAsync(
+                    exc.Message,
+                    AppResources.AttenzioneText,
+                    AppResources.ContinuaText);
                 }
             });
         }
