@@ -35,6 +35,8 @@ namespace PrilaZa
         async void OnSelectCliente(object sender, SelectedItemChangedEventArgs e)
         {
             DataGetCustomers cliente = e.SelectedItem as DataGetCustomers;
+            if (cliente == null)
+                return;
 
             // The view model fields are set only when the user confirms, just before the command
             // runs, so the command reads this customer and panel.
@@ -47,14 +49,12 @@ namespace PrilaZa
             base.OnAppearing();
 
             // Loading runs only once per page lifetime while items are empty, so returning from a
-            // modal page does not reload or resubscribe.
-            if (ViewModel == null ||
-                !ViewModel.CanLoadMore ||
-                ViewModel.IsBusy ||
-                ViewModel.ClientiItems.Count > 0)
-                return;
-
-            ViewModel.LoadItemsCommand.Execute(null);
+            // modal page does not reload.
+            if (ViewModel != null &&
+                ViewModel.CanLoadMore &&
+                !ViewModel.IsBusy &&
+                ViewModel.ClientiItems.Count == 0)
+                ViewModel.LoadItemsCommand.Execute(null);
 
             // The flag keeps the subscription single; a second Subscribe would push the summary
             // page twice for one message.
