@@ -191,6 +191,7 @@ namespace PrilaZa
                 else if (risp.Status == 19)
                 {
                     MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                    IsBusy = false;
                     return;
                 }
                 else
