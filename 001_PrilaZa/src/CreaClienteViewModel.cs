@@ -117,6 +117,7 @@ namespace PrilaZa
                                 // Status 19 is handed to whoever subscribes to this message, which
                                 // resets the token. No error dialog is shown for it.
                                 MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                                IsBusy = false;
                                 return;
                             }
                             else
@@ -298,6 +299,7 @@ namespace PrilaZa
                 else if (risp.Status == 19)
                 {
                     MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                    IsBusy = false;
                     return;
                 }
                 else
@@ -390,6 +392,7 @@ namespace PrilaZa
                 else if (risp.Status == 19)
                 {
                     MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                    IsBusy = false;
                     return;
                 }
                 else
