@@ -145,12 +145,11 @@ namespace PrilaZa
         /// <param name="arg">Evento.</param>
         public async Task ExecuteOnDetectedCommand(OnDetectedEventArg arg)
         {
-            // FirstOrDefault returns null when the result list is empty, and then reading
-            // DisplayValue throws before the try block, so no error dialog is shown and scanning
-            // stays enabled.
+            // FirstOrDefault returns null when the result list is empty; the code then stays
+            // empty and is rejected by the length check below with an error dialog.
             var first = arg.BarcodeResults.FirstOrDefault();
             string codeResult = string.Empty;
-            codeResult = first.DisplayValue;
+            codeResult = first?.DisplayValue ?? string.Empty;
             // Scanning is paused while one code is handled. It is re-enabled here only when the
             // sensor has no serial or no label. Every dialog path leaves it off, so the page has
             // to turn it back on.
@@ -261,9 +260,9 @@ namespace PrilaZa
                                 { OnShowErrorDialog(AppResources.SNText + " " + codeResult, AppResources.Alert_PopUp_Scan_Text_2 + result.Data.SEC); }
                                 else
                                 {
-                                    // Unlike the SEC branch, Response is not checked for null here
-                                    // before Result is read.
-                                    if (result.Data.Response.Result == 1)
+                                    // Response may be null here; Result is read only when it
+                                    // is present.
+                                    if (result.Data.Response != null && result.Data.Response.Result == 1)
                                     { OnShowErrorDialog(AppResources.AttenzioneText, AppResources.Alert_PopUp_Scan_Text_3); }
                                     if (r.Data.CanDoNewBind == 1)
                                     { OnShowSecDetectedDialog(codeResult, AppResources.Alert_PopUp_Scan_Text_4, 1); }
