@@ -149,16 +149,21 @@ namespace PrilaZa.Data
 							await this.StopSocketAsync();
 							break;
 						}
-						// Frames of any size are read in 4096-byte chunks; each chunk is decoded
-						// and parsed alone, so a message longer than 4096 bytes, or a UTF-8
-						// character split across chunks, will not parse.
+						// Frames of any size are read in 4096-byte chunks; the chunks are
+						// gathered until the end of the message, then decoded and parsed together.
 						var buffer = new ArraySegment<byte>(new byte[4096]);
+						var messageData = new System.Collections.Generic.List<byte>();
 						WebSocketReceiveResult result;
 						do
 						{
 							result = await this.client.ReceiveAsync(buffer, this.ctsClientReceive.Token);
 							var messageBytes = buffer.Skip(buffer.Offset).Take(result.Count).ToArray();
-							string xxcaa = System.Text.Encoding.UTF8.GetString(messageBytes);
+							messageData.AddRange(messageBytes);
+							if (!result.EndOfMessage)
+							{
+								continue;
+							}
+							string xxcaa = System.Text.Encoding.UTF8.GetString(messageData.ToArray());
 							// "@" is the keep-alive echo and is skipped like an empty frame.
 							if (string.IsNullOrWhiteSpace(xxcaa) || xxcaa == "@")
 							{
