@@ -235,6 +235,8 @@ namespace PrilaZa
                                 bw.Close();
                                 if (type == "thumb") Image = myPhotoImageSource;
                                 else ImageHiRes = myPhotoImageSource;
+                                myavatar.IncrementDateTimeUtc = AvatarTimestamp;
+                                await App.db.UpdateAvatarAsync(myavatar);
                                 ShowButtonElimina = true;
                             }
                         }
