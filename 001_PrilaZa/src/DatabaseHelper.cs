@@ -189,6 +189,7 @@ namespace PrilaZa
 
             try
             {
+                conn.CreateTable<WirelessInfo>();
                 var entries = conn.Table<WirelessInfo>().FirstOrDefault();
             }
             catch (Exception)
