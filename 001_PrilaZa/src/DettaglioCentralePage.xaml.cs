@@ -25,6 +25,7 @@ namespace PrilaZa
         private double _lat = 0;
         private double _lng = 0;
         bool isSottoscritto = false;
+        bool isLongClickAggiunto = false;
         private CentraleItem _centrale;
 
         public DettaglioCentralePage(CentraleItem centrale)
@@ -72,6 +73,8 @@ namespace PrilaZa
 
             BindingContext = new DettaglioCentraleViewModel();
             _centrale = centrale;
+            _lat = _centrale.Lat;
+            _lng = _centrale.Lng;
             ViewModel.CentraleItem = _centrale;
             entryNomeImpianto.Completed += (s, e) =>
             {
@@ -79,8 +82,7 @@ namespace PrilaZa
             };
             // Saving copies the entries and the last chosen coordinates into the shared item,
             // narrowing the doubles to float. If no position was chosen during this visit,
-            // _lat/_lng still hold the stored values from OnAppearing, or 0 when permission was
-            // not granted.
+            // _lat/_lng still hold the stored values.
             ToolbarItem ti = new ToolbarItem("", "", async () =>
             {
                 _centrale.Name = entryNomeImpianto.Text;
@@ -168,9 +170,9 @@ namespace PrilaZa
                     map.MyLocationEnabled = true;
                     map.MapType = MapType.Street;
 
-                    // This handler is added on every appearance while unsubscribed, and
-                    // OnDisappearing never removes it, so each return to the page adds another
-                    // handler and a long press then asks the same question once per handler.
+                    // This handler is added only once, on the first appearance with permission
+                    // granted, so a long press asks the question a single time.
+                    if (!isLongClickAggiunto)
                     map.MapLongClicked += async (sender, e) =>
                     {
                         ReqLocationFromCords loc = new ReqLocationFromCords();
@@ -227,6 +229,7 @@ namespace PrilaZa
                             await DisplayAlert(AppResources.AttenzioneText, resp.ErrMsg, AppResources.ContinuaText);
                         }
                     };//fine mappa
+                    isLongClickAggiunto = true;
                 }
             }
 
