@@ -94,6 +94,7 @@ namespace PrilaZa
                             if (dati.Status == 19)
                             {
                                 MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                                IsBusy = false;
                                 return;
                             }
                             else
@@ -188,6 +189,7 @@ namespace PrilaZa
                 if (dati.Status == 19)
                 {
                     MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                    IsBusy = false;
                     return;
                 }
                 else
