@@ -80,7 +80,9 @@ namespace PrilaZa
                 }
                 catch (Exception ex)
                 {
-                    throw ex;
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(ex);
+                    await App.dialog.ShowMessage(AppResources.AttenzioneText,
+                                                    ex.Message, AppResources.ContinuaText);
                 }
             });
         }
