@@ -13,10 +13,12 @@ namespace PrilaZa
             if (BindingContext == null)
                 return;
             
-            // Only an expanded entry swaps the view. A collapsed one keeps whatever view the cell
-            // already has, so once it is expanded it stays expanded.
+            // An expanded entry gets the expanded view. A collapsed one gets the simple view,
+            // so a reused or collapsed cell does not keep the expanded layout.
             if(((DataReadLogEntries)BindingContext).IsExpanded)
                 View = new EventiExpandedCellXaml();
+            else
+                View = new EventiSimpleCellXaml();
         }
 
         public EventiExpandedCell()
