@@ -266,6 +266,7 @@ namespace PrilaZa
                     // ObservableCollection, which makes the ListView rebuild that row. Changing
                     // IsExpanded alone is not relied on to resize a row when rows are uneven.
                     ViewModel.EventiItems[_indexRowAllarme] = old;
+                    ReplaceInFilteredList(old);
                 }
 
                 // This is -1 when the selection is cleared (SelectedItem is null) or the item is
@@ -278,6 +279,7 @@ namespace PrilaZa
                     var tmp = ViewModel.EventiItems[_indexRowAllarme];
                     tmp.IsExpanded = true;
                     ViewModel.EventiItems[_indexRowAllarme] = tmp;
+                    ReplaceInFilteredList(tmp);
                 }
             }
             catch (Exception ex)
@@ -296,6 +298,7 @@ namespace PrilaZa
                     var old = ViewModel.EventiItems[_indexRowAllarme];
                     old.IsExpanded = false;
                     ViewModel.EventiItems[_indexRowAllarme] = old;
+                    ReplaceInFilteredList(old);
                 }
 
                 _indexRowAllarme = ViewModel.EventiItems.IndexOf(e.SelectedItem as DataReadLogEntries);
@@ -305,6 +308,7 @@ namespace PrilaZa
                     var tmp = ViewModel.EventiItems[_indexRowAllarme];
                     tmp.IsExpanded = true;
                     ViewModel.EventiItems[_indexRowAllarme] = tmp;
+                    ReplaceInFilteredList(tmp);
                 }
             }
             catch (Exception ex)
@@ -323,6 +327,7 @@ namespace PrilaZa
                     var old = ViewModel.EventiItems[_indexRowAllarme];
                     old.IsExpanded = false;
                     ViewModel.EventiItems[_indexRowAllarme] = old;
+                    ReplaceInFilteredList(old);
                 }
 
                 _indexRowAllarme = ViewModel.EventiItems.IndexOf(e.SelectedItem as DataReadLogEntries);
@@ -332,6 +337,7 @@ namespace PrilaZa
                     var tmp = ViewModel.EventiItems[_indexRowAllarme];
                     tmp.IsExpanded = true;
                     ViewModel.EventiItems[_indexRowAllarme] = tmp;
+                    ReplaceInFilteredList(tmp);
                 }
             }
             catch (Exception ex)
@@ -350,6 +356,7 @@ namespace PrilaZa
                     var old = ViewModel.EventiItems[_indexRowAllarme];
                     old.IsExpanded = false;
                     ViewModel.EventiItems[_indexRowAllarme] = old;
+                    ReplaceInFilteredList(old);
                 }
 
                 _indexRowAllarme = ViewModel.EventiItems.IndexOf(e.SelectedItem as DataReadLogEntries);
@@ -359,6 +366,7 @@ namespace PrilaZa
                     var tmp = ViewModel.EventiItems[_indexRowAllarme];
                     tmp.IsExpanded = true;
                     ViewModel.EventiItems[_indexRowAllarme] = tmp;
+                    ReplaceInFilteredList(tmp);
                 }
             }
             catch (Exception ex)
@@ -374,6 +382,19 @@ namespace PrilaZa
         /// </summary>
         private void OnItemClickCentrale(object sender, SelectedItemChangedEventArgs e)
         {
+        }
+
+        /// <summary>
+        /// When a filtered copy is shown, the item is written back to it too, so that row is rebuilt.
+        /// </summary>
+        private void ReplaceInFilteredList(DataReadLogEntries item)
+        {
+            if (listView.ItemsSource is ObservableCollection<DataReadLogEntries> shown && shown != ViewModel.EventiItems)
+            {
+                int i = shown.IndexOf(item);
+                if (i != -1)
+                    shown[i] = item;
+            }
         }
 
         protected override void OnAppearing()
