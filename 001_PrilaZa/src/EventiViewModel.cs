@@ -380,6 +380,7 @@ namespace PrilaZa
 						if(resp.Status == 19)
 						{
 							MessagingCenter.Send("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+							IsBusy = false;
 							return;
 						}
 						else
@@ -433,6 +434,7 @@ namespace PrilaZa
 						if(resReadLogEntries.Status == 19)
 						{
 							MessagingCenter.Send("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+							IsBusy = false;
 							return;
 						}
 						else
