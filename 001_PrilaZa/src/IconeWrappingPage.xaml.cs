@@ -17,6 +17,7 @@ namespace PrilaZa
         private ScenarioItem _vmScenario;
         private List<byte[]> _lstIcone;
         private int _quale;
+        private bool _iconeCreate = false;
         public static bool BitPositionInverted = false;
     
     
@@ -33,8 +34,12 @@ namespace PrilaZa
         {
             base.OnAppearing();
           
-            // This runs every time the page appears, not only the first time.
-            SetupAsync(_lstIcone, _quale);
+            // The icon cells are built only the first time the page appears.
+            if (!_iconeCreate)
+            {
+                _iconeCreate = true;
+                SetupAsync(_lstIcone, _quale);
+            }
            
         }
 
@@ -182,7 +187,7 @@ namespace PrilaZa
 
             byte message = 0;
 
-            message = SetBit(message, quale, true);
+            message = (byte)(0x01 << quale);
             if ((message & thebyte) == message)
             {
                 return true;
