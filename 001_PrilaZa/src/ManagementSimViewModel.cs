@@ -372,6 +372,8 @@ namespace PrilaZa
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
+                IsEmpty = (SimList.Count == 0) ? true : false;
+                IsBusy = false;
             }
         }
 
@@ -447,6 +449,7 @@ namespace PrilaZa
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
+                IsBusy = false;
             }
         }
 
@@ -628,13 +631,13 @@ namespace PrilaZa
 
                 // Any value other than the three handled filters leaves SimList untouched.
                 default:
-                    isRefreshing = false;
+                    IsRefreshing = false;
                     return;
 
             }
-            // This writes the backing field directly, so no IsRefreshing change notification is
+            // This goes through the property, so an IsRefreshing change notification is
             // raised here.
-            isRefreshing = false;
+            IsRefreshing = false;
 
 
         }
