@@ -713,7 +713,7 @@ namespace PrilaZa.Program{
 				//scomparsa monitor
 				SCOMPARSA_V_MONITOR = SCO_SL_BUS + 1;
 				//oscuramento radio
-				OSCURAMENTO_RADIO = SCO_SL_BUS + 1;
+				OSCURAMENTO_RADIO = SCOMPARSA_V_MONITOR + 1;
 				//batteria bassa zone wireless
 				BATTERIA_BASSA_ZONA_WIRELESS = OSCURAMENTO_RADIO + 1;
 				//scomparsa zona wireless
@@ -1539,7 +1539,7 @@ namespace PrilaZa.Program{
 				//scomparsa monitor
 				SCOMPARSA_V_MONITOR = SCO_SL_BUS + 1;
 				//oscuramento radio
-				OSCURAMENTO_RADIO = SCO_SL_BUS + 1;
+				OSCURAMENTO_RADIO = SCOMPARSA_V_MONITOR + 1;
 				//batteria bassa zone wireless
 				BATTERIA_BASSA_ZONA_WIRELESS = OSCURAMENTO_RADIO + 1;
 				//scomparsa zona wireless
@@ -1949,7 +1949,7 @@ namespace PrilaZa.Program{
 				//scomparsa monitor
 				SCOMPARSA_V_MONITOR = SCO_SL_BUS + 1;
 				//oscuramento radio
-				OSCURAMENTO_RADIO = SCO_SL_BUS + 1;
+				OSCURAMENTO_RADIO = SCOMPARSA_V_MONITOR + 1;
 				//batteria bassa zone wireless
 				BATTERIA_BASSA_ZONA_WIRELESS = OSCURAMENTO_RADIO + 1;
 				//scomparsa zona wireless
