@@ -270,10 +270,10 @@ namespace PrilaZa.Program
             // 7 and quale = 8 maps to bit 0, so callers must pass 1..8 here, not 0..7.
             if (BitPositionInverted)
                 quale = Convert.ToByte(8 - quale);
-            // SetBit applies the inversion again, so with BitPositionInverted the position is
-            // flipped twice before the mask is built; a change to either routine changes the
-            // other.
-            val = SetBit(val, quale, true);
+            // The mask is built directly from the position, so with BitPositionInverted the
+            // position is flipped once, the same as in SetBit; a change to either routine changes
+            // the other.
+            val = (byte)(0x01 << quale);
             if ((val & thebyte) == val)
             {
                 return true;
@@ -288,11 +288,11 @@ namespace PrilaZa.Program
             byte val = 0x00;
             byte byte_test;
             // With inversion, quale = 1 becomes 31 and quale = 32 becomes 0; quale = 0 becomes 32,
-            // which falls into the top-byte branch and leaves 8 for SetBit.
+            // which falls into the top-byte branch and leaves 8 for the mask.
             if (BitPositionInverted)
                 quale = Convert.ToByte(32 - quale);
-            // The 32-bit value is tested one byte at a time so that the byte-wide SetBit can build
-            // the mask; for example quale = 13 selects bits 8..15 and tests bit 5 of that byte.
+            // The 32-bit value is tested one byte at a time with a byte-wide mask; for example
+            // quale = 13 selects bits 8..15 and tests bit 5 of that byte.
             if (quale < 8)
             {
                 byte_test = (byte)valore;
@@ -312,9 +312,7 @@ namespace PrilaZa.Program
                 byte_test = (byte)(valore >> 24);
                 quale -= 24;
             }
-            // SetBit also honours BitPositionInverted, so the in-byte position is flipped a second
-            // time when that flag is on.
-            val = SetBit(val, quale, true);
+            val = (byte)(0x01 << quale);
 
             if ((val & byte_test) == val)
             {
@@ -411,7 +409,7 @@ namespace PrilaZa.Program
                 byte_test = (byte)(theword >> 8);
                 quale -= 8;
             }
-            val = SetBit(val, quale, true);
+            val = (byte)(0x01 << quale);
 
             if ((val & byte_test) == val)
             {
@@ -450,7 +448,7 @@ namespace PrilaZa.Program
             if (BitPositionInverted)
                 quale = Convert.ToByte(64 - quale);
             // Each branch brings the wanted byte down to bit 0 and reduces quale to 0..7 so that
-            // the byte-wide SetBit builds the mask; for example quale = 45 reads bits 40..47 and
+            // a byte-wide mask is built; for example quale = 45 reads bits 40..47 and
             // tests bit 5.
             if (quale < 8)
             {
@@ -491,7 +489,7 @@ namespace PrilaZa.Program
                 byte_test = (byte)(valore >> 56);
                 quale -= 56;
             }
-            val = SetBit(val, quale, true);
+            val = (byte)(0x01 << quale);
 
             if ((val & byte_test) == val)
             {
