@@ -755,6 +755,7 @@ namespace PrilaZa
                         byte i;
 
                         //Tastiera: Controllo quante tastiere hanno la radio
+                        numDisp = -1;
                         if (await LeggiTastiereConfigurate())
                         {
                             // Receiver 0 searches from slot 0. Any other receiver searches from
