@@ -263,7 +263,7 @@ namespace PrilaZa
                 }
                 Lret = await write_d_d(temp, mappaRam.MAX_NUM_STRUCT_CHIAVI, mappaRam.exf_prg_chiavi, mappaRam.MAX_NUM_STRUCT_CHIAVI, 0xff, 0, PortaSeriale);
 
-                Lret1 = 0;
+                Lret1 = await write_d_d(temp1, general.MAX_NUM_CHIAVI / 8 + 1, mappaRam.eep_chiavi_abilitate, (general.MAX_NUM_CHIAVI / 8) + 1, 0xff, 0, PortaSeriale);
 
                 if ((Lret == 0) && (Lret1 == 0))
                 {
@@ -309,6 +309,7 @@ namespace PrilaZa
                 if (await read_d_d(temp, 1, mappaRam.eep_chiavi_abilitate + quale / 8, 1, 0xff, 0, PortaSeriale) == 0x00)
                 {
                     temp[0] = general.SetBit(temp[0], Convert.ToByte(quale % 8), _ram.Chiavi[quale].abilitato);
+                    Lret1 = await write_d_d(temp, 1, mappaRam.eep_chiavi_abilitate + quale / 8, 1, 0xff, 0, PortaSeriale);
 
                 }
                 // The panel copy of this one record is read only to carry over bit 7 of byte 10.
@@ -321,7 +322,6 @@ namespace PrilaZa
 
                 Lret = await write_d_d(temp2, general.MAX_NUM_DATI_CHIAVI, mappaRam.exf_prg_chiavi + (quale * general.MAX_NUM_DATI_CHIAVI), general.MAX_NUM_DATI_CHIAVI, 0xff, 0, PortaSeriale);
 
-                Lret1 = 0;
 
                 if ((Lret == 0) && (Lret1 == 0))
                 {
