@@ -596,12 +596,12 @@ namespace PrilaZa
                     LocalAddrStart = (AddrStart64) + AzioneCorrente * (ulong)nlen;
 
                     res_raw_read = await App.talmenexManager.write_d("_MyPers.prime_Url_Api_Cloud", localPUNT, LocalAddrStart, nlen, Device, num_dev, _programmazione.IdTerminaleCloud.Value.ToString() ?? "", Settings.ClientId, Settings.Token, sOp, "", _programmazione.Handle);
-                    // res takes the status of every chunk in turn, so after the loop it holds the
-                    // status of the last chunk sent. A failed chunk does not stop the chunks after
+                    // res stays nonzero once any chunk fails, so after the loop it is 0 only if
+                    // every chunk succeeded. A failed chunk does not stop the chunks after
                     // it.
                     if (res_raw_read.Status == 0)
                     {
-                        res = (byte)res_raw_read.Status;
+                        if (res == 0) res = (byte)res_raw_read.Status;
                     }
                     else
                     {
@@ -627,7 +627,7 @@ namespace PrilaZa
                         res_raw_read = await App.talmenexManager.write_d("_MyPers.prime_Url_Api_Cloud", localPUNT, LocalAddrStart, offLetture, Device, num_dev, _programmazione.IdTerminaleCloud.Value.ToString() ?? "", Settings.ClientId, Settings.Token, sOp, "", _programmazione.Handle);
                         if (res_raw_read.Status == 0)
                         {
-                            res = (byte)res_raw_read.Status;
+                            if (res == 0) res = (byte)res_raw_read.Status;
                         }
                         else
                         {
