@@ -514,9 +514,9 @@ namespace PrilaZa
             if (IsBitSet(_ram.Terminali[i].opt_out.opzioni, 1))
             {
                 termCablato.OUT_TipoStabileTerminaleCablato = TerminaleCablatoStabileType.Monostabile;
-                termCablato.OUT_TempoMonostabile = Convert.ToInt32(_ram.Terminali[i].tempo_mono);
+                termCablato.OUT_TempoMonostabile = Convert.ToInt32(_ram.Terminali[i].tempo_mono) & 0x7F;
                 // Bit 7 of tempo_mono picks minutes instead of seconds. OUT_TempoMonostabile is
-                // taken from the same whole byte.
+                // taken from the low seven bits of the same byte.
                 if (IsBitSet(_ram.Terminali[i].tempo_mono, 7))
                     termCablato.OUT_UnitaMisura = UnitaMisuraType.Minuti;
                 else
@@ -543,7 +543,7 @@ namespace PrilaZa
             if (IsBitSet(_ram.Terminali[i].opt_out.opzioni, 1))
             {
                 termCablato.OUT_TipoStabileTerminaleCablato = TerminaleCablatoStabileType.Monostabile;
-                termCablato.OUT_TempoMonostabile = Convert.ToInt32(_ram.Terminali[i].tempo_mono);
+                termCablato.OUT_TempoMonostabile = Convert.ToInt32(_ram.Terminali[i].tempo_mono) & 0x7F;
                 if (IsBitSet(_ram.Terminali[i].tempo_mono, 7))
                     termCablato.OUT_UnitaMisura = UnitaMisuraType.Minuti;
                 else
