@@ -802,6 +802,7 @@ namespace PrilaZa
                     {
                         TipoContatto = 0;
                         InOut = 0;
+                        isDirezionale = false;
                         if (sensore.TipoRicevitoreSensore == SensoriRicevitoreType.INT)
                         {
                             IDRicevitore = 0;
@@ -894,6 +895,10 @@ namespace PrilaZa
                             if (sensore.DT200TSensoreTipo == DT200TTipoSensoreType.Tenda)
                             {
                                 isDirezionale = false;
+                            }
+                            else if (sensore.DT200TSensoreTipo == DT200TTipoSensoreType.Direzionale)
+                            {
+                                isDirezionale = true;
                             }
                         }
 
