@@ -700,9 +700,9 @@ private async Task<bool> ScriviImpostazioniWifi()
 {
 if (PortaSeriale == Program.general.PORTA_NON_DEFINITA) return false;
 byte[] temp = new byte[6];
-await read_d_d(temp, 6, mappaRam.eep_options, 6, Program.general.PROG_INST, 0, PortaSeriale);
+if (await read_d_d(temp, 6, mappaRam.eep_options, 6, Program.general.PROG_INST, 0, PortaSeriale) != 0) return false;
 temp[5] = Program.general.SetBit(temp[5], 6, true);
-await write_d_d(temp, 6, mappaRam.eep_options, 6, Program.general.PROG_INST, 0, PortaSeriale);
+if (await write_d_d(temp, 6, mappaRam.eep_options, 6, Program.general.PROG_INST, 0, PortaSeriale) != 0) return false;
 int len = mappaRam.SSID_NAME_SIZE + mappaRam.WIFI_PWD_SIZE + mappaRam.WIFI_VERIFY_URL_SIZE + mappaRam.WIFI_SECURITY_SIZE + mappaRam.MAC_ADDRESS_LENGTH;
 
 byte[] temp1 = new byte[mappaRam.SSID_NAME_SIZE];
@@ -794,6 +794,7 @@ int add = 0;
 ret.res = await read_d_d(wRet, 4, mappaRam.k_sw_str_zone, 4, Program.general.IDLE, 0, PortaSeriale);
 add = wRet[0] + (wRet[1] << 8) + (wRet[2] << 16) + (wRet[3] << 24);
 ret.temp = new byte[Program.general.MAX_NUM_TERMINALI_LOGICI * 2 * 16];
+if (ret.res != 0) return ret;
 // ret.res ends up holding only the result of this second read.
 ret.res = await read_d_d(ret.temp, Program.general.MAX_NUM_TERMINALI_LOGICI * 2 * 16, add, Program.general.MAX_NUM_TERMINALI_LOGICI * 2 * 16, Program.general.PROG_INST, 0, PortaSeriale);
 
