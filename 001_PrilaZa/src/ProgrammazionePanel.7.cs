@@ -220,6 +220,11 @@ namespace PrilaZa
                             Carica_RicevitoreViaRadio_Da_BufferDispositivi(ref _ram, IndirizzoRicevitore[0], BuffRes, BuffResChiavi, BuffPrgExtra);
                             return true;
                         }
+                        else
+                        {
+                            MessaggioErrore("", Errore);
+                            ret = false;
+                        }
                     }
                     else
                     {
@@ -227,7 +232,6 @@ namespace PrilaZa
                         ret = false;
                     }
                     
-                    ret = true;
                 }
                 else
                 {
@@ -300,6 +304,11 @@ namespace PrilaZa
                             Carica_RicevitoreViaRadio_Da_BufferDispositivi(ref _ram, IndirizzoRicevitore[1], BuffRes, BuffResChiavi, BuffPrgExtra);
                             return true;
                         }
+                        else
+                        {
+                            MessaggioErrore("", Errore);
+                            ret = false;
+                        }
                     }
                     else
                     {
@@ -307,7 +316,6 @@ namespace PrilaZa
                         ret = false;
                     }
 
-                    ret = true;
                 }
                 else
                 {
