@@ -263,6 +263,7 @@ namespace PrilaZa
 			else
 			{
 				MessaggioErrore("{0x0292}", res, 0);
+				return false;
 			}
 
 			// Only sets the bit; nothing in this method clears a siren's presence bit.
@@ -457,7 +458,7 @@ namespace PrilaZa
 			ulong App = 0;
 			if (res==0)
 			{
-				for (byte j = 0; j < mappaRam.MAX_NUM_STRUCT_PROXI_PRESENTI; j++)
+				for (byte j = 0; j < mappaRam.MAX_NUM_STRUCT_EXPANDER_PRESENTI; j++)
 				{
 					tempApp[j] = temp[j];
 				}
@@ -470,13 +471,14 @@ namespace PrilaZa
 			else
 			{
 				MessaggioErrore("{0x0282}", res, 0);
+				return false;
 			}
 
 			// quale is cast to byte, so values above 255 wrap.
 			App = Program.general.SetBit64(App, (byte)quale, true);
 			tempApp = BitConverter.GetBytes(App);
 
-			for (byte k = 0; k < mappaRam.MAX_NUM_STRUCT_PROXI_PRESENTI; k++)
+			for (byte k = 0; k < mappaRam.MAX_NUM_STRUCT_EXPANDER_PRESENTI; k++)
 			{
 				temp[k] = tempApp[k];
 			}
@@ -880,6 +882,7 @@ namespace PrilaZa
 			else
 			{
 				MessaggioErrore("{0x0264}", res, 0);
+				return false;
 			}
 
 			// The (byte) cast wraps a quale above 255.
