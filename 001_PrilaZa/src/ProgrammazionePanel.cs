@@ -316,7 +316,7 @@ namespace PrilaZa
                     {
                         v_iBuffer[k] = tutteModiIns[k];
                     }
-                    respIco.Icona[quale] = v_iBuffer;
+                    respIco.Icona.Add(v_iBuffer);
                 }
                 else
                 {
@@ -331,7 +331,7 @@ namespace PrilaZa
                 chk = await read_d_d(tutteIcone, MAX_NUM_DATI_MODI_INS, (int)mappaRam.exf_prg_scenari + (MAX_NUM_DATI_MODI_INS * quale), MAX_NUM_DATI_MODI_INS, 255, 0, PortaSeriale, idCentraleCloud);
                 if (chk == 0)
                 {
-                    respIco.Idicona[quale] = tutteIcone[MAX_NUM_DATI_MODI_INS - 2];
+                    respIco.Idicona.Add(tutteIcone[MAX_NUM_DATI_MODI_INS - 2]);
                 }
                 else
                 {
@@ -652,6 +652,8 @@ namespace PrilaZa
 
                 if (lI == 0 && uI == 0)
                 {
+                    contiene = true;
+                    contiene2 = false;
                     // In the single-record case, positions from EVE_ZONA_F1 to EVE_EXTRA are not
                     // compared against the output.
                     if (!(gruppo >= (int)event_type.EVE_ZONA_F1 && gruppo <= (int)event_type.EVE_EXTRA))
@@ -692,6 +694,17 @@ namespace PrilaZa
                         {
                             contiene2 = true;
                         }
+                    }
+
+                    gruppo++;
+                    if (contiene)
+                    {
+                        resp.Add(gruppo);
+                    }
+
+                    if (contiene2)
+                    {
+                        addrResp.Add(gruppo);
                     }
                 }
 
