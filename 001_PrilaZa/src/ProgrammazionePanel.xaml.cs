@@ -65,6 +65,7 @@ namespace PrilaZa
 			wInd = 0;
             // This read passes 0 where the other reads pass 0xFF.
             ret.res = await read_d_d(wRet, 4, mappaRam.k_sw_str_rele, 4, 0, 0, PortaSeriale);
+			if (ret.res != 0) return ret;
 			// Little-endian pointer: bytes 0x10, 0x20, 0x00, 0x00 give the address 0x2010.
 			wInd = wRet[0] + (wRet[1] << 8) + (wRet[2] << 16) + (wRet[3] << 24);
 			// 16 bytes per fixed-output description.
@@ -391,8 +392,11 @@ namespace PrilaZa
 				// The zone descriptions are reached through a 4-byte pointer read from
 				// k_sw_str_zone, decoded little-endian like the output pointer.
 				bres3 = await read_d_d(wRet, 4, mappaRam.k_sw_str_zone, 4, 0, 0, PortaSeriale);
-				wInd = wRet[0] + (wRet[1] << 8) + (wRet[2] << 16) + (wRet[3] << 24);
-				bres2 = await write_d_d(temp3, PrilaZa.Program.general.MAX_NUM_TERMINALI_LOGICI * 2 * 16, wInd, PrilaZa.Program.general.MAX_NUM_TERMINALI_LOGICI * 2 * 16, 0xFF, 0, PortaSeriale);
+				if (bres3 == 0)
+				{
+					wInd = wRet[0] + (wRet[1] << 8) + (wRet[2] << 16) + (wRet[3] << 24);
+					bres2 = await write_d_d(temp3, PrilaZa.Program.general.MAX_NUM_TERMINALI_LOGICI * 2 * 16, wInd, PrilaZa.Program.general.MAX_NUM_TERMINALI_LOGICI * 2 * 16, 0xFF, 0, PortaSeriale);
+				}
 			}
 			if (bres1 == 0 & bres2 == 0)
 			{
@@ -405,11 +409,14 @@ namespace PrilaZa
 			if (bres1 == 0 & bres2 == 0 & bres4 == 0 & bres5 == 0 )
 			{
 				// The output descriptions use the pointer at k_sw_str_rele, as in
-				// LeggiUsciteDescr. The result of this pointer read goes into bres3, which is not
-				// part of the chain condition.
+				// LeggiUsciteDescr. The result of this pointer read goes into bres3, and the
+				// write runs only if it returned 0.
 				bres3 = await read_d_d(wRet, 4, mappaRam.k_sw_str_rele, 4, 0, 0, PortaSeriale);
-				wInd = wRet[0] + (wRet[1] << 8) + (wRet[2] << 16) + (wRet[3] << 24);
-				bres6 = await write_d_d(temp6, PrilaZa.Program.general.MAX_NUM_USCITE_FISSE * 16, wInd, PrilaZa.Program.general.MAX_NUM_USCITE_FISSE * 16, 0xFF, 0, PortaSeriale);
+				if (bres3 == 0)
+				{
+					wInd = wRet[0] + (wRet[1] << 8) + (wRet[2] << 16) + (wRet[3] << 24);
+					bres6 = await write_d_d(temp6, PrilaZa.Program.general.MAX_NUM_USCITE_FISSE * 16, wInd, PrilaZa.Program.general.MAX_NUM_USCITE_FISSE * 16, 0xFF, 0, PortaSeriale);
+				}
 			}
 			if (bres1 == 0 & bres2 == 0 & bres4 == 0 & bres5 == 0 & bres6 == 0)
 			{
