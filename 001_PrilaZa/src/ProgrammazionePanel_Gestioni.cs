@@ -156,6 +156,23 @@ namespace PrilaZa
         }
 
         /// <summary>
+        /// Same enquiry as DeterminaPrimaChiaveLibera, but returns -1 when the reply is null or
+        /// no key is free.
+        /// </summary>
+        private async Task<Int32> CercaPrimaChiaveLibera()
+        {
+            byte[] KE = await KeyEnroll((byte)ENUM_MODO_KEY_ENROLL.MODO_ENQUIRY_ASAP, Program.general.IndirizzoRicevitore[Program.general.RX0], 0);
+            if (KE == null)
+                return -1;
+            for (UInt16 i = 0; i < general.MAX_NUM_CHIAVI; i++)
+            {
+                if (!general.IsBitSet(KE[126 + i / 8], System.Convert.ToByte(i % 8)))
+                    return i;
+            }
+            return -1;
+        }
+
+        /// <summary>
         /// Sends one key-enrollment command to the cloud and returns a copy of the 254-byte reply.
         /// It returns null when the connection cannot be opened or the service reports a non-zero
         /// status, and an error dialog is shown in the second case.
@@ -620,7 +637,13 @@ namespace PrilaZa
                             case (byte)ENUM_TIPO_DISPOSITIVO.ANALOGICO:
                                 // IDChiave indexes the key tables directly below, so it must be
                                 // less than their length.
-                                ushort IDChiave = await DeterminaPrimaChiaveLibera();
+                                Int32 iChiaveLibera = await CercaPrimaChiaveLibera();
+                                if (iChiaveLibera < 0)
+                                {
+                                    TipoEnroll = (byte)ENUM_TIPO_ENROLL.DISPOSITIVI;
+                                    break;
+                                }
+                                ushort IDChiave = (ushort)iChiaveLibera;
                                 // The enrollment request is always sent to receiver RX0's address
                                 // in DeterminaPrimaChiaveLibera, but here it uses the address of
                                 // IDRic.
