@@ -255,7 +255,7 @@ namespace PrilaZa
                 case CriptazioneTipoType.AES_128:
                     // AES key sizes are 16, 24 and 32 bytes. As text, one character is one byte.
                     // In hex each byte takes two characters, so the limits are 32, 48 and 64.
-                    BackupKey = "Talmenex SmartLiving";
+                    BackupKey = "Talmenex SmartLi";
                     if (BackupShowHexValue)
                         BackupMaxLenghtKey = 32;
                     else
