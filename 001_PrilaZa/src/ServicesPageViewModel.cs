@@ -116,13 +116,14 @@ namespace PrilaZa
                         LicenseList.Add(new LicenseListGroup("In attesa", licenseListNew));
                     }
                 }
-                // IsBusy is cleared only on the normal path; an exception skips this line and
-                // leaves it true, so later calls return at the busy check.
+                // IsBusy is cleared here on the normal path and in the catch block when an
+                // exception skips this line.
                 IsBusy = false;
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                IsBusy = false;
             }
         }
 
