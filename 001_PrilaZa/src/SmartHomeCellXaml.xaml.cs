@@ -54,11 +54,14 @@ namespace PrilaZa
 			// Throws InvalidCastException if the binding context is not a SmartHomeItem.
 			SmartHomeItem data = (SmartHomeItem)BindingContext;
 
-			// A collapsed item keeps whatever view the cell already has, so a cell reused after
-			// showing an expanded item still shows the expanded grid.
+			// A collapsed item gets the XAML view back if the cell last showed an expanded grid.
 			if (data.IsExpanded)
 			{
 				SetExpandedView(data);
+			}
+			else if (!(View is SmartHomeCellXaml))
+			{
+				View = new SmartHomeCellXaml();
 			}
 		}
 
