@@ -310,6 +310,7 @@ namespace PrilaZa
                     // The message name and the string sender type must match the subscriber's
                     // registration. The load stops here and the list stays empty.
                     MessagingCenter.Send<string, string>("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
+                    IsBusy = false;
                     return;
                 }
                 else
