@@ -245,10 +245,22 @@ namespace PrilaZa
         /// </summary>
         public async void CloseConnection()
         {
-            if(sDK!=null)
-                await sDK.CloseConnection();
-            connectionOpen = false;
+            await CloseConnectionAsync();
             }
+
+        private async Task CloseConnectionAsync()
+        {
+            try
+            {
+                if (sDK != null)
+                    await sDK.CloseConnection();
+            }
+            catch (Exception exc)
+            {
+                Crashes.TrackError(exc);
+            }
+            connectionOpen = false;
+        }
 
         System.Threading.CancellationTokenSource cts;
         
@@ -401,7 +413,7 @@ namespace PrilaZa
                 if (closeConnectionOnExit)
                 {
                     if (connectionOpen)
-                        CloseConnection();
+                        await CloseConnectionAsync();
                     IsRefreshing = false;
                 }
             }
@@ -479,7 +491,7 @@ namespace PrilaZa
                 if (closeConnectionOnExit)
                 {
                     if (connectionOpen)
-                        CloseConnection();
+                        await CloseConnectionAsync();
                     IsRefreshing = false;
                 }
             }
@@ -550,7 +562,7 @@ namespace PrilaZa
                 if (closeConnectionOnExit)
                 {
                     if (connectionOpen)
-                        CloseConnection();
+                        await CloseConnectionAsync();
                     IsRefreshing = false;
                 }
             }
@@ -617,7 +629,7 @@ namespace PrilaZa
                 if (closeConnectionOnExit)
                 {
                     if (connectionOpen)
-                        CloseConnection();
+                        await CloseConnectionAsync();
                     IsRefreshing = false;
                 }
             }
@@ -685,7 +697,7 @@ namespace PrilaZa
                 if (closeConnectionOnExit)
                 {
                     if (connectionOpen)
-                        CloseConnection();
+                        await CloseConnectionAsync();
                     IsRefreshing = false;
                 }
             }
