@@ -53,6 +53,11 @@ namespace PrilaZa.ViewModel.MasterDetail
             {
                 // The reset must happen before Refresh, or the reload would continue from the old
                 // lastId.
+                if (IsBusy)
+                {
+                    IsRefreshing = false;
+                    return;
+                }
                 Broadcasts.Clear();
                 reloadPush = true;
                 lastId = null;
@@ -242,13 +247,12 @@ namespace PrilaZa.ViewModel.MasterDetail
                     }
                 }
 
-                // Reset only on success; if an exception is caught, IsBusy stays true and every
-                // later load returns at once.
+                // Reset on success here; the catch below resets it when an exception is caught.
                 IsBusy = false;
             }
             catch (Exception er)
             {
-
+                IsBusy = false;
             }
         }
 
