@@ -72,11 +72,11 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
 
         public async Task ExecuteOnDetectedCommand(BarcodeScanner.Mobile.Core.OnDetectedEventArg arg)
         {
-            // barcode is null when no results arrive, and DisplayValue is then read outside the
-            // try, so the exception reaches the command instead of the error dialog.
+            // barcode is null when no results arrive; the code then stays empty and the
+            // scan-again dialog is shown.
             var barcode = arg.BarcodeResults.FirstOrDefault();
             string codeResult = string.Empty;
-            codeResult = barcode.DisplayValue;
+            codeResult = barcode?.DisplayValue ?? string.Empty;
 
             // Scanning stops at the first detection and is not switched back on here; the page
             // must turn it back on.
