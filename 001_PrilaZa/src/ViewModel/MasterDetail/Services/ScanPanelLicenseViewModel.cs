@@ -125,7 +125,7 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
                 
                 var result = arg.BarcodeResults.FirstOrDefault();
                 codeResult = string.Empty;
-                codeResult = result.DisplayValue;
+                codeResult = result?.DisplayValue ?? string.Empty;
             }
             else
             {
@@ -406,6 +406,7 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                IsBusy = false;
             }
         }
         public async Task GetSimInfo()
@@ -551,8 +552,10 @@ namespace PrilaZa.ViewModel.MasterDetail.Services
                 }
                 IsBusy = false;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Console.WriteLine(e.Message);
+                IsBusy = false;
             }
         }
         /// <summary>
