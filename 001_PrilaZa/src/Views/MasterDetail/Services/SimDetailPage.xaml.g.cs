@@ -161,13 +161,20 @@ namespace PrilaZa.Views.MasterDetail.Services{
         }
 
         /// <summary>Override funzione di apertura pagina</summary>
-        protected override void OnAppearing()
+        protected async override void OnAppearing()
         {
             base.OnAppearing();
 
             if (isNewSim)
             {
-                FunctionIsNewSim();
+                try
+                {
+                    await FunctionIsNewSim();
+                }
+                catch (Exception ex)
+                {
+                    await DisplayAlert(PrilaZa.Resx.AppResources.ErroreText, ex.Message, PrilaZa.Resx.AppResources.OkText);
+                }
                 viewModel.IsLoading = false;
                 isNewSim = false;
             }
