@@ -39,6 +39,9 @@ namespace PrilaZa.Views
         {
             base.OnAppearing();
 
+            // Messages sent while the page was hidden had no subscriber, so the details are reloaded.
+            bool eraNascosta = !isSottoscritto;
+
             // OnAppearing runs on every return to the page, so the flag keeps each subscription
             // registered once; a second registration would make each message reload the user info
             // twice.
@@ -64,8 +67,8 @@ namespace PrilaZa.Views
             }
 
             // The load is skipped while a request runs, when no more can be loaded, or once the
-            // user details are already loaded, so reappearing does not repeat it.
-            if (ViewModel == null || !ViewModel.CanLoadMore || ViewModel.IsBusy || ViewModel.DetailUtenteCaricati)
+            // user details are already loaded while the subscriptions stayed registered.
+            if (ViewModel == null || !ViewModel.CanLoadMore || ViewModel.IsBusy || (ViewModel.DetailUtenteCaricati && !eraNascosta))
                 return;
 
             await ViewModel.ExecuteGetUserInfoCommand();
