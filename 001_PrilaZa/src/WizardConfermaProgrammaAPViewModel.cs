@@ -169,8 +169,8 @@ namespace PrilaZa
         Command manageWifiCommand;
         public Command ManageWifiCommand => manageWifiCommand ?? (manageWifiCommand = new Command(async () => await ManageWifi()));
         /// <summary>
-        /// Returns the panel's answer; on an exception it returns the new RespManageWifi made at
-        /// the start of the method, not a reply from the panel.
+        /// Returns the panel's answer; on an exception it returns status 1 with the exception's
+        /// message.
         /// </summary>
         public async Task<RespManageWifi> ManageWifi()
         {
@@ -209,7 +209,7 @@ namespace PrilaZa
 
                 resp = result;
             }
-            catch (Exception e) { Crashes.TrackError(e); System.Diagnostics.Debug.WriteLine(e.Message); }
+            catch (Exception e) { Crashes.TrackError(e); System.Diagnostics.Debug.WriteLine(e.Message); StatusIcon = errorIcon; resp.Status = 1; resp.ErrMsg = e.Message; }
             finally
             {
                 IsBusy = false;
