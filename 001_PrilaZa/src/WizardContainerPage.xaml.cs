@@ -325,7 +325,7 @@ namespace PrilaZa
 					                                                      AppResources.ProgOnlySMS_Text,
 					                                                      AppResources.VocaleText,
 					                                                      AppResources.ContactIDText,
-					                                                      AppResources.SIAIPText), 
+					                                                      AppResources.SIAIPText) ?? AppResources.AnnullaText, 
                                                      "WizardPhoneTypeSelected");
 					    isShowingPopup = false;
 				    }
@@ -440,8 +440,8 @@ namespace PrilaZa
                 MessagingCenter.Unsubscribe<string>(this, "WizardMoveToPrevCommand");
                 MessagingCenter.Unsubscribe<string>(this, "WizardGoToPageCommand");
                 MessagingCenter.Unsubscribe<WizardNumeriTelefoniciRiassuntoPage>(this, "WizardOpenPhonesSheet");
-                MessagingCenter.Unsubscribe<WizardNumeriTelefoniciRiassuntoViewModel>(this, "WizardOpenPhonesSheetEdit");
-                MessagingCenter.Unsubscribe<WizardTCRiassuntoViewModel>(this, "WizardOpenTerminalTypeSheet");
+                MessagingCenter.Unsubscribe<WizardNumeriTelefoniciRiassuntoViewModel, int>(this, "WizardOpenPhonesSheetEdit");
+                MessagingCenter.Unsubscribe<WizardTCRiassuntoViewModel, int>(this, "WizardOpenTerminalTypeSheet");
                 isSottoscritto = false;
             }
 
