@@ -1732,10 +1732,12 @@ namespace PrilaZa
                                 tempScene.LstAreeAssociate.Add(GetAreaFromScenarioAreeItem(area));
                             }
 
-                            // Written back by index, so the container must already hold at least
-                            // as many scenarios as the summary page. A missing index throws
-                            // ArgumentOutOfRangeException.
-                            progContainer.ProgScenari.LstScenari[index] = tempScene;
+                            // Written back by index. Scenarios beyond those in the container are
+                            // appended.
+                            if (index < progContainer.ProgScenari.LstScenari.Count)
+                                progContainer.ProgScenari.LstScenari[index] = tempScene;
+                            else
+                                progContainer.ProgScenari.LstScenari.Add(tempScene);
                         }
                         CurrentPosition = (int)PosWizard.Dodici_ASK_TC_Programmi;
                         break;
@@ -2192,7 +2194,6 @@ namespace PrilaZa
 
                                         temp.OriginalEventIndexes = item.OriginalEventIndexes;
                                     }
-                                    temp.LstTipologieChiamateNumeroTelefonico.Add(opt.Info_Tel.TipoChiamata);
                                 }
 
                                 progContainer.ProgNumeriTelefonici.LstNumeriTelefonici.Add(temp);
