@@ -23,12 +23,6 @@ namespace PrilaZa
             this.ViewModel = vm;
 
             this.Title = AppResources.ProgrammazioneText;
-
-            // Any PhoneItem can raise "OpenEventsPage"; the handler always opens the event list
-            // for this page's vm.Phone, not for the sender.
-            MessagingCenter.Subscribe<PhoneItem>(this, "OpenEventsPage", async (sender) => {
-                await this.Navigation.PushModalAsync(new NavigationPage(new WizardNumeriTelefoniciEventsListPage(vm.Phone)));
-            });
         }
 
         async void OnClick(object sender, EventArgs e)
@@ -69,11 +63,20 @@ namespace PrilaZa
         protected override void OnAppearing()
         {
             base.OnAppearing();
+
+            // Any PhoneItem can raise "OpenEventsPage"; the handler always opens the event list
+            // for this page's vm.Phone, not for the sender.
+            MessagingCenter.Unsubscribe<PhoneItem>(this, "OpenEventsPage");
+            MessagingCenter.Subscribe<PhoneItem>(this, "OpenEventsPage", async (sender) => {
+                await this.Navigation.PushModalAsync(new NavigationPage(new WizardNumeriTelefoniciEventsListPage(this.ViewModel.Phone)));
+            });
         }
 
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
+
+            MessagingCenter.Unsubscribe<PhoneItem>(this, "OpenEventsPage");
         }
 
 
