@@ -56,11 +56,6 @@ namespace PrilaZa
                 ViewModel.Phone.BackupSelectedCanaleItems.Add(item);
             }
 
-            //Inoltro a pagina eventi associati a questo numero telefonico
-            MessagingCenter.Subscribe<PhoneItem>(this, "OpenEventsPage", async (sender) =>
-            {
-                await this.Navigation.PushModalAsync(new NavigationPage(new WizardNumeriTelefoniciEventsListPage(vm.Phone)));
-            });
         }
 
         /// <summary>
@@ -158,11 +153,19 @@ namespace PrilaZa
         protected override void OnAppearing()
         {
             base.OnAppearing();
+
+            //Inoltro a pagina eventi associati a questo numero telefonico
+            MessagingCenter.Unsubscribe<PhoneItem>(this, "OpenEventsPage");
+            MessagingCenter.Subscribe<PhoneItem>(this, "OpenEventsPage", async (sender) =>
+            {
+                await this.Navigation.PushModalAsync(new NavigationPage(new WizardNumeriTelefoniciEventsListPage(ViewModel.Phone)));
+            });
         }
 
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
+            MessagingCenter.Unsubscribe<PhoneItem>(this, "OpenEventsPage");
         }
     }
 }
