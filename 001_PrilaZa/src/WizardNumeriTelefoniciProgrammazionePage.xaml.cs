@@ -20,12 +20,6 @@ namespace PrilaZa
             BindingContext = vm;
             ViewModel = vm;
 
-            // Subscribes to any PhoneItem sender, not only this page's phone; the modal always
-            // edits vm.Phone.
-            MessagingCenter.Subscribe<PhoneItem>(this, "OpenEventsPage", async (sender) => {
-                await Navigation.PushModalAsync(new NavigationPage(new WizardNumeriTelefoniciEventsListPage(vm.Phone)));
-            });
-
             Title = AppResources.ProgrammazioneText;
         }
 
@@ -75,11 +69,19 @@ namespace PrilaZa
         protected override void OnAppearing()
         {
             base.OnAppearing();
+
+            // Subscribes to any PhoneItem sender, not only this page's phone; the modal always
+            // edits ViewModel.Phone.
+            MessagingCenter.Subscribe<PhoneItem>(this, "OpenEventsPage", async (sender) => {
+                await Navigation.PushModalAsync(new NavigationPage(new WizardNumeriTelefoniciEventsListPage(ViewModel.Phone)));
+            });
         }
 
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
+
+            MessagingCenter.Unsubscribe<PhoneItem>(this, "OpenEventsPage");
         }
     }
 }
