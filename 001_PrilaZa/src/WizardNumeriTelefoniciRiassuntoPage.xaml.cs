@@ -66,19 +66,15 @@ namespace PrilaZa
             });
         }
 
-        private void Handle_DeleteRowClicked(object sender, EventArgs e)
+        private async void Handle_DeleteRowClicked(object sender, EventArgs e)
         {
             ViewModel.IsAddVisible = true;
 
             var item = (View) sender;
             var phone = (PhoneItem) item.BindingContext;
 
-            // Removal is started without awaiting, so the count check below can still see the item
-            // being removed and leave the remove button visible.
-            System.Threading.Tasks.Task.Run(async () =>
-            {
-                await ViewModel.ExecuteRemoveItemListaCommand(phone);
-            });
+            // Removal is awaited on the UI thread, so the count check below sees the updated list.
+            await ViewModel.ExecuteRemoveItemListaCommand(phone);
 
             if (ViewModel.WizardSectionTelefoniItems.Count == 0)
             {
