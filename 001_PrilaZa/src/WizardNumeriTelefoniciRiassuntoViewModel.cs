@@ -821,9 +821,11 @@ namespace PrilaZa
         {
             try
             {
-                // Same count+1 rule as in AddPhoneAsync. It is checked again there on the new-slot
-                // path.
-                if (WizardSectionTelefoniItems.Count + 1 >= _maxTelefoniConfigurabili)
+                // Same count+1 rule as in AddPhoneAsync, but a reused cleared slot adds no row, and
+                // adding stays possible while another cleared slot remains after this one is reused.
+                // It is checked again there on the new-slot path.
+                int cleared = WizardSectionTelefoniItems.Count(s => s.IsBeingDeleted);
+                if (WizardSectionTelefoniItems.Count + (cleared > 0 ? 0 : 1) >= _maxTelefoniConfigurabili && cleared < 2)
                 {
                     IsAddVisible = false;
                 }
