@@ -331,6 +331,8 @@ namespace PrilaZa
             catch (Exception e) { Crashes.TrackError(e); System.Diagnostics.Debug.WriteLine(e.Message); }
             finally
             {
+                IsTesting = false;
+                IsCheckingPin = false;
                 IsBusy = false;
             }
         }
