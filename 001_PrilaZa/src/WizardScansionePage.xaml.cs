@@ -238,7 +238,10 @@ namespace PrilaZa
                             Camera.IsScanning = true;
 					}
                     else
+                    {
+                        Camera.IsScanning = true;
                         return;
+                    }
                 }
             }
             else if (_tipoScansione == TipoScansioneQRCodeType.SENSWIRELESS || _tipoScansione == TipoScansioneQRCodeType.WIRELESS_RICERCA)
@@ -355,6 +358,15 @@ namespace PrilaZa
 
 						// An already-listed serial never reaches the normal add step below, even
 						// after it is re-added above.
+						if (!isMaxSirenaIntFwVer)
+							await App.dialog.ShowMessage(info1, info2 + " " + PrilaZa.Resx.AppResources.ContinuareScansioneText,
+							 PrilaZa.Resx.AppResources.ContinuaText, PrilaZa.Resx.AppResources.AnnullaText, delegate (bool obj)
+							 {
+								 if (!obj) // Esci dalla scansione
+									 ((RootPage)Application.Current.MainPage).Detail.Navigation.PopAsync(true);
+								 else // Continua a scansionare
+									 Camera.IsScanning = true;
+							 });
 						errore = true;
 						return;
 					}
@@ -364,12 +376,16 @@ namespace PrilaZa
 				else
 				{
 					alreadyScanned = false;
+					Camera.IsScanning = true;
 					return;
 				}
 
                 // Search mode only identifies the sensor and never adds it.
                 if (_tipoScansione == TipoScansioneQRCodeType.WIRELESS_RICERCA)
+                {
+                    Camera.IsScanning = true;
                     return;
+                }
 
 				ViewModelSensore.AddItemSensoreListaCommand.Execute(resultSensore);
 				if (ViewModelSensore.WizardSectionSensoriWirelessItems.Count >= ViewModelSensore.MaxWirelessConfigurabili)
