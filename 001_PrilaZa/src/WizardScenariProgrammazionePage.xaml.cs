@@ -178,7 +178,7 @@ namespace PrilaZa
         }
 
         /// <summary>
-        /// Richiama SetBit in componente. Si lasciano slittare i bit, se True si accende il bit 0 quando la sequenza richiesta è la stessa 
+        /// Crea la maschera del bit in componente. Si lasciano slittare i bit, se True si accende il bit 0 quando la sequenza richiesta è la stessa 
         /// Vars: 9, 4if, (9 And B(2)) = B(2)Then -> True 
         /// </summary>
         /// <param name="thebyte"></param>
@@ -186,14 +186,13 @@ namespace PrilaZa
         /// <returns></returns>
         public static bool IsBitSet(Byte thebyte, Byte quale)
         {
-            // With BitPositionInverted, position p becomes 8 - p. SetBit applies the same mapping
-            // again on the value passed to it.
+            // With BitPositionInverted, position p becomes 8 - p.
             if (BitPositionInverted)
                 quale = Convert.ToByte(8 - quale);
 
             // creo il byte con il bit acceso
             byte significa = 0;
-            significa = SetBit(significa, quale, true);
+            significa = (byte)(0x01 << quale);
 
             // verifico se il bit è acceso
             if ((significa & thebyte) == significa)
