@@ -832,13 +832,13 @@ namespace PrilaZa
                 {
                     // This compares references, so the sensor being edited is skipped. Its own
                     // lists were already copied from the backups above.
-                    if (magPiuAuxCollegati != ViewModel)
+                    if (magPiuAuxCollegati != ViewModel && ViewModel.BackupSelectedTransreceiverItems.Any())
                     {
                         magPiuAuxCollegati.SelectedTransreceiverItems.Clear();
                         // Every other sensor sharing this serial is moved to the receiver just
                         // confirmed here. The match is on TipoRicevitoreSensore, looked up in that
                         // sensor's own LstTransreceiverItems, because each sensor holds its own
-                        // item instances. First() throws if BackupSelectedTransreceiverItems is
+                        // item instances. Nothing is pushed while BackupSelectedTransreceiverItems is
                         // empty. FirstOrDefault adds null when no item of that sensor matches.
                         magPiuAuxCollegati.SelectedTransreceiverItems.Add(magPiuAuxCollegati.LstTransreceiverItems.FirstOrDefault(s => s.Info_SenWls.TipoRicevitoreSensore == ViewModel.BackupSelectedTransreceiverItems.First().Info_SenWls.TipoRicevitoreSensore));
 
