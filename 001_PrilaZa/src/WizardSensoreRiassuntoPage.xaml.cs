@@ -164,7 +164,7 @@ namespace PrilaZa
             return false;
         }
 
-        private void Handle_DeleteRowClicked(object sender, EventArgs e)
+        private async void Handle_DeleteRowClicked(object sender, EventArgs e)
         {
             // Removing a sensor frees a slot, so the add button is shown again.
             ViewModel.IsAddVisible = true;
@@ -172,9 +172,8 @@ namespace PrilaZa
             var row = (View)sender;
             var sensore = (SensoreItem)row.BindingContext;
 
-            // The removal runs on a worker thread and is not awaited, so the handler continues at
-            // once.
-            System.Threading.Tasks.Task.Run(async () => { await ViewModel.ExecuteRemoveItemListaCommand(sensore); });
+            // The removal runs on the UI thread and is awaited before the count is checked.
+            await ViewModel.ExecuteRemoveItemListaCommand(sensore);
 
             if (ViewModel.WizardSectionSensoriWirelessItems.Count == 0)
             {
