@@ -291,9 +291,9 @@ namespace PrilaZa
 
                 _currentId++;
 
-                // This overrides the limit result set at the top, so after this call the add
-                // button is always visible.
-                IsAddVisible = true; // if Number of Sensos is < 4, the user can add more!
+                // Keeps the limit result set at the top, so the add button is hidden once the
+                // maximum is reached.
+                IsAddVisible = WizardSectionSensoriWirelessItems.Count + 1 < _maxWirelessConfigurabili; // if Number of Sensos is < 4, the user can add more!
                 IsRemoveVisible = true; // if Number of Sensos is > 0, the user can remove some!
 
                 // DESCRIZIONE viene presa dalla letura del sensore, ma nel CASO in cui sia vuota
@@ -375,7 +375,7 @@ namespace PrilaZa
                 //SE l'utente ha premuto il + allora devo aggiungere...
                 _currentId++;
 
-                IsAddVisible = true; // if Number of Sensos is < 4, the user can add more!
+                IsAddVisible = WizardSectionSensoriWirelessItems.Count + 1 < _maxWirelessConfigurabili; // if Number of Sensos is < 4, the user can add more!
                 IsRemoveVisible = true; // if Number of Sensos is > 0, the user can remove some!
 
                 sensore.Descrizione = AppResources.SensoreText + " " + _currentId;
