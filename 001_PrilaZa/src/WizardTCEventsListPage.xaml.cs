@@ -32,7 +32,7 @@ namespace PrilaZa
         protected override bool OnBackButtonPressed()
         {
             Handle_Dismiss(null, null);
-            return base.OnBackButtonPressed();
+            return true;
         }
 
         /// <summary>
