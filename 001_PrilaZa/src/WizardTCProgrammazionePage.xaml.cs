@@ -45,14 +45,6 @@ namespace PrilaZa
                 }
             }
 
-            // The events cell raises this message, and the multi-select events page opens modally
-            // on the same terminal.
-            MessagingCenter.Subscribe<TerminaleCablatoItem>(this, "OpenEventsPage", async (TerminaleCablatoItem sender) =>
-            {
-                //Faccio aprire la pagina di selezione eventi multipla
-                await Navigation.PushModalAsync(new NavigationPage(new WizardTCEventsListPage(vm)));
-            });
-
             Title = Resx.AppResources.ProgrammazioneText;
         }
         /// <summary>
@@ -143,7 +135,7 @@ namespace PrilaZa
             //-----------------------------------------------------------
             TerminaleCablatoTipoType type = TerminaleCablatoTipoType.Sconosciuto;
 
-            if (ViewModel.SelectedTipoTerminale.Count != 0 || string.IsNullOrEmpty(ViewModel.Etichetta))
+            if (ViewModel.SelectedTipoTerminale.Count != 0 && !string.IsNullOrEmpty(ViewModel.Etichetta))
             {
                 // The picker allows only one type, so the first selected entry decides the type.
                 type = ViewModel.SelectedTipoTerminale[0].Info_CT.TipoTeminaleCablato;
@@ -195,6 +187,27 @@ namespace PrilaZa
             // The page is popped from the detail stack of the FlyoutPage, which requires MainPage
             // to be a FlyoutPage.
             await ((FlyoutPage)Application.Current.MainPage).Detail.Navigation.PopAsync();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            if (ViewModel == null) return;
+            var vm = ViewModel;
+            MessagingCenter.Unsubscribe<TerminaleCablatoItem>(this, "OpenEventsPage");
+            // The events cell raises this message, and the multi-select events page opens modally
+            // on the same terminal.
+            MessagingCenter.Subscribe<TerminaleCablatoItem>(this, "OpenEventsPage", async (TerminaleCablatoItem sender) =>
+            {
+                //Faccio aprire la pagina di selezione eventi multipla
+                await Navigation.PushModalAsync(new NavigationPage(new WizardTCEventsListPage(vm)));
+            });
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            MessagingCenter.Unsubscribe<TerminaleCablatoItem>(this, "OpenEventsPage");
         }
 
         void Handle_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
