@@ -588,12 +588,20 @@ namespace PrilaZa
                         isPopupped = false;
                         return;
                     }
-                    // Disabling empties the group; events taken by its output stay marked in the
+                    // Disabling empties the group; events taken by its output are released in the
                     // shared list.
                     if (type == TerminaleCablatoTipoGruppo.Sconosciuto)
                     {
                         group.Type = TerminaleCablatoTipoGruppo.Sconosciuto;
                         group.TypeLabel = AppResources.DisabledText;
+                        foreach (TerminaleCablatoItem terminal in group.Where(t => t.SelectedTipoTerminaleUscita))
+                        {
+                            foreach (ProgrammazioneCheckboxItem ev in terminal.Selected_OUT_EventiItems)
+                            {
+                                ProgrammazioneCheckboxItem result = Lst_OUT_EventiItemsLiberi.FirstOrDefault(s => s.Info_CT.OUT_TipoEventoAttivazioneTerminaleCablato == ev.Info_CT.OUT_TipoEventoAttivazioneTerminaleCablato);
+                                if (result != null) result.IsSelected = false;
+                            }
+                        }
                         group.Clear();
                         isPopupped = false;
                         return;
