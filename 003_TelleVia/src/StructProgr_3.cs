@@ -236,13 +236,16 @@ namespace TelleVia
         /// It represents the status register, the general faults and all the measured values.
         /// THIS MUST CORRESPOND TO THE SAME STRUCTURE DECLARED ON CUBEMX.
         ///
+        [StructLayout(LayoutKind.Explicit, Size = 28)]
         internal struct T_SupplierAnswer {
         	/// <summary>
-        	/// As declared, the 14 words and the 28 bytes occupy separate space, giving 56 bytes on
+        	/// The 14 words and the 28 bytes share the same space, giving 28 bytes on
         	/// the wire; the header asks that this layout match the supplier side exactly.
         	/// </summary>
+        	[FieldOffset(0)]
         	[MarshalAs(UnmanagedType.ByValArray, SizeConst = 14)]
         	ushort[] by_int;
+        	[FieldOffset(0)]
         	[MarshalAs(UnmanagedType.ByValArray, SizeConst = 28)]
         	byte[] by_byte;
         }
