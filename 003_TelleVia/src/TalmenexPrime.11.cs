@@ -107,14 +107,13 @@ namespace TelleVia
                 status.status_tamp_expansions = IsBitSet(flag_stato, 0);
 
 
-                status.status_tamp_keyboards = IsBitSet(status_cen_80, 8);
-                status.status_tamper_proxi = IsBitSet(status_cen_80, 7);
-                status.status_rt_open_panel = IsBitSet(status_cen_80, 6);
-                status.status_rt_dislodged_panel = IsBitSet(status_cen_80, 5);
-                status.status_new_hardware = IsBitSet(status_cen_80, 4);
-                status.status_tamper_sirenes = IsBitSet(status_cen_80, 3);
-                status.status_enabled_installer = IsBitSet(status_cen_80, 2);
-                status.gsm_responder = IsBitSet(status_cen_80, 1);
+                status.status_tamp_keyboards = IsBitSet(status_cen_80, 7);
+                status.status_tamper_proxi = IsBitSet(status_cen_80, 6);
+                status.status_rt_open_panel = IsBitSet(status_cen_80, 5);
+                status.status_rt_dislodged_panel = IsBitSet(status_cen_80, 4);
+                status.status_new_hardware = IsBitSet(status_cen_80, 3);
+                status.status_tamper_sirenes = IsBitSet(status_cen_80, 2);
+                status.status_enabled_installer = IsBitSet(status_cen_80, 1);
 
 
                 // Each measurement is a 16-bit value, low byte first, in tenths. Bytes 16 and 17
