@@ -153,7 +153,7 @@ namespace TelleVia
                         {
                             za.zona2 = true;
                         }
-                        if (IsBitSet(data_returned[((i + Constants.MAX_NUM_TERMINALI + Constants.MAX_NUM_TERMINALI) / 8) + 377], (byte)counter))   //tamper
+                        if (IsBitSet(data_returned[((i + Constants.MAX_NUM_TERMINALI + Constants.MAX_NUM_TERMINALI) / 8) + 377 - 1], (byte)counter))   //tamper
                         {
                             za.sabotaggio = true;
                         }
