@@ -122,6 +122,11 @@ namespace TelleVia
                     result.outcome.error = new Error();
                     result.outcome.error.errorID = 200;
                     result.outcome.error.errorDescription = Convert.ToString((Code_Type)(temp[4]));
+                    //chiudo comunque la comunicazione
+                    if (OpenConn)
+                    {
+                        CloseConnection();
+                    }
                     return result;
                 }
 
