@@ -621,7 +621,7 @@ namespace TelleVia {
                     pw.supplier_answer.V_OUT = BitConverter.ToUInt16(buffer, 18);                       /*Tensione erogata ai carichi esterni */
                     pw.supplier_answer.V_SW = BitConverter.ToUInt16(buffer, 20);                             /*Tensione erogata dalle uscite switching  */
 
-                    // Only bits 8 to 13 of this register are decoded. The lower byte is not read.
+                    // Only bits 8 to 14 of this register are decoded. The lower byte is not read.
                     Status_Register = BitConverter.ToUInt16(buffer, 24);   /*Stato del gruppo di alimentazione  */
 
                     if (IsBitSet16(Status_Register, 8))
@@ -654,7 +654,7 @@ namespace TelleVia {
                     else
                         pw.supplier_answer.StatusRegister.BATT_disconnect_rt = 1;
 
-                    if (IsBitSet16(Status_Register, 13))
+                    if (IsBitSet16(Status_Register, 14))
                         pw.supplier_answer.StatusRegister.VOUT_Reduced_by_THT = 2;  /* Tensione di uscita terminali sw ridotta*/
                     else
                         pw.supplier_answer.StatusRegister.VOUT_Reduced_by_THT = 1;
