@@ -442,7 +442,7 @@ namespace TelleVia
                     {
                         if (i > 0)
                         {
-                            ngen_aux = 8;
+                            ngen_aux = ngen_aux + 8;
                         }
                         for (int bit_posiz = 0; bit_posiz < 8; bit_posiz++)
                         {
@@ -616,7 +616,7 @@ namespace TelleVia
                     {
                         if (i > 0)
                         {
-                            ngen_aux = 8;
+                            ngen_aux = ngen_aux + 8;
                         }
                         for (int bit_posiz = 0; bit_posiz < 8; bit_posiz++)
                         {
@@ -674,7 +674,7 @@ namespace TelleVia
                     {
                         if (i > 0)
                         {
-                            ngen_aux = 8;
+                            ngen_aux = ngen_aux + 8;
                         }
                         for (int bit_posiz = 0; bit_posiz < 8; bit_posiz++)
                         {
