@@ -591,6 +591,14 @@ namespace TelleVia
 					}
 					outLogger.outcome.result = Result.OK;
 				}
+				else
+				{
+					outLogger.outcome.answer.userValidation = Code_Type.NULL;
+					outLogger.outcome.result = Result.KO;
+					outLogger.outcome.error = new Error();
+					outLogger.outcome.error.errorID = 300;
+					outLogger.outcome.error.errorDescription = "READING ERROR";
+				}
 			}
 			else
 			{
