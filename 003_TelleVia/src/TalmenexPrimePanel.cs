@@ -854,6 +854,8 @@ namespace TelleVia
 								{
 									if (k > 3)
 										delta = 1;
+									else
+										delta = 0;
 									int new_num = delta + (2 * j);
 									if (old_num_part != new_num)
 									{
