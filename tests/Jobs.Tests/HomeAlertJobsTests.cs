@@ -93,9 +93,12 @@ namespace Jobs.Tests
         public void C5_AnAlertOpensItsPanelsEventLog()
         {
             using var run = new AppRun();
-            var log = After(run.App(AppRun.SignedIn("tap Allarmi", "tap Allarme zona Ingresso", "tap Go eventi titolo", "answer Si")), "answer Si");
+            var output = run.App(AppRun.SignedIn("tap Allarmi", "tap Allarme zona Ingresso", "tap Go eventi titolo", "answer Si",
+                "tap toolbar item", "type searchbar ripristino", "tap Ripristino zona Ingresso", "tap Chiama"));
+            var log = After(output, "answer Si");
             Assert.Contains("(back: to Allarmi)", log);
             Assert.Contains("- Ripristino zona Ingresso", log);
+            Assert.Contains("tel:333 1010000", After(output, "tap Chiama"));
         }
 
         [Fact]
