@@ -535,7 +535,7 @@ namespace PrilaZa
 				catch (Exception ex)
 				{
 					Microsoft.AppCenter.Crashes.Crashes.TrackError(ex);
-					throw ex;
+					await Acr.UserDialogs.UserDialogs.Instance.AlertAsync(ex.Message, AppResources.AttenzioneText, AppResources.ContinuaText);
 				}
 			});
 
@@ -598,9 +598,10 @@ namespace PrilaZa
 
 
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
-
+					Microsoft.AppCenter.Crashes.Crashes.TrackError(ex);
+					await Acr.UserDialogs.UserDialogs.Instance.AlertAsync(ex.Message, AppResources.AttenzioneText, AppResources.ContinuaText);
 				}
 			});
 		}
