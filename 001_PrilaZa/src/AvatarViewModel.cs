@@ -31,9 +31,11 @@ namespace PrilaZa
                     CreaClientePage addPage = new CreaClientePage(ClientiTipoOperazione.Modifica, null, Cliente);
                     await ((RootPage)Application.Current.MainPage).Detail.Navigation.PushAsync(addPage);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    throw;
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(ex);
+                    await App.dialog.ShowMessage(AppResources.AttenzioneText,
+                                                    ex.Message, AppResources.ContinuaText);
                 }
             });
         }
