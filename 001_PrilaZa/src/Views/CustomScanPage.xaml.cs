@@ -162,7 +162,7 @@ namespace PrilaZa.Views
                             }
                             else
                             {
-                                if (res.Data.Response.Result != 2 && res.Data.Response.Result == 1)
+                                if (res.Data.Response != null && res.Data.Response.Result != 2 && res.Data.Response.Result == 1)
                                 {
                                     await DisplayAlert(AppResources.AttenzioneText, AppResources.Alert_PopUp_Scan_Text_3, AppResources.OkText);
                                 }
