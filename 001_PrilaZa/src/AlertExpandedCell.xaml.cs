@@ -12,11 +12,15 @@ namespace PrilaZa
             base.OnBindingContextChanged();
             if (BindingContext == null) return;
 
-            // Only swaps when expanded; a recycled cell whose new item is not expanded keeps
-            // whatever view it last had.
+            // An expanded item gets the expanded view and a collapsed one the short form, so a
+            // recycled cell does not keep the expanded layout.
             if (((AlertItem)BindingContext).IsExpanded)
             {
                 View = new AlertExpandedCellXaml();
+            }
+            else
+            {
+                View = new AlertTrimCellXaml();
             }
         }
 
