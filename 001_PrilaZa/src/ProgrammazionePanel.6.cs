@@ -180,12 +180,12 @@ namespace PrilaZa
                             sensore.Sensitivity = _ram.prg_generic_term[ind].sensitivity;
                             sensore.Impulsi = _ram.Zone[ind].impulsi;
                             sensore.Cicli = _ram.Zone[ind].cicli;
-                            sensore.Tempo = _ram.Zone[ind].sensibilita;
+                            sensore.Tempo = _ram.Zone[ind].sensibilita & 0x7F;
                             // Bit 7 of sensibilita and of durata selects the unit. A clear bit
-                            // means seconds for Tempo and milliseconds for Duration. The raw bytes
-                            // are stored with bit 7 still included.
+                            // means seconds for Tempo and milliseconds for Duration. The values
+                            // are the low seven bits.
                             sensore.TempoUnitIsSeconds = !general.IsBitSet(_ram.Zone[ind].sensibilita, 7);
-                            sensore.Duration = _ram.Zone[ind].durata;
+                            sensore.Duration = _ram.Zone[ind].durata & 0x7F;
                             sensore.DurationUnitIsMs = !general.IsBitSet(_ram.Zone[ind].durata, 7);
 
                             // Zone option bits are read as follows. In opzioni: bit 0 interna, 1
@@ -402,9 +402,9 @@ namespace PrilaZa
                             sensore.TipoZonaSensore = (SensoriTipoZonaType)_ram.Zone[ind].tipo_zona;
                             sensore.Impulsi = _ram.Zone[ind].impulsi;
                             sensore.Cicli = _ram.Zone[ind].cicli;
-                            sensore.Tempo = _ram.Zone[ind].sensibilita;
+                            sensore.Tempo = _ram.Zone[ind].sensibilita & 0x7F;
                             sensore.TempoUnitIsSeconds = !general.IsBitSet(_ram.Zone[ind].sensibilita, 7);
-                            sensore.Duration = _ram.Zone[ind].durata;
+                            sensore.Duration = _ram.Zone[ind].durata & 0x7F;
                             sensore.DurationUnitIsMs = !general.IsBitSet(_ram.Zone[ind].durata, 7);
                             sensore.UsaLEDSensore = general.IsBitSet(_ram.Zone[ind].opzioni, 7);
                             sensore.BypassTamper = general.IsBitSet(_ram.Zone[ind].opzioni1, 7);
@@ -479,9 +479,9 @@ namespace PrilaZa
                                 sensore.Impulsi = _ram.Zone[ind].impulsi;
                                 sensore.Cicli = _ram.Zone[ind].cicli;
                                 sensore.CicliDouble = _ram.Zone[idLogico].cicli;
-                                sensore.Tempo = _ram.Zone[ind].sensibilita;
+                                sensore.Tempo = _ram.Zone[ind].sensibilita & 0x7F;
                                 sensore.TempoUnitIsSeconds = !general.IsBitSet(_ram.Zone[ind].sensibilita, 7);
-                                sensore.Duration = _ram.Zone[ind].durata;
+                                sensore.Duration = _ram.Zone[ind].durata & 0x7F;
                                 sensore.DurationUnitIsMs = !general.IsBitSet(_ram.Zone[ind].durata, 7);
                                 sensore.UsaLEDSensore = general.IsBitSet(_ram.Zone[ind].opzioni, 7);
                                 // Masking with 0x7F strips the unit bit. For example, 0x85 gives
@@ -592,9 +592,9 @@ namespace PrilaZa
                             sensore.Impulsi = _ram.Zone[ind].impulsi;
                             sensore.Cicli = _ram.Zone[ind].cicli;
                             sensore.CicliDouble = _ram.Zone[idLogico].cicli;
-                            sensore.Tempo = _ram.Zone[ind].sensibilita;
+                            sensore.Tempo = _ram.Zone[ind].sensibilita & 0x7F;
                             sensore.TempoUnitIsSeconds = !general.IsBitSet(_ram.Zone[ind].sensibilita, 7);
-                            sensore.Duration = _ram.Zone[ind].durata;
+                            sensore.Duration = _ram.Zone[ind].durata & 0x7F;
                             sensore.DurationUnitIsMs = !general.IsBitSet(_ram.Zone[ind].durata, 7);
                             sensore.UsaLEDSensore = general.IsBitSet(_ram.Zone[ind].opzioni, 7);
                             sensore.BroadcastRF = general.IsBitSet(_ram.Zone[ind].opzioni, 6);
@@ -656,9 +656,9 @@ namespace PrilaZa
                             sensore.Impulsi = _ram.Zone[ind].impulsi;
                             sensore.Cicli = _ram.Zone[ind].cicli;
                             sensore.CicliDouble = _ram.Zone[idLogico].cicli;
-                            sensore.Tempo = _ram.Zone[ind].sensibilita;
+                            sensore.Tempo = _ram.Zone[ind].sensibilita & 0x7F;
                             sensore.TempoUnitIsSeconds = !general.IsBitSet(_ram.Zone[ind].sensibilita, 7);
-                            sensore.Duration = _ram.Zone[ind].durata;
+                            sensore.Duration = _ram.Zone[ind].durata & 0x7F;
                             sensore.DurationUnitIsMs = !general.IsBitSet(_ram.Zone[ind].durata, 7);
                             sensore.Sensitivity = _ram.prg_generic_term[ind].sensitivity;
                             sensore.Microwave = _ram.Zone[idLogico].impulsi;
@@ -737,9 +737,9 @@ namespace PrilaZa
                             sensore.Sabotaggio = _ram.Zone[idLogico].durata;
                             sensore.Impulsi = _ram.Zone[ind].impulsi;
                             sensore.Cicli = _ram.Zone[ind].cicli;
-                            sensore.Tempo = _ram.Zone[ind].sensibilita;
+                            sensore.Tempo = _ram.Zone[ind].sensibilita & 0x7F;
                             sensore.TempoUnitIsSeconds = !general.IsBitSet(_ram.Zone[ind].sensibilita, 7);
-                            sensore.Duration = _ram.Zone[ind].durata;
+                            sensore.Duration = _ram.Zone[ind].durata & 0x7F;
                             sensore.DurationUnitIsMs = !general.IsBitSet(_ram.Zone[ind].durata, 7);
 
                             sensore.UsaLEDSensore = general.IsBitSet(_ram.Zone[ind].opzioni, 7);
