@@ -322,7 +322,10 @@ namespace PrilaZa
                                 break;
                             case 4://CHIAVE
                                    //Per la chiave si devono inviare gli Shared Secret perchè il PIN verrà calcolato dal sistema
-                                ushort IDChiave = await DeterminaPrimaChiaveLibera();
+                                Int32 iChiaveLibera = await CercaPrimaChiaveLibera();
+                                if (iChiaveLibera < 0)
+                                    break;
+                                ushort IDChiave = (ushort)iChiaveLibera;
 
                                 // The returned buffer starts with a bitmap of enabled keys, one
                                 // bit per key ID, with bit i%8 in byte i/8. The acquired user-key
