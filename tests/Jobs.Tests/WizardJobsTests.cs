@@ -108,13 +108,14 @@ namespace Jobs.Tests
             var output = run.App(Script(ToPanel, toPhones, new[]
             {
                 "tap lbButtonLeft", "answer Siaip", "tap lbDettaglioa", "type Etichetta Centrale", "type Ip 10.20.30.40",
-                "type \"Siaip port lan\" 9000", "tap Tipologia chiamata", "tap Evento allarmi", "tap Conferma", "tap Conferma",
+                "type \"Siaip port lan\" 9000", "tap Encryption", "answer AES 128", "tap Tipologia chiamata", "tap Evento allarmi", "tap Conferma", "tap Conferma",
                 "tap Successiva", "tap No", "tap Invia", "answer Continua", "tap Nuova programmazione",
             }, ToPanel.Skip(2).ToArray(), toPhones, new[] { "tap lbDettaglioa" }));
             Assert.Contains("Prog completata", After(output, "tap Invia"));
             var reread = After(output, "tap lbDettaglioa");
             Assert.Contains("Ip | : \"10.20.30.40\"", reread);
             Assert.Contains("Siaip port lan | : \"9000\"", reread);
+            Assert.Contains("Key: \"" + new string('*', 16) + "\"", After(output, "answer AES 128")); // AES-128 default key is 16 characters
         }
 
         [Fact] // G12, G13: two new sensors of two kinds sent together and one already on the panel removed, then read again; one read back edited and sent
