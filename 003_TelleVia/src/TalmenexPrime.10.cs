@@ -234,6 +234,14 @@ namespace TelleVia
                     }
                     returnOutcome.outcome.result = Result.OK;
                 }
+                else
+                {
+                    returnOutcome.outcome.answer.userValidation = Code_Type.NULL;
+                    returnOutcome.outcome.result = Result.KO;
+                    returnOutcome.outcome.error = new Error();
+                    returnOutcome.outcome.error.errorID = 300;
+                    returnOutcome.outcome.error.errorDescription = "READING ERROR";
+                }
                 #endregion
             }
             else
