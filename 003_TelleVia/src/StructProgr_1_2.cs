@@ -1026,13 +1026,15 @@ namespace TelleVia
 
         #region struct T_SupplierAnswer
         /// <summary>
-        /// The arrays lie one after the other, not on top of each other. 14 * 2 + 28 gives 56
-        /// bytes.
+        /// The 14 words and the 28 bytes share the same space, giving 28 bytes.
         /// </summary>
+        [StructLayout(LayoutKind.Explicit, Size = 28)]
         internal struct T_SupplierAnswer
         {            
+            [FieldOffset(0)]
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 14)]
             private UInt16[] by_int;
+            [FieldOffset(0)]
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 28)]
             private byte[] by_byte;
         }
