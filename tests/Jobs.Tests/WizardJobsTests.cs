@@ -108,9 +108,11 @@ namespace Jobs.Tests
             var output = run.App(Script(ToPanel, toPhones, new[]
             {
                 "tap lbButtonLeft", "answer Siaip", "tap lbDettaglioa", "type Etichetta Centrale", "type Ip 10.20.30.40",
-                "type \"Siaip port lan\" 9000", "tap Encryption", "answer AES 128", "tap Tipologia chiamata", "tap Evento allarmi", "tap Conferma", "tap Conferma",
+                "type \"Siaip port lan\" 9000", "tap Encryption", "answer AES 128", "tap Tipologia chiamata", "tap Evento allarmi", "tap Conferma",
+                "tap Tipologia chiamata", "back", "tap Conferma",
                 "tap Successiva", "tap No", "tap Invia", "answer Continua", "tap Nuova programmazione",
             }, ToPanel.Skip(2).ToArray(), toPhones, new[] { "tap lbDettaglioa" }));
+            Assert.Contains("Siaip port lan | : \"9000\"", After(output, "back")); // Back on the events list returns to the receiver
             Assert.Contains("Prog completata", After(output, "tap Invia"));
             var reread = After(output, "tap lbDettaglioa");
             Assert.Contains("Ip | : \"10.20.30.40\"", reread);
