@@ -126,13 +126,14 @@ namespace Jobs.Tests
             using var run = new AppRun();
             string[] toSensors = { "type tbPassword 9999", "tap Successiva", "tap No", "tap No", "tap No", "tap No", "tap No", "tap No", "tap No", "tap No", "tap Si" };
             string[] send = { "tap Successiva", "answer Si", "tap Invia", "answer Continua", "tap Nuova programmazione" };
-            var output = run.App(Script(ToPanel, toSensors, new[] { "tap lbButtonLeft", "type barcode 02123456010000", "answer Finestra", "back" }, send,
+            var output = run.App(Script(ToPanel, toSensors, new[] { "tap lbButtonLeft", "type barcode 02123456010010", "type barcode 02123456010000", "answer Finestra", "type barcode 02123456010000", "answer Continua", "back" }, send,
                 ToPanel.Skip(2).ToArray(), toSensors, new[]
                 {
                     "tap lbButtonLeft", "type barcode 10654321010000", "answer Porta", "back",
                     "tap lbButtonLeft", "type barcode 11111111010000", "answer Corridoio", "back", "tap DELETE", "answer Si",
                 }, send, ToPanel.Skip(2).ToArray(), toSensors, new[] { "tap Corridoio", "tap Tipo zona", "answer Ritardata", "tap Conferma" },
                 send, ToPanel.Skip(2).ToArray(), toSensors, new[] { "tap Corridoio" }));
+            Assert.Contains("+-- alert: Sensore identificato\n| 'Finestra'", output); // a code of another brand, then one already listed
             Assert.Contains("'Finestra'", After(output, "tap DELETE"));
             Assert.Contains("<Tipo zona> | <Ritardata>", After(output, "tap Corridoio"));
             Assert.Contains("-- Prog wireless microwave sens", After(output, "tap Corridoio")); // the read-back XDT200W's own page
