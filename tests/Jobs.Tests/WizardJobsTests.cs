@@ -79,7 +79,8 @@ namespace Jobs.Tests
                 "tap Si", "tap lbDettaglioa", "type Etichetta Vetrina", "type slIngresso 30", "tap Conferma", "tap Successiva",
                 "tap Si", "tap lbButtonLeft", "tap lbDettaglioa", "type Etichetta Notte", "tap Wiz scenario tipo inserimento",
                 "answer Wiz scenario area inserita", "tap grdDisplay", "tap IconaView #5", "tap Conferma", "tap Successiva",
-                "tap Si", "tap Frame", "type Etichetta Porta", "tap Aree", "answer Vetrina", "tap Conferma",
+                "tap Si", "tap Terminal zone #2", "answer Terminal output", "tap Frame #2", "tap Eventi attivazione", "back", "back",
+                "tap Terminal output", "answer Terminal zone", "tap Frame", "type Etichetta Porta", "tap Aree", "answer Vetrina", "tap Conferma",
                 "tap Frame #2", "tap Aree", "answer Vetrina", "tap Conferma", "tap Successiva",
                 "tap Si", "tap lbButtonLeft", "answer Vocale", "tap lbDettaglioa", "type Etichetta Mario",
                 "type \"Numero telefonico\" 3331234567", "tap Tipologia chiamata", "tap Evento allarmi", "tap Conferma", "tap Conferma",
@@ -89,6 +90,7 @@ namespace Jobs.Tests
                 "type tbPassword 9999", "tap Successiva", "tap No", "tap No", "tap No", "tap No",
                 "tap Si", "tap Vetrina", "tap Conferma", "tap Successiva", "tap Si", "tap Successiva", "tap Si", "tap Successiva", "tap Si",
             }));
+            Assert.Contains("<Eventi attivazione>\n> back", output); // Back on the events list closes it alone
             Assert.Contains("slider slIngresso: 30", After(output, "tap Vetrina"));
             var sent = After(output, "tap Invia");
             Assert.Contains("Prog completata", sent);
