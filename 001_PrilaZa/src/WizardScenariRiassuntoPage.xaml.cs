@@ -39,11 +39,10 @@ namespace PrilaZa {
             WizardScenariProgrammazionePage page = new WizardScenariProgrammazionePage(item);
             await (Application.Current.MainPage as RootPage).Detail.Navigation.PushAsync(page);
         }
-        private void Handle_DeleteRowClicked(object sender, EventArgs e) {
+        private async void Handle_DeleteRowClicked(object sender, EventArgs e) {
             View cella = (View)sender;
-            // The removal runs off the UI thread and is not awaited, so the row can still be shown
-            // while its deletion is pending.
-            System.Threading.Tasks.Task.Run(async () => await this.ViewModel.ExecuteRemoveItemListaCommand((ScenarioItem)cella.BindingContext));
+            // The removal runs on the UI thread and is awaited.
+            await this.ViewModel.ExecuteRemoveItemListaCommand((ScenarioItem)cella.BindingContext);
         }
     }
 }
