@@ -62,15 +62,11 @@ namespace PrilaZa
 			}
 		}
 
-		void Handle_DeleteRowClicked(object sender, EventArgs e)
+		async void Handle_DeleteRowClicked(object sender, EventArgs e)
 		{
 			var cella = (View)sender;
-			// Runs off the UI thread and is not awaited, so any exception from the removal goes
-			// unobserved.
-			var _ = System.Threading.Tasks.Task.Run(async delegate
-			{
-				await ViewModel.ExecuteRemoveItemListaCommand((AreeItem)cella.BindingContext);
-			});
+			// The removal runs on the UI thread and is awaited.
+			await ViewModel.ExecuteRemoveItemListaCommand((AreeItem)cella.BindingContext);
 		}
 	}
 }
