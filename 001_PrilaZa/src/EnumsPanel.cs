@@ -28,7 +28,7 @@ namespace PrilaZa
 
     /// <summary>
     /// Wireless models by the product code that opens a scanned device code (the codes
-    /// ProgrammazionePanel.10 handles by number: 2 acoustic, 3 contact with inputs, 5 and 7
+    /// ProgrammazionePanel.UpdateDevice handles by number: 2 acoustic, 3 contact with inputs, 5 and 7
     /// sirens, 6 keypad, 8 small acoustic, 9 double, 10 tilt, 11 passive infrared, 12 vibration,
     /// 13 external).
     /// </summary>
