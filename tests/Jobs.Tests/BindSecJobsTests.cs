@@ -13,7 +13,7 @@ namespace Jobs.Tests
         const string Launcher = "tests/PageLauncher/bin/Debug/net10.0/PageLauncher.dll";
 
         [Fact] // the press comes as soon as the bind begins: the WebSocket's message may be dropped, "next step" asks the cloud
-        public void F4_Panel40IsBoundToTheInstallerWhoInvitesItsOwner()
+        public void Panel40IsBoundToTheInstallerWhoInvitesItsOwner()
         {
             using var run = new AppRun { Program = Launcher };
             var app = Task.Run(() => run.App(AppRun.FromMenu("Scan", "push bind 1000000000000040", "wait 3", "tap Bind next step",
@@ -28,7 +28,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void F5_ShareShowsTheCodeAndOnlyTheLockedPanelsOwnSecUnlocksIt()
+        public void ShareShowsTheCodeAndOnlyTheLockedPanelsOwnSecUnlocksIt()
         {
             using var run = new AppRun { Program = Launcher };
             run.Admin("admin/lock?device=39");

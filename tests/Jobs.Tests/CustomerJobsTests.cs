@@ -16,7 +16,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void D1_SearchFiltersTheListByShownName()
+        public void SearchFiltersTheListByShownName()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.FromMenu("Clienti", "type searchbar ross"));
@@ -27,7 +27,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void D2_QuickCardCallsMailsTakesAndRemovesThePhotoAndOpensEdit()
+        public void QuickCardCallsMailsTakesAndRemovesThePhotoAndOpensEdit()
         {
             using var run = new AppRun(("PRILAZA_PHOTO", Photo(300)));
             var output = run.App(AppRun.FromMenu("Clienti", "tap ciInfo #3", "tap CallButton", "tap EmailButton",
@@ -40,7 +40,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void D3_CreateChecksRequiredFieldsThenListAndHomeCounterFollow()
+        public void CreateChecksRequiredFieldsThenListAndHomeCounterFollow()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.FromMenu("Clienti", "tap StackLayout", "type entryFirstName Mario", "tap toolbar item",
@@ -52,7 +52,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void D4_DetailShowsTheCustomerAndTheirPanels()
+        public void DetailShowsTheCustomerAndTheirPanels()
         {
             using var run = new AppRun();
             var detail = Screen(run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna")), "tap Rossi Anna");
@@ -61,7 +61,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void D5_CallAndEmailGoToTheHost()
+        public void CallAndEmailGoToTheHost()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna", "tap Chiama ora", "tap Manda email"));
@@ -70,7 +70,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void D6_PhotoIsShownFromTheCacheAfterRestartAndASmallerOneReplacesItWhole()
+        public void PhotoIsShownFromTheCacheAfterRestartAndASmallerOneReplacesItWhole()
         {
             var photo = Photo(300);
             using var run = new AppRun(("PRILAZA_PHOTO", photo));
@@ -83,7 +83,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void D7_EditIsSavedAndDeleteRemovesTheCustomerFromListAndCounter()
+        public void EditIsSavedAndDeleteRemovesTheCustomerFromListAndCounter()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.FromMenu("Clienti", "tap Neri Giulia", "tap Modifica cliente", "type entryCity Modena",
@@ -97,7 +97,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void D8_NewInstallationIsLinkedToThisCustomer()
+        public void NewInstallationIsLinkedToThisCustomer()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.FromMenu("Clienti", "tap Neri Giulia", "tap Nuovo impianto", "tap ic_plus.png",
@@ -121,7 +121,7 @@ namespace Jobs.Tests
         static string Screen(string output, string command) => CustomerJobsTests.Screen(output, command);
 
         [Fact]
-        public void E1_NameAddressAndPinAreSaved()
+        public void NameAddressAndPinAreSaved()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna", "tap StackLayout", "type entryNomeImpianto Villa Rossi",
@@ -133,7 +133,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void E2_UnlinkRemovesThePanelFromTheCustomer()
+        public void UnlinkRemovesThePanelFromTheCustomer()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.FromMenu("Clienti", "tap Bianchi Luca", "tap StackLayout", "tap Disassocia centrale", "answer Si"));
@@ -141,7 +141,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void E3_SystemStatusShowsPanelAndPeripheralsRead()
+        public void SystemStatusShowsPanelAndPeripheralsRead()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna", "tap ciInfo", "wait 2", "tap Comunicatore GSM"));
@@ -152,7 +152,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void E4_AreasListTheirZones()
+        public void AreasListTheirZones()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna", "tap ciInfo", "tap Aree zone title", "wait 1", "tap Casa"));
@@ -162,7 +162,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void E6_OutputsShowTheirState()
+        public void OutputsShowTheirState()
         {
             using var run = new AppRun();
             var outputs = Screen(run.App(AppRun.FromMenu("Clienti", "tap Rossi Anna", "tap ciInfo", "tap Smart home title", "wait 1")), "wait 1");

@@ -22,7 +22,7 @@ namespace Jobs.Tests
             JsonNode.Parse(File.ReadAllText(Path.Combine(run.Dir, "cloud.json")))[list].AsArray().Select(n => n.AsObject()).First(o => (int)o["Id"] == id);
 
         [Fact]
-        public void B1_CountersMatchTheCloudAndFollowAChange()
+        public void CountersMatchTheCloudAndFollowAChange()
         {
             using var run = new AppRun();
             Assert.Contains("<1>\n<Allarmi>\n<2>\n<Guasti scomparse>\n<2>\n<Nuove installazioni>\n<3>\n<Clienti totali>", After(run.App(AppRun.SignIn), "tap Login"));
@@ -31,7 +31,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void B2_EachTileOpensItsList()
+        public void EachTileOpensItsList()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.SignedIn("tap Allarmi", "back", "tap Guasti scomparse", "back", "tap Nuove installazioni", "back", "tap Clienti totali"));
@@ -42,7 +42,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void B3_ScanShortcutOpensTheScanPage()
+        public void ScanShortcutOpensTheScanPage()
         {
             using var run = new AppRun();
             var scan = After(run.App(AppRun.SignedIn("tap Scan")), "tap Scan");
@@ -51,7 +51,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void C1_AlarmsNewestFirstTwentyAPage()
+        public void AlarmsNewestFirstTwentyAPage()
         {
             using var run = new AppRun();
             for (int i = 1; i <= 24; i++)
@@ -64,7 +64,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void C2_FaultsNewestFirst()
+        public void FaultsNewestFirst()
         {
             using var run = new AppRun();
             var faults = After(run.App(AppRun.SignedIn("tap Guasti scomparse")), "tap Guasti scomparse");
@@ -72,7 +72,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void C3_AcknowledgeAllDropsAlarmsFromListAndCounter()
+        public void AcknowledgeAllDropsAlarmsFromListAndCounter()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.SignedIn("tap Allarmi", "tap toolbar item", "answer Si", "answer Continua", "refresh", "back"));
@@ -82,7 +82,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void C4_CallTheCustomerOfAnAlert()
+        public void CallTheCustomerOfAnAlert()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.SignedIn("tap Allarmi", "tap Allarme zona Ingresso", "tap Chiama"));
@@ -90,7 +90,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void C5_AnAlertOpensItsPanelsEventLog()
+        public void AnAlertOpensItsPanelsEventLog()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.SignedIn("tap Allarmi", "tap Allarme zona Ingresso", "tap Go eventi titolo", "answer Si",
@@ -102,7 +102,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void C6_NewInstallationsAreThePanelsWithoutCustomer()
+        public void NewInstallationsAreThePanelsWithoutCustomer()
         {
             using var run = new AppRun();
             var list = After(run.App(AppRun.SignedIn("tap Nuove installazioni")), "tap Nuove installazioni");
@@ -112,7 +112,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void C7_AssignToAnExistingCustomerFoundBySearch()
+        public void AssignToAnExistingCustomerFoundBySearch()
         {
             using var run = new AppRun(("PRILAZA_LOCATION", "44.80,10.33"));
             var output = run.App(AppRun.SignedIn("tap Nuove installazioni", "tap ic_plus.png #2", "tap Cliente esistente", "type searchbar ner",
@@ -127,7 +127,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void C7_AssignToANewCustomer()
+        public void AssignToANewCustomer()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.SignedIn("tap Nuove installazioni", "tap ic_plus.png", "tap Nuovo cliente", "type entryFirstName Paolo",
@@ -140,7 +140,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void C8_OfflinePanelOpensItsCustomer()
+        public void OfflinePanelOpensItsCustomer()
         {
             using var run = new AppRun();
             var customer = After(run.App(AppRun.SignedIn("tap Allarmi", "tap Offline", "tap Ufficio Bianchi (SO60)")), "tap Ufficio Bianchi (SO60)");
@@ -149,7 +149,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void C9_InviteAnEndUserAndAnEmptyEmailSendsNothing()
+        public void InviteAnEndUserAndAnEmptyEmailSendsNothing()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.SignedIn("tap Allarmi", "tap Condividi", "tap imgShare #4", "answer Si", "answer mario.rossi@example.com",
@@ -161,7 +161,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void E5_EventLogFiltersPanelLogAndSearch()
+        public void EventLogFiltersPanelLogAndSearch()
         {
             using var run = new AppRun();
             run.Admin("admin/event?device=37&class=1&description=Allarme%20ufficio&restore=1");

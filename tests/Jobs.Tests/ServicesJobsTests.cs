@@ -18,7 +18,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void H0_MenuOpensServicesWithNoLicencesCounted()
+        public void MenuOpensServicesWithNoLicencesCounted()
         {
             using var run = new AppRun();
             var hub = After(run.App(AppRun.FromMenu("Service title")), "tap Service title");
@@ -27,7 +27,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void H1_SimListFiltersByOwnerAndSearchesByName()
+        public void SimListFiltersByOwnerAndSearchesByName()
         {
             using var run = new AppRun();
             var output = run.App(Sims("tap Filter name sim 2", "tap Filter name sim 1", "type searchbar 602"));
@@ -50,7 +50,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void H2_TypedIccidIsRegisteredAndItsDetailOpens()
+        public void TypedIccidIsRegisteredAndItsDetailOpens()
         {
             using var run = new AppRun();
             var output = run.App(Sims("tap StackLayout", "tap lbManuale", "answer 89390000000000000603", "back"));
@@ -59,7 +59,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void H3_SimDetailSetsOwnerRevokesAndRenames()
+        public void SimDetailSetsOwnerRevokesAndRenames()
         {
             using var run = new AppRun();
             var output = run.App(Sims("tap SIM 602",
@@ -76,7 +76,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void H4_SimIsAssignedToAListedCustomerOrATypedEmail()
+        public void SimIsAssignedToAListedCustomerOrATypedEmail()
         {
             using var run = new AppRun();
             var output = run.App(Sims("tap SIM 602", "tap Detail sim text button 3", "tap Neri Giulia", "tap Conferma", "answer Ok",
@@ -90,7 +90,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void H5_ContractIsReadThenAccepted()
+        public void ContractIsReadThenAccepted()
         {
             using var run = new AppRun();
             var output = run.App(Sims("tap SIM 602", "tap Detail sim text button 2", "tap Conferma", "back", "tap Detail sim text button 5", "tap txtConditionOne", "back",
@@ -102,7 +102,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void H6_PanelLicencesShowTheLicenceServersRefusal()
+        public void PanelLicencesShowTheLicenceServersRefusal()
         {
             using var run = new AppRun();
             var output = run.App(AppRun.FromMenu("Service title", "tap Service text 4", "tap lbManuale", "answer 1000000000000038", "answer Si", "tap License text 10"));
