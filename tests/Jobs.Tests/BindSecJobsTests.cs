@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Jobs F4 and F5, which the app opens only past the licence check: tests/PageLauncher starts the app as
+    /// <summary>Binding a panel and sharing its SEC, which the app opens only past the licence check: tests/PageLauncher starts the app as
     /// Launcher does and pushes their pages where CustomScanPage and InstallerBindCountDownPage push them.</summary>
     public class BindSecJobsTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Jobs I1, J1, L3, L5: broadcast messages, the map, the app opened from a notification, the WebSocket (issue 17).</summary>
+    /// <summary>Broadcast messages, the map, the app opened from a notification, the WebSocket.</summary>
     public class BroadcastMapJobsTests
     {
         // The installer's (account 7) read marks on the cloud's broadcast notifications, by id.

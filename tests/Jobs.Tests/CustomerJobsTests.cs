@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Jobs D1–D8: the customers, run as the seeded installer (Bianchi, Neri, Rossi = 101).</summary>
+    /// <summary>The customers, run as the seeded installer (Bianchi, Neri, Rossi = 101).</summary>
     public class CustomerJobsTests
     {
         /// <summary>The page printed after the last run of this command.</summary>
@@ -115,7 +115,7 @@ namespace Jobs.Tests
         }
     }
 
-    /// <summary>Jobs E1–E4, E6: a customer's panel (Rossi's Casa Rossi, 36; Bianchi's panel for the unlink).</summary>
+    /// <summary>A customer's panel (Rossi's Casa Rossi, 36; Bianchi's panel for the unlink).</summary>
     public class CustomerPanelJobsTests
     {
         static string Screen(string output, string command) => CustomerJobsTests.Screen(output, command);

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Jobs B1–B3, C1–C9 and E5: home counters, alerts and faults, new installations, offline panels, invites, event log.</summary>
+    /// <summary>Home counters, alerts and faults, new installations, offline panels, invites, event log.</summary>
     public class HomeAlertJobsTests
     {
         // What the app printed after the first such command, up to the next command.

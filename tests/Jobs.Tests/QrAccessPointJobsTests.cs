@@ -14,7 +14,7 @@ using ZXing.QrCode;
 
 namespace Jobs.Tests
 {
-    /// <summary>Jobs G14 and G15: programming by QR code and the panel's Wi-Fi through its access point (issue 15).</summary>
+    /// <summary>Programming by QR code and the panel's Wi-Fi through its access point.</summary>
     public class QrAccessPointJobsTests
     {
         static string Decode(string png)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Jobs F1–F3: the scan page, a wireless sensor's code, a panel's serial (issue 13).</summary>
+    /// <summary>The scan page, a wireless sensor's code, a panel's serial.</summary>
     public class ScanBindJobsTests
     {
         [Fact]

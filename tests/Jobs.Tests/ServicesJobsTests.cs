@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Jobs H0–H6: the services hub, SIMs and licences, reached from the side menu (issue 16).</summary>
+    /// <summary>The services hub, SIMs and licences, reached from the side menu.</summary>
     public class ServicesJobsTests
     {
         static string[] Sims(params string[] commands) => AppRun.FromMenu("Service title", new[] { "tap Service text 1" }.Concat(commands).ToArray());

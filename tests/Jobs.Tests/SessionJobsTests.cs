@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Jobs A1–A5, K1–K3, L1, L2, L4, L6, L7: intro, sign-in rules, debug page, menu, Back, profile, logout, push and session.</summary>
+    /// <summary>Intro, sign-in rules, debug page, menu, Back, profile, logout, push and session.</summary>
     public class SessionJobsTests
     {
         static JsonNode Json(AppRun run, string file) => JsonNode.Parse(File.ReadAllText(Path.Combine(run.Dir, file)));

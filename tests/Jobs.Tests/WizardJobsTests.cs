@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>Jobs G1–G13, G16: the programming wizard through the cloud, on the seeded Sol 30 panel 39 (factory PIN 9999).</summary>
+    /// <summary>The programming wizard through the cloud, on the seeded Sol 30 panel 39 (factory PIN 9999).</summary>
     public class WizardJobsTests
     {
         static readonly string[] ToPanel =
@@ -14,7 +14,7 @@ namespace Jobs.Tests
         /// <summary>What the app printed from the last time the command ran on.</summary>
         static string After(string output, string command) => output.Substring(output.LastIndexOf("> " + command));
 
-        [Fact] // G1, G2, G16 (previous)
+        [Fact] // previous wizard
         public void ModelTerminalsAndCloudListTheUnlockedPanelThenThePinStepAndBack()
         {
             using var run = new AppRun();
@@ -24,7 +24,7 @@ namespace Jobs.Tests
             Assert.Contains("Wiz sel centrale", After(output, "tap Precedente"));
         }
 
-        [Fact] // G2: a locked panel goes to the SEC path, which the licence server refuses
+        [Fact] // a locked panel goes to the SEC path, which the licence server refuses
         public void LockedPanelOffersTheUnlockButTheSecIsRefused()
         {
             using var run = new AppRun();
@@ -35,7 +35,7 @@ namespace Jobs.Tests
             Assert.DoesNotContain("tbPassword", output);
         }
 
-        [Fact] // G3: the PIN is checked against the panel's memory, then the panel is read
+        [Fact] // the PIN is checked against the panel's memory, then the panel is read
         public void WrongPinIsRefusedAndTheRightOneReadsThePanel()
         {
             using var run = new AppRun();
@@ -45,7 +45,7 @@ namespace Jobs.Tests
             Assert.Contains("Wiz ask mod codice", After(output, "type tbPassword 9999"));
         }
 
-        [Fact] // G4–G7, G13, G16 (new wizard): PIN, description, language and Wi-Fi sent, then read again
+        [Fact] // new wizard: PIN, description, language and Wi-Fi sent, then read again
         public void PinLanguageAndWifiAreSentThenReadBackFromThePanel()
         {
             using var run = new AppRun();
@@ -69,7 +69,7 @@ namespace Jobs.Tests
             Assert.Contains("lbSsid: \"Casa\"", reread);
         }
 
-        [Fact] // G8–G11, G13: an area with its entry time, a scenario with its icon, two terminals and a phone number sent, then read again
+        [Fact] // an area with its entry time, a scenario with its icon, two terminals and a phone number sent, then read again
         public void AreasScenariosTerminalsAndPhonesAreSentThenReadBack()
         {
             using var run = new AppRun();
@@ -102,7 +102,7 @@ namespace Jobs.Tests
             Assert.Contains("<Mario>", reread);
         }
 
-        [Fact] // G11, G13: a SIA-IP receiver typed by the labels beside its fields, sent, then read again
+        [Fact] // a SIA-IP receiver typed by the labels beside its fields, sent, then read again
         public void SiaIpReceiverIsSentThenReadBack()
         {
             using var run = new AppRun();
@@ -122,7 +122,7 @@ namespace Jobs.Tests
             Assert.Contains("Key: \"" + new string('*', 16) + "\"", After(output, "answer AES 128")); // AES-128 default key is 16 characters
         }
 
-        [Fact] // G12, G13: two new sensors of two kinds sent together and one already on the panel removed, then read again; one read back edited and sent
+        [Fact] // two new sensors of two kinds sent together and one already on the panel removed, then read again; one read back edited and sent
         public void WirelessSensorsAreEnrolledAndRemovedThenReadBack()
         {
             using var run = new AppRun();

@@ -5,7 +5,7 @@ using PanelSim;
 using PrilaZa;
 using Xunit;
 
-/// <summary>The panel-direct rules the access-point wizard rests on (job G15), through TelleVia against the panel stand-in.</summary>
+/// <summary>The panel-direct rules the access-point wizard rests on, through TelleVia against the panel stand-in.</summary>
 public class AccessPointWifiTests
 {
     [Fact]

@@ -14,7 +14,7 @@ namespace PrilaZa.Tests
     [CollectionDefinition("alone", DisableParallelization = true)]
     public class Alone { }
 
-    /// <summary>L5: the app's WebSocket client when the cloud closes the connection (measured alone, as it counts processor time).</summary>
+    /// <summary>The app's WebSocket client when the cloud closes the connection (measured alone, as it counts processor time).</summary>
     [Collection("alone")]
     public class WebSocketClientTests
     {
