@@ -596,7 +596,7 @@ namespace TelleVia
 					outLogger.outcome.answer.userValidation = Code_Type.NULL;
 					outLogger.outcome.result = Result.KO;
 					outLogger.outcome.error = new Error();
-					outLogger.outcome.error.errorID = 300;
+					outLogger.outcome.error.errorID = ERROR_CODE.READ_ERROR;
 					outLogger.outcome.error.errorDescription = "READING ERROR";
 				}
 			}

@@ -239,7 +239,7 @@ namespace TelleVia
                     returnOutcome.outcome.answer.userValidation = Code_Type.NULL;
                     returnOutcome.outcome.result = Result.KO;
                     returnOutcome.outcome.error = new Error();
-                    returnOutcome.outcome.error.errorID = 300;
+                    returnOutcome.outcome.error.errorID = ERROR_CODE.READ_ERROR;
                     returnOutcome.outcome.error.errorDescription = "READING ERROR";
                 }
                 #endregion
