@@ -203,7 +203,7 @@ namespace PrilaZa
 
                     MessagingCenter.Send(this, "MessageAvatarUpdated");
                 }
-                else if (respAvatar.Status == 19)
+                else if (respAvatar.Status == (int)StatusResponse.AuthKo)
                 {
                     MessagingCenter.Send("AA", "MessageWShRefreshSetPrefsToResetToken", "whatever you want");
                 }
