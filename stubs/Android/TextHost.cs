@@ -575,7 +575,7 @@ namespace Xamarin.Forms.Platform.Android
                     RenderList(list, lines);
                     return;
                 case ItemsView items:
-                    RenderItems(items, ItemsOf(items), items.ItemTemplate, lines, item => (items as SelectableItemsView)?.SelectionMode == SelectionMode.None ? null : (Action)(() => ((SelectableItemsView)items).SelectedItem = item), (items as CarouselView)?.Position);
+                    RenderItems(items, ItemsOf(items), items.ItemTemplate, lines, item => (items as SelectableItemsView)?.SelectionMode == SelectionMode.None ? null : () => ((SelectableItemsView)items).SelectedItem = item, (items as CarouselView)?.Position);
                     return;
                 case TableView table:
                     foreach (var section in table.Root)
