@@ -82,7 +82,7 @@ namespace PrilaZa
 
             StringBuilder strb = new StringBuilder();
 
-            int error = (int)errCode;
+            int error = errCode;
 
             if ((errCode & 0x0001) != 0)
             {
@@ -529,7 +529,7 @@ namespace PrilaZa
 
                                                     itemDettSistema = new DettaglioSistemaItem();
                                                     itemDettSistema.Chiave = AppResources.SistemaGPRSPresenteText;
-                                                    if (respRead.Data.Data.HasGPRS == (int)1)
+                                                    if (respRead.Data.Data.HasGPRS == 1)
                                                     {
                                                         itemDettSistema.Valore = AppResources.SiText;
                                                     }

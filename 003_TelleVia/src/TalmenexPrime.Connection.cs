@@ -840,11 +840,11 @@ namespace TelleVia
                             byte tamper = Convert.ToByte(partizione_in_atto[0] == (byte)RT_Partitions.TAMPER ? 1 : 0);
 
                             if (alarm == 1)
-                                partition.rt_Partitions = (RT_Partitions)RT_Partitions.ALARM;
+                                partition.rt_Partitions = RT_Partitions.ALARM;
                             else if (tamper == 1)
-                                partition.rt_Partitions = (RT_Partitions)RT_Partitions.TAMPER;
+                                partition.rt_Partitions = RT_Partitions.TAMPER;
                             else
-                                partition.rt_Partitions = (RT_Partitions)RT_Partitions.STANDBY;
+                                partition.rt_Partitions = RT_Partitions.STANDBY;
 
                             // The second byte is cast straight to INS_Partitions. A value with no
                             // matching member still produces an enum value, just an unnamed one.

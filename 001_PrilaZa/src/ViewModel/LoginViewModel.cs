@@ -293,7 +293,7 @@ namespace PrilaZa.ViewModel
                         }
                         else
                         {
-                            await App.dialog.ShowMessage(AppResources.RispostaNegativaText, "RegisterClient: " + (string)resp.ErrMsg, AppResources.ContinuaText, null);
+                            await App.dialog.ShowMessage(AppResources.RispostaNegativaText, "RegisterClient: " + resp.ErrMsg, AppResources.ContinuaText, null);
                         }
                     }
                 }
