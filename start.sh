@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the panel stand-in (stubs/PanelSim, port PANEL_PORT, default 6004) and the cloud stand-in
 # (stubs/CloudServer, at PRILAZA_SERVER, default http://127.0.0.1:5080) on 127.0.0.1 in the
-# background, then the app on the text host: dotnet run --project 002_PrilaZaDroid. Arguments go to
+# background, then the app on the text host: dotnet run --project PrilaZa.Droid. Arguments go to
 # the app as Intent extras (key=value). Their logs go to $PRILAZA_LOGS (default /tmp/prilaza-logs).
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -28,5 +28,5 @@ if [ -f stubs/CloudServer/CloudServer.csproj ]; then
   server="${PRILAZA_SERVER#*://}"
   listening "${server##*:}"
 fi
-dotnet build 002_PrilaZaDroid -nologo -v:q >"$logs/app-build.log" || { cat "$logs/app-build.log"; exit 1; }
-dotnet run --no-build --project 002_PrilaZaDroid -- "$@"
+dotnet build PrilaZa.Droid -nologo -v:q >"$logs/app-build.log" || { cat "$logs/app-build.log"; exit 1; }
+dotnet run --no-build --project PrilaZa.Droid -- "$@"

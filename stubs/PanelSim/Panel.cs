@@ -8,7 +8,7 @@ namespace PanelSim;
 
 public class Panel
 {
-    // Addresses of the Sol memory map (001_PrilaZa/src/Program/maps_sol.cs).
+    // Addresses of the Sol memory map (PrilaZa/src/Program/maps_sol.cs).
     public const ulong SerialNumber = 12256;          // eep_sl_serial_number_prod_16: 16 ASCII bytes
     public const ulong Revision = 0x1A002400;         // spring_k_software_data: "X.XX MMMMM" firmware and model
     public const ulong PinCodes = 0x14069818;         // spring_exf_pin_codici: 6 digit bytes per code, installer after the users

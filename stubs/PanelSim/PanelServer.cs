@@ -1,5 +1,5 @@
 // Stand-in for the alarm panel device: the panel side of TelleVia's Comm frame (described at the top of
-// 003_TelleVia/src/Comm.cs): the open with password, then READ / WRITE / COMMAND frames until the client leaves.
+// TelleVia/src/Comm.cs): the open with password, then READ / WRITE / COMMAND frames until the client leaves.
 using System.Net.Sockets;
 using System.Text;
 

@@ -1,4 +1,4 @@
-// Stand-in for the alarm panel device: serves a Panel over the frame of TelleVia's Comm (003_TelleVia/src/Comm.cs)
+// Stand-in for the alarm panel device: serves a Panel over the frame of TelleVia's Comm (TelleVia/src/Comm.cs)
 // on 127.0.0.1. Arguments: port (6004), then serial, firmware, model, installer PIN and password ("pass").
 using System.Net;
 using System.Net.Sockets;

@@ -11,7 +11,7 @@ namespace Jobs.Tests
 {
     /// <summary>
     /// One user's run: the cloud stand-in on a free loopback port with its own data file, and the app
-    /// (002_PrilaZaDroid on the text host) fed a script of host commands, as README's start does.
+    /// (PrilaZa.Droid on the text host) fed a script of host commands, as README's start does.
     /// </summary>
     public sealed class AppRun : IDisposable
     {
@@ -33,7 +33,7 @@ namespace Jobs.Tests
         readonly (string name, string value)[] env;
 
         /// <summary>The program App runs: the head, or tests/PageLauncher (the head, with pages pushed past the licence check).</summary>
-        public string Program = "002_PrilaZaDroid/bin/Debug/net10.0/PrilaZaDroid.dll";
+        public string Program = "PrilaZa.Droid/bin/Debug/net10.0/PrilaZaDroid.dll";
 
         /// <summary>env: variables for the cloud and the app, e.g. ("CLOUD_TOKEN_TTL", "4"), ("PRILAZA_PHOTO", path).</summary>
         public AppRun(params (string name, string value)[] env)
