@@ -119,9 +119,9 @@ namespace PrilaZa.Data
 						this.client.Dispose();
 					}
 				}
-				catch (Exception exxxxxxxxx)
+				catch (Exception abortError)
 				{
-					Crashes.TrackError(exxxxxxxxx, new System.Collections.Generic.Dictionary<string, string>{ { "metodo", "client abort" } });
+					Crashes.TrackError(abortError, new System.Collections.Generic.Dictionary<string, string>{ { "metodo", "client abort" } });
 				}
 				this.ctsClose = new CancellationTokenSource();
 				this.ctsClient = new CancellationTokenSource();
@@ -163,25 +163,25 @@ namespace PrilaZa.Data
 							{
 								continue;
 							}
-							string xxcaa = System.Text.Encoding.UTF8.GetString(messageData.ToArray());
+							string messageText = System.Text.Encoding.UTF8.GetString(messageData.ToArray());
 							// "@" is the keep-alive echo and is skipped like an empty frame.
-							if (string.IsNullOrWhiteSpace(xxcaa) || xxcaa == "@")
+							if (string.IsNullOrWhiteSpace(messageText) || messageText == "@")
 							{
 								continue;
 							}
 							try
 							{
-								var xxx = JsonConvert.DeserializeObject<RespWebSocket>(xxcaa);
-								if (xxx.Data == null)
+								var message = JsonConvert.DeserializeObject<RespWebSocket>(messageText);
+								if (message.Data == null)
 								{
 									continue;
 								}
 
 								// Only virtual-button status updates reach the app; every other
 								// message type is dropped.
-								if (xxx.Data.Type == "STD" && xxx.Data.Category == "VIRT_PULSANTE")
+								if (message.Data.Type == "STD" && message.Data.Category == "VIRT_PULSANTE")
 								{
-									Xamarin.Forms.MessagingCenter.Send("UPDATE", "ReceiveWSMessage", xxx.Data);
+									Xamarin.Forms.MessagingCenter.Send("UPDATE", "ReceiveWSMessage", message.Data);
 								}
 							}
 							catch (Exception exx)
@@ -189,7 +189,7 @@ namespace PrilaZa.Data
 								// The raw text goes along as an attachment so the failing payload
 								// can be seen in the crash report.
 								Crashes.TrackError(exx, new System.Collections.Generic.Dictionary<string, string>{ { "metodo", "deserialize" } },
-									ErrorAttachmentLog.AttachmentWithText(xxcaa, "webscoket.txt"));
+									ErrorAttachmentLog.AttachmentWithText(messageText, "webscoket.txt"));
 							}
 						} while (!result.EndOfMessage);
 					}
@@ -222,9 +222,9 @@ namespace PrilaZa.Data
 				// message itself is not sent.
 				await this.ConnectToServerAsync();
 			}
-			catch (Exception exxxxxxxx)
+			catch (Exception sendError)
 			{
-				Crashes.TrackError(exxxxxxxx, new System.Collections.Generic.Dictionary<string, string>{ { "metodo", "SendMessageAsync" } });
+				Crashes.TrackError(sendError, new System.Collections.Generic.Dictionary<string, string>{ { "metodo", "SendMessageAsync" } });
 			}
 		}
 
