@@ -18,7 +18,7 @@ namespace TelleVia
             Devices devices = new Devices();
             // These four 4-byte blocks follow the three pages. They are indexed by the same byte
             // number k as the page bytes. The same bit then describes the same device.
-            byte[] hattiveggpb = new byte[4] { buffRisp[68], buffRisp[69], buffRisp[70], buffRisp[71] };
+            byte[] hTastiereAttive = new byte[4] { buffRisp[68], buffRisp[69], buffRisp[70], buffRisp[71] };
             byte[] hwLettore = new byte[4] { buffRisp[72], buffRisp[73], buffRisp[74], buffRisp[75] };
 
             byte[] tlLettore = new byte[4] { buffRisp[76], buffRisp[77], buffRisp[78], buffRisp[79] };
@@ -199,7 +199,7 @@ namespace TelleVia
                             // Keypads take their enabled state from the first block of the
                             // configuration area and their wireless flag from the third. Only
                             // bytes 0 and 1 of each block are used.
-                            newTastiera.enabled = IsBitSet(hattiveggpb[k], Convert.ToByte(l));
+                            newTastiera.enabled = IsBitSet(hTastiereAttive[k], Convert.ToByte(l));
                             newTastiera.isWireless = IsBitSet(tlLettore[k], Convert.ToByte(l));
 
                             var deviceStatus = devices.FirstOrDefault(a => a.deviceID == newTastiera.deviceID && a.type == newTastiera.type);
