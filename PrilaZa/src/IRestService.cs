@@ -128,11 +128,11 @@ namespace PrilaZa
         /// Every filter is nullable, so a criterion can be left unset. The platform string is
         /// always passed.
         /// </summary>
-        Task<Data.RemoteType.Response.RespGetUserNotification> GetNotificationBroad(string platfor, int? startId, DateTime? startDate, DateTime? endDate, int? reverse, int? read, int? limit);
+        Task<Data.RemoteType.Response.RespGetUserNotification> GetNotificationBroad(string platform, int? startId, DateTime? startDate, DateTime? endDate, int? reverse, int? read, int? limit);
         /// <summary>
         /// Read status is set by id range and by date range.
         /// </summary>
-        Task<RespBase> SetReadNotificationBroad(string platfor, int? startId, int? endId, DateTime? startDate, DateTime? endDate);
+        Task<RespBase> SetReadNotificationBroad(string platform, int? startId, int? endId, DateTime? startDate, DateTime? endDate);
         Task<Data.RemoteType.Response.RespGetUserNotificationImage> GetNotificationBroadImage(int id);
     }
 }

@@ -3783,7 +3783,7 @@ namespace PrilaZa
 		/// Null filter arguments are left out of the JSON, so the server applies its own defaults
 		/// for them.
 		/// </summary>
-		public async Task<RespGetUserNotification> GetNotificationBroad(String platfor, int? startId, DateTime? startDate, DateTime? endDate, int? reverse, int? read, int? limit)
+		public async Task<RespGetUserNotification> GetNotificationBroad(String platform, int? startId, DateTime? startDate, DateTime? endDate, int? reverse, int? read, int? limit)
 		{
 			var richiesta = new ReqGetUserNotification();
 			richiesta.Token = Settings.Token;
@@ -3792,7 +3792,7 @@ namespace PrilaZa
 			richiesta.Method = "GetUserNotifications";
 			richiesta.Node = "";
 			richiesta.ClientIP = "";
-			richiesta.Params.Platform = platfor;
+			richiesta.Params.Platform = platform;
 			richiesta.Params.StartId = startId;
 			richiesta.Params.StartDate = startDate;
 			richiesta.Params.EndDate = endDate;
@@ -3845,7 +3845,7 @@ namespace PrilaZa
 			}
 			return resp;
 		}
-		public async Task<RespBase> SetReadNotificationBroad(String platfor, int? startId, int? endId, DateTime? startDate, DateTime? endDate)
+		public async Task<RespBase> SetReadNotificationBroad(String platform, int? startId, int? endId, DateTime? startDate, DateTime? endDate)
 		{
 			var richiesta = new ReqSetReadUserNotification();
 			richiesta.Token = Settings.Token;
@@ -3854,7 +3854,7 @@ namespace PrilaZa
 			richiesta.Method = "SetUserNotificationRead";
 			richiesta.Node = "";
 			richiesta.ClientIP = "";
-			richiesta.Params.Platform = platfor;
+			richiesta.Params.Platform = platform;
 			richiesta.Params.StartId = startId;
 			richiesta.Params.EndId = endId;
 			richiesta.Params.StartDate = startDate;

@@ -119,8 +119,8 @@ namespace PrilaZa
         public Task<RespBase> DeleteLicensesInstalled(int idCloud) { return restService.DeleteLicensesInstalled(idCloud); }
         public Task<RespBase> DeleteSECLicensesInstalled(int idCloud) { return restService.DeleteSECLicensesInstalled(idCloud); }
 
-        public Task<PrilaZa.Data.RemoteType.Response.RespGetUserNotification> GetNotificationBroad(string platfor, int? startId, DateTime? startDate, DateTime? endDate, int? reverse, int? read, int? limit) { return restService.GetNotificationBroad(platfor, startId, startDate, endDate, reverse, read, limit); }
-        public async Task<RespBase> SetReadNotificationBroad(string platfor, int? startId, int? endId = null, DateTime? startDate = null, DateTime? endDate = null) { return await restService.SetReadNotificationBroad(platfor, startId, endId, startDate, endDate); }
+        public Task<PrilaZa.Data.RemoteType.Response.RespGetUserNotification> GetNotificationBroad(string platform, int? startId, DateTime? startDate, DateTime? endDate, int? reverse, int? read, int? limit) { return restService.GetNotificationBroad(platform, startId, startDate, endDate, reverse, read, limit); }
+        public async Task<RespBase> SetReadNotificationBroad(string platform, int? startId, int? endId = null, DateTime? startDate = null, DateTime? endDate = null) { return await restService.SetReadNotificationBroad(platform, startId, endId, startDate, endDate); }
         public Task<PrilaZa.Data.RemoteType.Response.RespGetUserNotificationImage> GetNotificationBroadImage(int id) { return restService.GetNotificationBroadImage(id); }
 
 
