@@ -74,9 +74,9 @@ namespace PrilaZa
             {
                 // The picker page gets the same ScenarioItem, which is how a new IdIcona gets back
                 // here.
-                IconeWrappingPage ditalPage = new IconeWrappingPage(ViewModel);
+                IconeWrappingPage iconePage = new IconeWrappingPage(ViewModel);
 
-                await ((RootPage)Application.Current.MainPage).Detail.Navigation.PushAsync(ditalPage);
+                await ((RootPage)Application.Current.MainPage).Detail.Navigation.PushAsync(iconePage);
             }
         }
 
