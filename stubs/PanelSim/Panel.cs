@@ -80,7 +80,7 @@ public class Panel
 
     /// <summary>Runs a protocol command (T_PROT_COMMANDS number) and returns its answer, answerLength bytes;
     /// null for a command the panel does not know.</summary>
-    public byte[] Command(int code, byte[] query, int answerLength)
+    public virtual byte[] Command(int code, byte[] query, int answerLength)
     {
         lock (pages) return Run(code, query, answerLength);
     }
