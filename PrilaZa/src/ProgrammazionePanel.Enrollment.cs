@@ -322,7 +322,7 @@ namespace PrilaZa
                                 break;
                             case 4://CHIAVE
                                    //Per la chiave si devono inviare gli Shared Secret perchè il PIN verrà calcolato dal sistema
-                                Int32 iChiaveLibera = await CercaPrimaChiaveLibera();
+                                Int32 iChiaveLibera = await DeterminaPrimaChiaveLibera();
                                 if (iChiaveLibera < 0)
                                     break;
                                 ushort IDChiave = (ushort)iChiaveLibera;

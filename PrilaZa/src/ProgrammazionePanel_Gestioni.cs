@@ -121,11 +121,11 @@ namespace PrilaZa
         }
         /// <summary>
         /// Asks the panel, through receiver RX0, for its key-enrollment status and returns the
-        /// index of the first free key.
+        /// index of the first free key, or -1 when the reply is null or no key is free.
         /// </summary>
-        public async Task<UInt16> DeterminaPrimaChiaveLibera()
+        public async Task<Int32> DeterminaPrimaChiaveLibera()
         {
-            UInt16 iRet = 0;
+            Int32 iRet = -1;
             UInt16 i;
             UInt16 iByte;
             byte iBit;
@@ -150,26 +150,7 @@ namespace PrilaZa
                     break;
                 }
             }
-            // 0 is returned both when the reply is null and when no clear bit is found below
-            // MAX_NUM_CHIAVI, so callers get key 0 in either case.
             return iRet;
-        }
-
-        /// <summary>
-        /// Same enquiry as DeterminaPrimaChiaveLibera, but returns -1 when the reply is null or
-        /// no key is free.
-        /// </summary>
-        private async Task<Int32> CercaPrimaChiaveLibera()
-        {
-            byte[] KE = await KeyEnroll((byte)ENUM_MODO_KEY_ENROLL.MODO_ENQUIRY_ASAP, Program.general.IndirizzoRicevitore[Program.general.RX0], 0);
-            if (KE == null)
-                return -1;
-            for (UInt16 i = 0; i < general.MAX_NUM_CHIAVI; i++)
-            {
-                if (!general.IsBitSet(KE[126 + i / 8], System.Convert.ToByte(i % 8)))
-                    return i;
-            }
-            return -1;
         }
 
         /// <summary>
@@ -637,7 +618,7 @@ namespace PrilaZa
                             case (byte)ENUM_TIPO_DISPOSITIVO.ANALOGICO:
                                 // IDChiave indexes the key tables directly below, so it must be
                                 // less than their length.
-                                Int32 iChiaveLibera = await CercaPrimaChiaveLibera();
+                                Int32 iChiaveLibera = await DeterminaPrimaChiaveLibera();
                                 if (iChiaveLibera < 0)
                                 {
                                     TipoEnroll = (byte)ENUM_TIPO_ENROLL.DISPOSITIVI;
