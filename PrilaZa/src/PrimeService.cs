@@ -185,8 +185,17 @@ namespace PrilaZa
 					if (outcome.result == TelleVia.Result.SUCCESS)
 					{
 						connAperta = true;
-						resp.Status = 0;
-						resp.ErrMsg = "Connection open";
+						// Verifica codice: the panel looks it up among the user codes (isInstaller 0); element 0 = found
+						var confirmresultBase = sdk.Change_Pin(Codutente, Codutente, 0, false);
+						if (confirmresultBase.outcome.result == TelleVia.Result.SUCCESS && (int)confirmresultBase.element == 0)
+						{
+							resp.Status = 0;
+							resp.ErrMsg = "Code correct";
+						}
+						else
+						{
+							resp.ErrMsg = confirmresultBase.outcome.error.errorDescription ?? "Wrong code";
+						}
 					}
 					else
 					{

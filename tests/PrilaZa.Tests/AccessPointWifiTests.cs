@@ -39,4 +39,21 @@ public class AccessPointWifiTests
         listener.Stop();
         Assert.NotEqual(0, resp.Status);
     }
+
+    [Fact]
+    public async Task AWrongUserCodeIsRefused()
+    {
+        var panel = new Panel("SO030A0000012345");
+        panel.Write(Panel.PinCodes + 6 * 3, new byte[] { 1, 2, 3, 4, 0xFF, 0xFF }); // user code 4 is 1234
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        _ = PanelServer.Listen(panel, "pass", listener);
+        var sdk = new PrimeService();
+        await sdk.InstanziaSDK(null, "pass", TipoLanType.PrimeOnBoard, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, null);
+        var right = await sdk.CheckCodicePin(true, "1234");
+        var wrong = await sdk.CheckCodicePin(true, "4321");
+        listener.Stop();
+        Assert.Equal(0, right.Status);
+        Assert.NotEqual(0, wrong.Status);
+    }
 }
