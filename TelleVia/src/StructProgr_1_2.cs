@@ -578,11 +578,15 @@ namespace TelleVia
 
         #region Enum T_FaultRegister
         /// <summary>
-        /// Sequential layout: a 16-bit value followed by 2 more bytes makes 4 bytes here, not 2.
+        /// The 16-bit value and its 2 bytes share the same space, giving 2 bytes.
         /// </summary>
+        [StructLayout(LayoutKind.Explicit, Size = 2)]
         internal struct T_FaultRegister
         {
-            private UInt16 by_int;
+            [FieldOffset(0)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+            private UInt16[] by_int;
+            [FieldOffset(0)]
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
             private byte[] by_byte;
         }
@@ -1016,9 +1020,13 @@ namespace TelleVia
         #endregion
 
         #region Enum T_StatusRegister
+        [StructLayout(LayoutKind.Explicit, Size = 2)]
         internal struct T_StatusRegister
         {
-            private UInt16 by_int;
+            [FieldOffset(0)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+            private UInt16[] by_int;
+            [FieldOffset(0)]
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
             private byte[] by_byte;
         }

@@ -209,11 +209,15 @@ namespace TelleVia
         }
 
         /// <summary>
-        /// Two views of one 16-bit register. Under sequential layout they are laid out one after
-        /// the other, not overlapped, so the marshalled size is four bytes.
+        /// Two views of one 16-bit register. The word and the 2 bytes share the same space, so
+        /// the marshalled size is two bytes.
         /// </summary>
+        [StructLayout(LayoutKind.Explicit, Size = 2)]
         internal struct T_FaultRegister {
-        	ushort by_int;
+        	[FieldOffset(0)]
+        	[MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+        	ushort[] by_int;
+        	[FieldOffset(0)]
         	[MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
         	byte[] by_byte;	///< fault register access
         }
@@ -226,8 +230,12 @@ namespace TelleVia
         	byte byte3;	///< general supplier fault flags
         }
 
+        [StructLayout(LayoutKind.Explicit, Size = 2)]
         internal struct T_StatusRegister {
-        	ushort by_int;
+        	[FieldOffset(0)]
+        	[MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+        	ushort[] by_int;
+        	[FieldOffset(0)]
         	[MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
         	byte[] by_byte;
         }
