@@ -999,7 +999,7 @@ namespace TelleVia
 
         #region Struct GetPowerValues_answer (status) (Tensioni)
         /// <summary>
-        /// Holds a 56-byte supplier block, 4 fault bytes, then eight 16-bit readings. The fields
+        /// Holds a 28-byte supplier block, 4 fault bytes, then eight 16-bit readings. The fields
         /// are in the same order as the matching readings in status_answer_t.
         /// </summary>
         internal struct get_power_values_answer_t
