@@ -794,10 +794,12 @@ namespace PrilaZa
 
                 case 4: // CHIAVE
 
-                    // Unlike the other types, the key's areas are not guarded by an emptiness
-                    // check, so an empty or blank sAree makes Convert.ToUInt32 throw. sAree must
-                    // hold a number for keys.
-                    _ram.Chiavi[numDisp].aree = Convert.ToUInt32(sAree);
+                    // As for the other types, an empty or blank sAree leaves the key's areas as
+                    // they are.
+                    if (sAree.Trim() != "")
+                    {
+                        _ram.Chiavi[numDisp].aree = Convert.ToUInt32(sAree);
+                    }
 
                     if (Descrizione.Trim() != "")
                     {
