@@ -124,12 +124,12 @@ namespace PrilaZa
                         _ram.NumeriTel[i].data.Esa = false;
                     }
                     // When Esa is set the key is held as hex text and is turned into raw
-                    // characters before sending. The converted key replaces the hex text in _ram,
-                    // so Esa stays true while chiave no longer holds hex. Running this a second
-                    // time would convert the key again.
+                    // characters before sending. The converted key replaces the hex text in _ram
+                    // and Esa is cleared, as a read leaves them, so a second write sends it as is.
                     if (_ram.NumeriTel[i].data.Esa)
                     {
                         _ram.NumeriTel[i].data.chiave = HexToAscii(_ram.NumeriTel[i].data.chiave);
+                        _ram.NumeriTel[i].data.Esa = false;
                     }
                     // The key is padded with spaces to MAX_NUM_DATI_CHIAVI_CRIPT, but it is not
                     // cut, so a longer key makes the array bigger and only its first
@@ -227,6 +227,7 @@ namespace PrilaZa
                 if (_ram.NumeriTel[quale].data.Esa)
                 {
                     _ram.NumeriTel[quale].data.chiave = HexToAscii(_ram.NumeriTel[quale].data.chiave);
+                    _ram.NumeriTel[quale].data.Esa = false;
                 }
                 Chiavetta1 = ascii.GetBytes(_ram.NumeriTel[quale].data.chiave.PadRight(general.MAX_NUM_DATI_CHIAVI_CRIPT, ' '));
 
