@@ -14,9 +14,9 @@ namespace PrilaZa
     public partial class ProgrammazionePanel : BaseViewModel
     {
         /// <summary>
-        /// Same terminal scan as ReadTCAsync, but without the handle check, without checking the
-        /// read result, and without event grouping, so no checklist is filled and Data is left
-        /// empty.
+        /// Same terminal scan as ReadTCAsync, failing as it does when the read fails, but without
+        /// the handle check and without event grouping, so no checklist is filled and Data is
+        /// left empty.
         /// </summary>
         public async Task<RespBase> ReadTCAsyncNoEvents(ProgrammazioneContainer programmazione)
         {
@@ -27,9 +27,19 @@ namespace PrilaZa
                 _programmazione = programmazione;
 
                 MessagingCenter.Send(AppResources.ProgLeggiTerminali_Text, "AggiornaMessaggioSenderMessage", "");
-                await LeggiTerminali();
-                // The list is cleared only after LeggiTerminali finishes. If the read throws, the
-                // list from the earlier read stays in place.
+                if (!await LeggiTerminali())
+                {
+                    if (string.IsNullOrEmpty(err_mess))
+                        res.ErrMsg = AppResources.ProgErrLetturaKO_Text + " #5";
+                    else
+                    {
+                        res.ErrMsg = err_mess;
+                        err_mess = string.Empty;
+                    }
+                    return res;
+                }
+                // Cleared only after a successful read, so a failed read keeps the list from the
+                // earlier read.
                 _programmazione.ProgTerminaliCablati.LstTerminaliCablati.Clear();
                 // Bits in the 64-bit wireless expander mask skip that terminal. Convert.ToByte
                 // throws if i goes past 255, and the catch reports that as an error.
