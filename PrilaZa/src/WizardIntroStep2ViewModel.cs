@@ -71,7 +71,7 @@ namespace PrilaZa
             // change the other.
             item.SottoDescrizione = "" + 60 + " " + Resx.AppResources.TerminaliText;
             item.TipoCentrale = ModelloCentraleType.Prime;
-            item.NumeroTerminali = NumeroTerminaliCentraleType.Trenta;
+            item.NumeroTerminali = NumeroTerminaliCentraleType.Sessanta;
             lstPrime.Add(item);
 
 
@@ -80,7 +80,7 @@ namespace PrilaZa
             item.NomeCentrale = "Prime 120";
             item.SottoDescrizione = "" + 120 + " " + Resx.AppResources.TerminaliText;
             item.TipoCentrale = ModelloCentraleType.Prime;
-            item.NumeroTerminali = NumeroTerminaliCentraleType.Sessanta;
+            item.NumeroTerminali = NumeroTerminaliCentraleType.CentoVenti;
             lstPrime.Add(item);
 
             item = new ProgrammazioneCellaItem();
@@ -88,7 +88,7 @@ namespace PrilaZa
             item.NomeCentrale = "Prime 240";
             item.SottoDescrizione = "" + 240 + " " + Resx.AppResources.TerminaliText;
             item.TipoCentrale = ModelloCentraleType.Prime;
-            item.NumeroTerminali = NumeroTerminaliCentraleType.Sessanta;
+            item.NumeroTerminali = NumeroTerminaliCentraleType.DuecentoQuaranta;
             lstPrime.Add(item);
 
             item = new ProgrammazioneCellaItem();
