@@ -400,8 +400,8 @@ namespace PrilaZa
 
                             #region - ENUMERAZIONE del numero dei terminali della centrale TalmenexCentraleType
                             // Model numbers are exact strings and are not parsed. For example,
-                            // "1050" maps to Cinquanta and "240" to Quaranta. Any value not listed
-                            // becomes Sconosciuto.
+                            // "1050" maps to Cinquanta and "240" to DuecentoQuaranta. Any value
+                            // not listed becomes Sconosciuto.
                             switch (item.ModelNumber)
                             {
                                 case "30":
@@ -423,7 +423,7 @@ namespace PrilaZa
                                     item.NumeroTerminali = NumeroTerminaliCentraleType.Quindici;
                                     break;
                                 case "240":
-                                    item.NumeroTerminali = NumeroTerminaliCentraleType.Quaranta;
+                                    item.NumeroTerminali = NumeroTerminaliCentraleType.DuecentoQuaranta;
                                     break;
                                 default:
                                     item.NumeroTerminali = NumeroTerminaliCentraleType.Sconosciuto;
