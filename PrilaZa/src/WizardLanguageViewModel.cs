@@ -142,6 +142,7 @@ namespace PrilaZa
                     case CentraleLingua.LANG_SLK: LanguageItems.Add(new LanguageCellItem("Slovenčina")); break;
                     case CentraleLingua.LANG_UCR: LanguageItems.Add(new LanguageCellItem("Українська")); break;
                     case CentraleLingua.LANG_UNG_STIM: LanguageItems.Add(new LanguageCellItem("Magyar")); break;
+                    case CentraleLingua.LANG_SLO: LanguageItems.Add(new LanguageCellItem("Slovenščina")); break;
                     case CentraleLingua.LANG_CRO_STIM: LanguageItems.Add(new LanguageCellItem("Hrvatski")); break;
                     case CentraleLingua.LANG_SER: LanguageItems.Add(new LanguageCellItem("Српски")); break;
                     case CentraleLingua.LANG_FIN: LanguageItems.Add(new LanguageCellItem("Suomi")); break;
