@@ -261,7 +261,7 @@ namespace PrilaZa
                                     CentraleItem.NumeroTerminali = NumeroTerminaliCentraleType.Quindici;
                                     break;
                                 case "240":
-                                    CentraleItem.NumeroTerminali = NumeroTerminaliCentraleType.Quaranta;
+                                    CentraleItem.NumeroTerminali = NumeroTerminaliCentraleType.DuecentoQuaranta;
                                     break;
                                 default:
                                     CentraleItem.NumeroTerminali = NumeroTerminaliCentraleType.Sconosciuto;
