@@ -1041,14 +1041,14 @@ namespace PrilaZa
             {
                 SIAIPItem comune = e as SIAIPItem;
                 // SIA IP key handling. If the screen was not confirmed and the key is shown as
-                // hex, Key is first rebuilt from BackupKey. This runs before BackupKey is
-                // overwritten below.
+                // hex, Key still holds the hex form the last open gave it (a cancelled page changes
+                // only BackupKey), so Key is turned back to ASCII from itself.
                 comune.isFirstTime = true;
                 if(!comune.isScreenConfermato)
                 { 
                     if (comune.ShowHexValue)
                     { 
-                        comune.Key = EntryHelper.HexToAscii(comune.BackupKey);  // converto l'hex nell'Ascii nella nuova variabile.
+                        comune.Key = EntryHelper.HexToAscii(comune.Key);  // converto l'hex nell'Ascii nella nuova variabile.
                     }
                 }                   
 

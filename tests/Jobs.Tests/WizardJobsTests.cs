@@ -110,7 +110,8 @@ namespace Jobs.Tests
             var output = run.App(Script(ToPanel, toPhones, new[]
             {
                 "tap lbButtonLeft", "answer Siaip", "tap lbDettaglioa", "type Etichetta Centrale", "type Ip 10.20.30.40",
-                "type \"Siaip port lan\" 9000", "tap Encryption", "answer AES 128", "tap Tipologia chiamata", "tap Evento allarmi", "tap Conferma",
+                "type \"Siaip port lan\" 9000", "tap Encryption", "answer AES 128", "tap icon", "tap [ ] #3", "tap Tipologia chiamata", "tap Evento allarmi", "tap Conferma",
+                "tap Conferma", "tap lbDettaglioa", "tap [x]", "back", "tap lbDettaglioa #1", // hex key confirmed, shown as text, cancelled, reopened
                 "tap Tipologia chiamata", "back", "tap Conferma",
                 "tap Successiva", "tap No", "tap Invia", "answer Continua", "tap Nuova programmazione",
             }, ToPanel.Skip(2).ToArray(), toPhones, new[] { "tap lbDettaglioa" }));
@@ -120,6 +121,7 @@ namespace Jobs.Tests
             Assert.Contains("Ip | : \"10.20.30.40\"", reread);
             Assert.Contains("Siaip port lan | : \"9000\"", reread);
             Assert.Contains("Key: \"" + new string('*', 16) + "\"", After(output, "answer AES 128")); // AES-128 default key is 16 characters
+            Assert.Contains("Key: \"54616C6D656E657820536D6172744C69\"", After(output, "tap lbDettaglioa #1")); // the confirmed key, in hex
         }
 
         [Fact] // two new sensors of two kinds sent together and one already on the panel removed, then read again; one read back edited and sent
